@@ -1,0 +1,8 @@
+namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums
+{
+    public enum FrameSchedule
+    {
+        Dynamic,
+        Static
+    }
+}

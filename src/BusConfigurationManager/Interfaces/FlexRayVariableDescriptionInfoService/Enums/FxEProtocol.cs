@@ -1,0 +1,11 @@
+namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums
+{
+    public enum FxEProtocol
+    {
+        FLEXRAY,
+        CAN,
+        LIN,
+        UNSPECIFIC,
+        ETHERNET
+    }
+}

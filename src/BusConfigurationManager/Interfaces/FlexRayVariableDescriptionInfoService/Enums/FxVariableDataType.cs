@@ -1,0 +1,31 @@
+namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums
+{
+    public enum FxVariableDataType
+    {
+        dstcFlt,
+        dstcFltPtr,
+        dstcFltIeee32,
+        dstcFltIeee32Ptr,
+        dstcFltIeee64,
+        dstcFltIeee64Ptr,
+        dstcInt32,
+        dstcInt32Ptr,
+        dstcInt8,
+        dstcInt8Ptr,
+        dstcInt16,
+        dstcInt16Ptr,
+        dstcInt64,
+        dstcInt64Ptr,
+        dstcUInt8,
+        dstcUInt8Ptr,
+        dstcUInt16,
+        dstcUInt16Ptr,
+        dstcUInt32,
+        dstcUInt32Ptr,
+        dstcUInt64,
+        dstcUInt64Ptr,
+        dstcString,
+        dstcStringPtr,
+        dstcLast,
+    }
+}

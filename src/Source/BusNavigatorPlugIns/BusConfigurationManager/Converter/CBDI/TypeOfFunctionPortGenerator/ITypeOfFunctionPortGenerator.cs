@@ -1,0 +1,6 @@
+namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI;
+
+internal interface ITypeOfFunctionPortGenerator
+{
+    string GetTypeOfFunctionPortFromFunctionPortName(string functionPortName);
+}

@@ -1,0 +1,19 @@
+using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model;
+
+namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Transformer.Results
+{
+    internal class ChannelTransformerResult
+    {
+        internal ChannelTransformerResult(Channel? channel)
+        {
+            this.Channel = channel;
+        }
+
+        public Channel? Channel { get; }
+
+        internal static FrameTriggeringTransformerResult Empty()
+        {
+            return new FrameTriggeringTransformerResult(null);
+        }
+    }
+}
