@@ -44,7 +44,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             if (absoluteUri.Scheme == "file")
             {
                 return new FileStream(
-                    Path.GetDirectoryName(_path) + "\\" + Path.GetFileName(absoluteUri.AbsolutePath), 
+                    Path.Combine(Path.GetDirectoryName(_path), Path.GetFileName(absoluteUri.LocalPath)), 
                     FileMode.Open,
                     FileAccess.Read, 
                     FileShare.Read);
