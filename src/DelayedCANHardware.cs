@@ -15,6 +15,7 @@ using torneTec.BusNavigator.Data.Model.Extensions;
 using torneTec.BusNavigator.Data.Model.UserObjects;
 using torneTec.BusNavigator.Internal;
 using torneTec.BusNavigator.Services.ErrorService;
+using DialogFormat = torneTec.BusNavigator.Services.ErrorService.DialogFormat;
 using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;

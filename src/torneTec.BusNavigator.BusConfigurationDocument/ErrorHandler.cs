@@ -1,25 +1,21 @@
-using torneTec.BusNavigator.Internal;
+using torneTec.BusNavigator.BusNavigatorCommonTypes;
+using torneTec.BusNavigator.Services.ErrorService;
 
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
     /// <summary>
-    /// Collects the messages of the configuration document classes for the log view.
+    /// Hands the messages of the configuration document classes to the log view of the error message service.
     /// </summary>
     public static class ErrorHandler
     {
-        /// <summary>
-        /// The messages added to the log view, as code, severity and parameters.
-        /// </summary>
-        public static List<(int Code, Severity Severity, string[] Parameters)> LogView { get; } = [];
-
         /// <summary>
         /// The last stack trace message, for diagnosis.
         /// </summary>
         public static string StackTraceMessage { get; private set; }
 
-        public static void AddToLogView(int messageCode, Severity severity, string[] parameters)
+        public static void AddToLogView(int messageCode, Internal.Severity severity, string[] parameters)
         {
-            LogView.Add((messageCode, severity, parameters));
+            BusNavigatorServiceProvider.GetService<IErrorMessageService>()?.AddToLogView(messageCode, Enum.Parse<Severity>(severity.ToString()), parameters);
         }
 
         public static void SetStackTraceMessage(string message)

@@ -7,7 +7,6 @@ using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationDocument.FLEXRAY;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Helper;
-using torneTec.BusNavigator.Data.Model.Base.Enums;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
@@ -357,7 +356,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newflexraypdu.Length = pdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? (int)pdu.Item : 0;
 
             var flexRayFrame = (FlexRayFrame)newflexraypdu.Parent;
-            flexRayFrame.ID = newflexraypdu.AbsolutelyScheduledTiming.ID;
+            flexRayFrame.ID = newflexraypdu.FlexRayTiming.ID;
 
             return newflexraypdu;
         }
@@ -958,7 +957,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newVariable.ShortName = trcentrytype.VARIABLENAME;
             newVariable.TrcPath = ConfigurationHelper.AdjustTRCPath(trcentrytype.TRCPATH, newVariable);
 
-            var cismScaleConstrs = from COMPUMETHOD a in trcentrytype.CODINGREF.GetSource(processinginformation).COMPUMETHODS
+            var cismScaleConstrs = from COMPUMETHOD a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
                 from COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE r
                 in (a.COMPUINTERNALTOPHYS == null ? new List<COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE> { } : a.COMPUINTERNALTOPHYS.COMPUSCALES)
                 select r;
@@ -1030,6 +1029,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             if (includedsignaltype1.Item is SIGNALTRCENTRIESTX signaltrcentrytx)
             {
                 flexRaySignalTxVariableInfo = new FlexRaySignalTxVariableInfo(parentSignal, string.Empty);
+                parentSignal.TxVariableInfo = flexRaySignalTxVariableInfo;
 
                 if (signaltrcentrytx.ALIVECOUNTERGROUP != null)
                 {
@@ -1172,6 +1172,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
         {
             if (txinspectgroup != null)
             {
+                parentSignal.TxVariableInfo.TxInspectGroup.EnsureCreated(parentSignal.TxVariableInfo);
                 if (txinspectgroup.TXVALUE != null)
                 {
                     if (txinspectgroup.TXVALUE.IsArrayType())
@@ -1230,6 +1231,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
         {
             if (alivecountergroup != null)
             {
+                parentSignal.TxVariableInfo.AliveCounterGroup.EnsureCreated(parentSignal.TxVariableInfo);
                 if (alivecountergroup.OFFSET != null)
                 {
                     if (alivecountergroup.OFFSET.IsArrayType())

@@ -16,6 +16,7 @@ using torneTec.BusNavigator.Data.Model.UserObjects;
 using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
 using torneTec.BusNavigator.Internal;
 using torneTec.BusNavigator.Services.ErrorService;
+using Severity = torneTec.BusNavigator.Services.ErrorService.Severity;
 
 namespace torneTec.BusNavigator.BusConfigurationManager
 {

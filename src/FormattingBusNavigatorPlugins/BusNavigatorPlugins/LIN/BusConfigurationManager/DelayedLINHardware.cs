@@ -20,6 +20,7 @@ using torneTec.BusNavigator.Data.Model.Features.Interfaces;
 using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
 using torneTec.BusNavigator.Internal;
 using torneTec.BusNavigator.Services.ErrorService;
+using DialogFormat = torneTec.BusNavigator.Services.ErrorService.DialogFormat;
 using IGateways = torneTec.BusNavigator.Data.Model.Features.Interfaces.IBaseGateways;
 
 namespace torneTec.BusNavigator.BusConfigurationManager

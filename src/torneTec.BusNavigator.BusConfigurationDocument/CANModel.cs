@@ -1,0 +1,141 @@
+using torneTec.BusNavigator.BusConfigurationDocument.CAN.Generated;
+using torneTec.BusNavigator.Data.Model.Base.Interfaces;
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
+using torneTec.BusNavigator.Data.Model.Features.Interfaces;
+
+namespace torneTec.BusNavigator.BusConfigurationDocument
+{
+    /// <summary>
+    /// What the Bus Navigator reads of a CAN hardware loaded from a CAN configuration file.
+    /// </summary>
+    public interface IBnCANHardwareInternal
+    {
+        DsCANSystem CANSystem { get; }
+    }
+
+    /// <summary>
+    /// A CAN controller: one communication matrix per main block of its controller setup, with the main block's messages.
+    /// </summary>
+    public class CANController : BnNamedObject, IController
+    {
+        public CANController(object parent, string name)
+            : base(parent, name)
+        {
+        }
+
+        public CANController(object parent, DSRTICANMMControllerSettings settings)
+            : base(parent, settings.Name)
+        {
+            Identifier = ConfigurationHelper.AdjustTRCPath(settings.VariablePath, this);
+            Baudrate = settings.Baudrate;
+            CommunicationMatrices = new CommunicationMatrices(this);
+            foreach (DSRTICANMMMainBlock mainBlock in settings.RTICANMMMainBlocks)
+            {
+                var matrix = new CommunicationMatrix(this, mainBlock.Name) { SourceDBCFile = mainBlock.Database?.FileName };
+                var messages = new Messages(matrix);
+                foreach (DSRTIMessage rtiMessage in mainBlock.Settings.Messages.Messages.Where(m => m.IsConfigured == null))
+                {
+                    messages.Add(new CANMessage(matrix, rtiMessage));
+                }
+
+                matrix.BusMessages = messages;
+                ((CommunicationMatrices)CommunicationMatrices).Add(matrix);
+            }
+        }
+
+        public string Identifier { get; set; }
+
+        public int Baudrate { get; set; }
+
+        public ICommunicationMatrices CommunicationMatrices { get; set; }
+    }
+
+    /// <summary>
+    /// A message of a CAN main block. Its signals come from the file's signal containers, which a sparse load leaves
+    /// empty: <see cref="Load"/> builds them once the containers are read, <see cref="Unload"/> takes them away.
+    /// </summary>
+    public class CANMessage : Message, IDelayLoadable
+    {
+        private readonly DSRTIMessage rtiMessage;
+
+        public CANMessage(object parent, DSRTIMessage rtiMessage)
+            : base(rtiMessage.Name, parent)
+        {
+            this.rtiMessage = rtiMessage;
+            ID = rtiMessage.DbMessage?.ID.ToString();
+            Length = rtiMessage.DbMessage?.DLC ?? 0;
+            Direction = rtiMessage.Direction == DSRTIMessageDirection.TX ? Direction.Tx : Direction.Rx;
+            IsDynamic = "True".Equals(rtiMessage.IsDynamicMessage);
+            PhysicalSignals = new PhysicalSignals(this);
+            Load();
+        }
+
+        public bool IsDynamic { get; }
+
+        public bool Loaded => PhysicalSignals.Count > 0;
+
+        public void Load()
+        {
+            var signals = (PhysicalSignals)PhysicalSignals;
+            signals.Clear();
+            foreach (DSRTISignal rtiSignal in rtiMessage.Signals.Signals)
+            {
+                DSSignal dbSignal = rtiMessage.DbMessage?.SignalList.Signals.Find(s => s.Name == rtiSignal.Name);
+                var signal = new PhysicalSignal(rtiSignal.Name, signals);
+                if (dbSignal != null)
+                {
+                    signal.DecodingInfo.SignalStartBit = dbSignal.StartBit;
+                    signal.DecodingInfo.Length = dbSignal.Length;
+                    signal.DecodingInfo.Unit = dbSignal.Unit;
+                    signal.DecodingInfo.MonitoringScalingInfo.Factor = dbSignal.Factor;
+                    signal.DecodingInfo.MonitoringScalingInfo.Offset = dbSignal.Offset;
+                }
+
+                var variableInfo = new PhysicalSignalVariableInfo(signal);
+                variableInfo.Value = new Variable(rtiSignal.Name, variableInfo) { TrcPath = ConfigurationHelper.AdjustTRCPath(rtiSignal.VariablePath, signal) };
+                if (Direction == Direction.Tx)
+                {
+                    signal.TxVariableInfo = variableInfo;
+                }
+                else
+                {
+                    signal.RxVariableInfo = variableInfo;
+                }
+
+                signals.Add(signal);
+            }
+        }
+
+        public void Unload()
+        {
+            ((PhysicalSignals)PhysicalSignals).Clear();
+        }
+    }
+
+    /// <summary>
+    /// A gateway block that passes messages between two CAN controllers.
+    /// </summary>
+    public class CANGateway(object parent, DSCANMMGatewayBlockSettings settings) : BnNamedObject(parent, settings.Name), IBaseGateway
+    {
+        public string Controller1 { get; } = settings.Controller1;
+
+        public string Controller2 { get; } = settings.Controller2;
+    }
+
+    /// <summary>
+    /// The TRC variables of the CAN monitoring block.
+    /// </summary>
+    public class CANHardwareVariableInfo : IHardwareVariableInfo
+    {
+        public CANHardwareVariableInfo(DSRTICANMMMonitoringSettings settings, object parent)
+        {
+            Parent = parent;
+            Monitoring = new Variable("Monitoring", this) { TrcPath = ConfigurationHelper.AdjustTRCPath(settings.VariablePath, this) };
+        }
+
+        public object Parent { get; set; }
+
+        public IVariable Monitoring { get; }
+    }
+}

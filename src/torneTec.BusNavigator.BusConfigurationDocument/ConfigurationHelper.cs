@@ -1,0 +1,19 @@
+namespace torneTec.BusNavigator.BusConfigurationDocument
+{
+    public static class ConfigurationHelper
+    {
+        /// <summary>
+        /// Brings a TRC path of a configuration file into the form of the variable description:
+        /// '/' separated, without empty parts or surrounding blanks.
+        /// </summary>
+        public static string AdjustTRCPath(string trcPath, object owner)
+        {
+            if (string.IsNullOrEmpty(trcPath))
+            {
+                return trcPath;
+            }
+
+            return string.Join("/", trcPath.Replace('\\', '/').Split('/', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
+using torneTec.BusNavigator.Data.Model.Features.Interfaces;
+
+namespace torneTec.BusNavigator.BusConfigurationDocument
+{
+    /// <summary>
+    /// A variable of the real-time application, found by its TRC path.
+    /// </summary>
+    public class Variable(string name, object parent) : BnNamedObject(parent, name), IVariable
+    {
+        public string DisplayName { get; set; }
+
+        public string ShortName { get; set; }
+
+        public string TrcPath { get; set; }
+
+        public string Type { get; set; }
+
+        public List<ICompuMethodCompuInternalToPhysCompuScale> CompuScales { get; set; }
+    }
+
+    /// <summary>
+    /// The TRC variables of a signal.
+    /// </summary>
+    public class PhysicalSignalVariableInfo(object parent) : BnNamedObject(parent, string.Empty)
+    {
+        public IVariable Value { get; set; }
+    }
+
+    public class PhysicalSignal(string name, object parent) : BnNamedObject(parent, name), IPhysicalSignal
+    {
+        public SignalDecodingInfo DecodingInfo { get; } = new();
+
+        public PhysicalSignalVariableInfo RxVariableInfo { get; set; }
+
+        public PhysicalSignalVariableInfo TxVariableInfo { get; set; }
+    }
+
+    public class Message(string name, object parent) : BnNamedObject(parent, name), IMessage
+    {
+        public string ID { get; set; }
+
+        public Direction Direction { get; set; }
+
+        public MessageType MessageType { get; set; }
+
+        public int Length { get; set; }
+
+        public IPhysicalSignals PhysicalSignals { get; set; }
+
+        public IMessages SubPDUs { get; set; }
+    }
+
+    /// <summary>
+    /// A communication matrix (one database) with its nodes and messages.
+    /// </summary>
+    public class CommunicationMatrix(object parent, string name) : BnNamedObject(parent, name), ICommunicationMatrix
+    {
+        public string SourceDBCFile { get; set; }
+
+        public INetworkNodes NetworkNodes { get; set; }
+
+        public IMessages BusMessages { get; set; }
+    }
+
+    /// <summary>
+    /// The version of the blockset that generated a configuration.
+    /// </summary>
+    public class BlocksetVersion(string version) : IVersion
+    {
+        public string Version { get; } = version;
+
+        public override string ToString() => Version;
+    }
+}

@@ -1,0 +1,52 @@
+using torneTec.BusNavigator.BusConfigurationDocument;
+using torneTec.BusNavigator.BusConfigurationManager;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
+
+namespace BusConfigurationManager.Tests;
+
+public class CanConfigurationTests
+{
+    [Fact]
+    public void CanConfigurationLoadsSparselyAndUpdates()
+    {
+        var host = new TestHost();
+        var manager = new BusConfigurationManagerImpl(host.BusConfiguration, null);
+
+        Assert.True(manager.LoadBaseDBCConfiguration(TestHost.Data("Can", "CanConfig.xml"), true));
+
+        var hardware = Assert.IsType<DelayedCANHardware>(Assert.Single(host.Processor.Hardwares));
+        Assert.Equal(["CAN1", "CAN2"], hardware.Controllers.Select(c => c.Name));
+        Assert.Equal("Gateway1", Assert.Single(hardware.Gateways).Name);
+        Assert.Equal(31, hardware.MonitoringHostServiceId);
+        var messages = hardware.Controllers.SelectMany(c => c.CommunicationMatrices).SelectMany(m => m.BusMessages).Cast<CANMessage>().ToList();
+        Assert.Equal(["EngineData", "GearData", "DoorStatus"], messages.Select(m => m.Name));
+        Assert.All(messages, m => Assert.Empty(m.PhysicalSignals));
+
+        hardware.Load();
+        Assert.Equal(4, messages.Sum(m => m.PhysicalSignals.Count));
+        var speed = (PhysicalSignal)messages[0].PhysicalSignals[0];
+        Assert.Equal(("EngineSpeed", 16, 0.25), (speed.Name, speed.DecodingInfo.Length, speed.DecodingInfo.MonitoringScalingInfo.Factor));
+        Assert.Equal("Model Root/CAN1/MainBlock1/RX/EngineData/Signals/EngineSpeed", speed.RxVariableInfo.Value.TrcPath);
+        Assert.True(host.BusConfiguration.Modified);
+
+        hardware.Unload();
+        Assert.All(messages, m => Assert.Empty(m.PhysicalSignals));
+
+        Assert.True(manager.UpdateBaseDBCConfiguration(TestHost.Data("Can", "CanConfig2.xml"), false));
+        var updated = Assert.IsType<DelayedCANHardware>(Assert.Single(host.Processor.Hardwares));
+        Assert.Equal("ChassisCAN", Assert.Single(updated.Controllers).Name);
+        Assert.Equal(2, updated.Controllers.SelectMany(c => c.CommunicationMatrices).SelectMany(m => m.BusMessages).Sum(m => m.PhysicalSignals.Count));
+    }
+
+    [Fact]
+    public void FileThatIsNotACanConfigurationLogsError2016()
+    {
+        var host = new TestHost();
+        var manager = new BusConfigurationManagerImpl(host.BusConfiguration, null);
+
+        Assert.False(manager.LoadBaseDBCConfiguration(TestHost.Data("Lin", "LinConfig.xml"), false));
+
+        Assert.Empty(host.Processor.Hardwares);
+        Assert.Equal(2016, Assert.Single(host.Errors.LogView).MessageCode);
+    }
+}

@@ -1,0 +1,30 @@
+using torneTec.BusNavigator.BusConfigurationDocument;
+using torneTec.BusNavigator.BusNavigatorCommonTypes;
+using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.ProgressbarService;
+using torneTec.BusNavigator.Services.ErrorService;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BusConfigurationManager.Tests;
+
+/// <summary>
+/// What the host does before it calls the component: registers the services and creates the bus configuration
+/// with its processor.
+/// </summary>
+internal sealed class TestHost
+{
+    public TestHost()
+    {
+        BusNavigatorServiceProvider.Register<IErrorMessageService>(Errors);
+        BusNavigatorServiceProvider.Register<IProgressBarService>(new ProgressBarService());
+        Processor = BusConfiguration.AddProcessor("Processor");
+    }
+
+    public ErrorMessageService Errors { get; } = new();
+
+    public BusConfiguration BusConfiguration { get; } = new("BusConfiguration");
+
+    public Processor Processor { get; }
+
+    public static string Data(params string[] parts) => Path.Combine(["Data", .. parts]);
+}
