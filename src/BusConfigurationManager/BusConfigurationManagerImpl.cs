@@ -40,11 +40,21 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             return LoadBaseDBCConfiguration(baseConfig, sparseLoad);
         }
 
-        public bool LoadGenericBaseLINConfiguration(string baseConfig) => throw new NotSupportedException();
+        public bool LoadGenericBaseLINConfiguration(string baseConfig)
+        {
+            return LoadBaseLINConfiguration(baseConfig, false);
+        }
 
-        public bool LoadBaseLINConfiguration(string baseConfig, bool sparseLoad) => throw new NotSupportedException();
+        public bool LoadBaseLINConfiguration(string baseConfig, bool sparseLoad)
+        {
+            return AddHardware(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
+        }
 
-        public bool UpdateBaseLINConfiguration(string baseConfig, bool sparseLoad) => throw new NotSupportedException();
+        public bool UpdateBaseLINConfiguration(string baseConfig, bool sparseLoad)
+        {
+            RemoveHardware<DelayedLINHardware>();
+            return LoadBaseLINConfiguration(baseConfig, sparseLoad);
+        }
 
         public bool LoadBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer) => throw new NotSupportedException();
 
@@ -86,6 +96,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             if (!processor.HardwareList.OfType<DelayedCANHardware>().Any())
             {
                 processor.CANSystem = null;
+            }
+
+            if (!processor.HardwareList.OfType<DelayedLINHardware>().Any())
+            {
+                processor.LINSystem = null;
             }
 
             busConfiguration.Modified = true;

@@ -81,29 +81,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             signals.Clear();
             foreach (DSRTISignal rtiSignal in rtiMessage.Signals.Signals)
             {
-                DSSignal dbSignal = rtiMessage.DbMessage?.SignalList.Signals.Find(s => s.Name == rtiSignal.Name);
-                var signal = new PhysicalSignal(rtiSignal.Name, signals);
-                if (dbSignal != null)
-                {
-                    signal.DecodingInfo.SignalStartBit = dbSignal.StartBit;
-                    signal.DecodingInfo.Length = dbSignal.Length;
-                    signal.DecodingInfo.Unit = dbSignal.Unit;
-                    signal.DecodingInfo.MonitoringScalingInfo.Factor = dbSignal.Factor;
-                    signal.DecodingInfo.MonitoringScalingInfo.Offset = dbSignal.Offset;
-                }
-
-                var variableInfo = new PhysicalSignalVariableInfo(signal);
-                variableInfo.Value = new Variable(rtiSignal.Name, variableInfo) { TrcPath = ConfigurationHelper.AdjustTRCPath(rtiSignal.VariablePath, signal) };
-                if (Direction == Direction.Tx)
-                {
-                    signal.TxVariableInfo = variableInfo;
-                }
-                else
-                {
-                    signal.RxVariableInfo = variableInfo;
-                }
-
-                signals.Add(signal);
+                DSSignal db = rtiMessage.DbMessage?.SignalList.Signals.Find(s => s.Name == rtiSignal.Name) ?? new DSSignal();
+                signals.Add(PhysicalSignal.Create(signals, rtiSignal.Name, Direction, rtiSignal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset));
             }
         }
 

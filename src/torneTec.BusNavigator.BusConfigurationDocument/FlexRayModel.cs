@@ -73,6 +73,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public int BaseCycle { get; set; }
 
         public int CycleRepetition { get; set; }
+
+        public override string ToString() => $"slot {SlotId} cycle {BaseCycle}/{CycleRepetition}";
     }
 
     public class FlexRayFrame(string name, object parent) : BnNamedObject(parent, name), IFrame
@@ -121,8 +123,14 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public IPduTrcEntriesTx FlexRayTxMessageVariableInfo { get; set; }
     }
 
-    public class FlexRayPhysicalSignal(object parent, string name) : BnNamedObject(parent, name), IPhysicalSignal
+    public class FlexRayPhysicalSignal : BnNamedObject, IPhysicalSignal
     {
+        public FlexRayPhysicalSignal(object parent, string name)
+            : base(parent, name)
+        {
+            SubSignals = new PhysicalSignals(this);
+        }
+
         public SignalDecodingInfo DecodingInfo { get; } = new();
 
         public double Min { get; set; }

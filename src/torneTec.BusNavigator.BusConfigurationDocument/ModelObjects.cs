@@ -35,6 +35,32 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public PhysicalSignalVariableInfo RxVariableInfo { get; set; }
 
         public PhysicalSignalVariableInfo TxVariableInfo { get; set; }
+
+        /// <summary>
+        /// A signal of a base configuration: its place and coding from the database, its value variable from the
+        /// RTI block (as Rx or Tx variable info, by the message's direction).
+        /// </summary>
+        public static PhysicalSignal Create(object parent, string name, Direction direction, string trcPath, int startBit, int length, string unit, double factor, double offset)
+        {
+            var signal = new PhysicalSignal(name, parent);
+            signal.DecodingInfo.SignalStartBit = startBit;
+            signal.DecodingInfo.Length = length;
+            signal.DecodingInfo.Unit = unit;
+            signal.DecodingInfo.MonitoringScalingInfo.Factor = factor;
+            signal.DecodingInfo.MonitoringScalingInfo.Offset = offset;
+            var variableInfo = new PhysicalSignalVariableInfo(signal);
+            variableInfo.Value = new Variable(name, variableInfo) { TrcPath = ConfigurationHelper.AdjustTRCPath(trcPath, signal) };
+            if (direction == Direction.Tx)
+            {
+                signal.TxVariableInfo = variableInfo;
+            }
+            else
+            {
+                signal.RxVariableInfo = variableInfo;
+            }
+
+            return signal;
+        }
     }
 
     public class Message(string name, object parent) : BnNamedObject(parent, name), IMessage

@@ -1,5 +1,6 @@
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
+using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.ProgressbarService;
 using torneTec.BusNavigator.Services.ErrorService;
 
@@ -17,6 +18,7 @@ internal sealed class TestHost
     {
         BusNavigatorServiceProvider.Register<IErrorMessageService>(Errors);
         BusNavigatorServiceProvider.Register<IProgressBarService>(new ProgressBarService());
+        BusNavigatorServiceProvider.Register<ILoggerMonitorReplayService>(new LoggerMonitorReplayService());
         Processor = BusConfiguration.AddProcessor("Processor");
     }
 

@@ -17,6 +17,7 @@ using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 using torneTec.BusNavigator.Data.Model.Extensions;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
+using torneTec.BusNavigator.Data.Model.UserObjects;
 using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
 using torneTec.BusNavigator.Internal;
 using torneTec.BusNavigator.Services.ErrorService;

@@ -1,0 +1,117 @@
+using torneTec.BusNavigator.BusConfigurationDocument.LIN.Generated;
+using torneTec.BusNavigator.Data.Model.Base.Interfaces;
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
+using torneTec.BusNavigator.Data.Model.Features.Interfaces;
+
+namespace torneTec.BusNavigator.BusConfigurationDocument
+{
+    /// <summary>
+    /// A LIN controller: one communication matrix per variation, with the variation's nodes and their frames.
+    /// </summary>
+    public class LINController : BnNamedObject, IController
+    {
+        public LINController(object parent, BusSystemLINController settings)
+            : base(parent, settings.Name)
+        {
+            Identifier = settings.Channel.ToString();
+            Baudrate = settings.Baudrate;
+            CommunicationMatrices = new CommunicationMatrices(this);
+            foreach (BusSystemVariation variation in settings.Variations.VariationList)
+            {
+                var matrix = new CommunicationMatrix(this, variation.Name) { SourceDBCFile = variation.DatabaseRef };
+                var nodes = new NetworkNodes(matrix);
+                var messages = new Messages(matrix);
+                foreach (BusSystemNetworkNode node in variation.NetworkNodes.NetworkNodeList)
+                {
+                    var networkNode = new LINNetworkNode(nodes, node.Name) { IsMaster = node.IsMaster, Messages = new Messages(null) };
+                    ((Messages)networkNode.Messages).Parent = networkNode;
+                    foreach (BusSystemLPDU lpdu in node.LPDUs.RXLPDUs.Concat<BusSystemLPDU>(node.LPDUs.TXLPDUs))
+                    {
+                        var message = new LINMessage(networkNode.Messages, lpdu);
+                        networkNode.Messages.Add(message);
+                        messages.Add(message);
+                    }
+
+                    nodes.Add(networkNode);
+                }
+
+                matrix.NetworkNodes = nodes;
+                matrix.BusMessages = messages;
+                CommunicationMatrices.Add(matrix);
+            }
+        }
+
+        public string Identifier { get; set; }
+
+        public int Baudrate { get; set; }
+
+        public ICommunicationMatrices CommunicationMatrices { get; set; }
+    }
+
+    /// <summary>
+    /// A LIN node with the frames it receives and sends.
+    /// </summary>
+    public class LINNetworkNode(object parent, string name) : BnNamedObject(parent, name), INetworkNode
+    {
+        public bool IsMaster { get; set; }
+
+        public IChannels Channels { get; set; }
+
+        public IMessages Messages { get; set; }
+    }
+
+    /// <summary>
+    /// A frame (LPDU) of a LIN node. Its signals come from the file's signal lists, which a sparse load leaves empty:
+    /// <see cref="Load"/> builds them once the lists are read, <see cref="Unload"/> takes them away.
+    /// </summary>
+    public class LINMessage : Message, IDelayLoadable
+    {
+        private readonly BusSystemLPDU lpdu;
+
+        public LINMessage(object parent, BusSystemLPDU lpdu)
+            : base(lpdu.Name, parent)
+        {
+            this.lpdu = lpdu;
+            ID = lpdu.DsLPDU?.Id.ToString();
+            Length = lpdu.DsLPDU?.Length ?? 0;
+            Direction = lpdu is BusSystemTXLPDU ? Direction.Tx : Direction.Rx;
+            PhysicalSignals = new PhysicalSignals(this);
+            Load();
+        }
+
+        public bool Loaded => PhysicalSignals.Count > 0;
+
+        public void Load()
+        {
+            var signals = (PhysicalSignals)PhysicalSignals;
+            signals.Clear();
+            foreach (BusSystemISignal signal in lpdu.Signals.ISignal)
+            {
+                DsISignal db = signal.DbDsISignal ?? new DsISignal();
+                signals.Add(PhysicalSignal.Create(signals, signal.Name, Direction, signal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset));
+            }
+        }
+
+        public void Unload()
+        {
+            ((PhysicalSignals)PhysicalSignals).Clear();
+        }
+    }
+
+    /// <summary>
+    /// The TRC variables of the LIN monitoring block.
+    /// </summary>
+    public class LINHardwareVariableInfo : IHardwareVariableInfo
+    {
+        public LINHardwareVariableInfo(BusSystemMonitoring settings, object parent)
+        {
+            Parent = parent;
+            Monitoring = new Variable("Monitoring", this) { TrcPath = ConfigurationHelper.AdjustTRCPath(settings?.VariablePath, this) };
+        }
+
+        public object Parent { get; set; }
+
+        public IVariable Monitoring { get; }
+    }
+}
