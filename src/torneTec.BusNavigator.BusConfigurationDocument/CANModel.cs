@@ -1,5 +1,4 @@
 using torneTec.BusNavigator.BusConfigurationDocument.CAN.Generated;
-using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
@@ -52,10 +51,9 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     }
 
     /// <summary>
-    /// A message of a CAN main block. Its signals come from the file's signal containers, which a sparse load leaves
-    /// empty: <see cref="Load"/> builds them once the containers are read, <see cref="Unload"/> takes them away.
+    /// A message of a CAN main block, with the signals of its RTI signal container and their database details.
     /// </summary>
-    public class CANMessage : Message, IDelayLoadable
+    public class CANMessage : DelayLoadableMessage
     {
         private readonly DSRTIMessage rtiMessage;
 
@@ -67,28 +65,18 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             Length = rtiMessage.DbMessage?.DLC ?? 0;
             Direction = rtiMessage.Direction == DSRTIMessageDirection.TX ? Direction.Tx : Direction.Rx;
             IsDynamic = "True".Equals(rtiMessage.IsDynamicMessage);
-            PhysicalSignals = new PhysicalSignals(this);
             Load();
         }
 
         public bool IsDynamic { get; }
 
-        public bool Loaded => PhysicalSignals.Count > 0;
-
-        public void Load()
+        protected override IEnumerable<PhysicalSignal> CreateSignals(PhysicalSignals parent)
         {
-            var signals = (PhysicalSignals)PhysicalSignals;
-            signals.Clear();
             foreach (DSRTISignal rtiSignal in rtiMessage.Signals.Signals)
             {
                 DSSignal db = rtiMessage.DbMessage?.SignalList.Signals.Find(s => s.Name == rtiSignal.Name) ?? new DSSignal();
-                signals.Add(PhysicalSignal.Create(signals, rtiSignal.Name, Direction, rtiSignal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset));
+                yield return PhysicalSignal.Create(parent, rtiSignal.Name, Direction, rtiSignal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset);
             }
-        }
-
-        public void Unload()
-        {
-            ((PhysicalSignals)PhysicalSignals).Clear();
         }
     }
 

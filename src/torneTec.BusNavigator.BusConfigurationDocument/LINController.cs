@@ -1,5 +1,4 @@
 using torneTec.BusNavigator.BusConfigurationDocument.LIN.Generated;
-using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
@@ -62,10 +61,9 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     }
 
     /// <summary>
-    /// A frame (LPDU) of a LIN node. Its signals come from the file's signal lists, which a sparse load leaves empty:
-    /// <see cref="Load"/> builds them once the lists are read, <see cref="Unload"/> takes them away.
+    /// A frame (LPDU) of a LIN node, with the signals of its signal list and their database details.
     /// </summary>
-    public class LINMessage : Message, IDelayLoadable
+    public class LINMessage : DelayLoadableMessage
     {
         private readonly BusSystemLPDU lpdu;
 
@@ -76,26 +74,16 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             ID = lpdu.DsLPDU?.Id.ToString();
             Length = lpdu.DsLPDU?.Length ?? 0;
             Direction = lpdu is BusSystemTXLPDU ? Direction.Tx : Direction.Rx;
-            PhysicalSignals = new PhysicalSignals(this);
             Load();
         }
 
-        public bool Loaded => PhysicalSignals.Count > 0;
-
-        public void Load()
+        protected override IEnumerable<PhysicalSignal> CreateSignals(PhysicalSignals parent)
         {
-            var signals = (PhysicalSignals)PhysicalSignals;
-            signals.Clear();
             foreach (BusSystemISignal signal in lpdu.Signals.ISignal)
             {
                 DsISignal db = signal.DbDsISignal ?? new DsISignal();
-                signals.Add(PhysicalSignal.Create(signals, signal.Name, Direction, signal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset));
+                yield return PhysicalSignal.Create(parent, signal.Name, Direction, signal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset);
             }
-        }
-
-        public void Unload()
-        {
-            ((PhysicalSignals)PhysicalSignals).Clear();
         }
     }
 

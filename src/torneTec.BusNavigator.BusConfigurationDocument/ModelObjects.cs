@@ -1,3 +1,4 @@
+using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
@@ -76,6 +77,38 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public IPhysicalSignals PhysicalSignals { get; set; }
 
         public IMessages SubPDUs { get; set; }
+    }
+
+    /// <summary>
+    /// A message of a base configuration whose signals come from the file's signal containers, which a sparse load
+    /// leaves empty: <see cref="Load"/> builds the signals once the containers are read, <see cref="Unload"/> takes
+    /// them away.
+    /// </summary>
+    public abstract class DelayLoadableMessage : Message, IDelayLoadable
+    {
+        protected DelayLoadableMessage(string name, object parent)
+            : base(name, parent)
+        {
+            PhysicalSignals = new PhysicalSignals(this);
+        }
+
+        public bool Loaded => PhysicalSignals.Count > 0;
+
+        public void Load()
+        {
+            Unload();
+            foreach (PhysicalSignal signal in CreateSignals((PhysicalSignals)PhysicalSignals))
+            {
+                PhysicalSignals.Add(signal);
+            }
+        }
+
+        public void Unload()
+        {
+            ((PhysicalSignals)PhysicalSignals).Clear();
+        }
+
+        protected abstract IEnumerable<PhysicalSignal> CreateSignals(PhysicalSignals parent);
     }
 
     /// <summary>
