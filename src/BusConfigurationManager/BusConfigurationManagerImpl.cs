@@ -1,5 +1,6 @@
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
+using torneTec.BusNavigator.BusConfigurationManager.Helper;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 
@@ -31,13 +32,22 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public bool LoadBaseDBCConfiguration(string baseConfig, bool sparseLoad)
         {
-            return AddHardware(new DelayedCANHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
+            if (!AddHardware(new DelayedCANHardware(processor, Configuration.FromFile(baseConfig), sparseLoad)))
+            {
+                return false;
+            }
+
+            RestoreUserData();
+            return true;
         }
 
         public bool UpdateBaseDBCConfiguration(string baseConfig, bool sparseLoad)
         {
-            RemoveHardware<DelayedCANHardware>();
-            return LoadBaseDBCConfiguration(baseConfig, sparseLoad);
+            return KeepUserObjects(() =>
+            {
+                RemoveHardware<DelayedCANHardware>();
+                return AddHardware(new DelayedCANHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
+            });
         }
 
         public bool LoadGenericBaseLINConfiguration(string baseConfig) => throw new NotSupportedException();
@@ -52,12 +62,60 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public void CloseBaseConfiguration()
         {
+            SerializationHelper.CloseUserConfiguredObjects(busConfiguration);
             RemoveHardware<IHardware>();
         }
 
-        public bool SaveBaseConfiguration() => throw new NotSupportedException();
+        /// <summary>
+        /// Writes the user objects to the user-data file; false when the file cannot be written.
+        /// </summary>
+        public bool SaveBaseConfiguration()
+        {
+            try
+            {
+                UserDataFile.Write(UserDataPath, SerializationHelper.GetSerialization(busConfiguration));
+                return true;
+            }
+            catch (Exception e) when (e is IOException or UnauthorizedAccessException or ArgumentException)
+            {
+                return false;
+            }
+        }
 
-        public bool CheckForUserData() => throw new NotSupportedException();
+        /// <summary>
+        /// Whether the configuration holds user objects (monitors, loggings, replays, monitoring filters).
+        /// </summary>
+        public bool CheckForUserData()
+        {
+            var userObjects = SerializationHelper.GetSerialization(busConfiguration);
+            return userObjects.Filter.Count + userObjects.Monitor.Count + userObjects.Logger.Count + userObjects.Replay.Count > 0;
+        }
+
+        /// <summary>
+        /// After a load: the user objects of the user-data file, when there is one, take the place of those the
+        /// configuration holds.
+        /// </summary>
+        private void RestoreUserData()
+        {
+            if (File.Exists(UserDataPath))
+            {
+                SerializationHelper.CloseUserConfiguredObjects(busConfiguration);
+                SerializationHelper.RestoreSerialization(busConfiguration, UserDataFile.Read(UserDataPath));
+            }
+        }
+
+        /// <summary>
+        /// Reloads a base configuration and keeps the user objects across it: they are taken off before and put back
+        /// after, on the nodes their accessors name.
+        /// </summary>
+        private bool KeepUserObjects(Func<bool> reload)
+        {
+            var userObjects = SerializationHelper.GetSerialization(busConfiguration);
+            SerializationHelper.CloseUserConfiguredObjects(busConfiguration);
+            bool loaded = reload();
+            SerializationHelper.RestoreSerialization(busConfiguration, userObjects);
+            return loaded;
+        }
 
         /// <summary>
         /// Adds the hardware to the processor when its file gave controllers.

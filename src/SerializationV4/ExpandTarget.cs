@@ -11,6 +11,7 @@ using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
+using Direction = torneTec.BusNavigator.Data.Model.UserObjects.Enums.Direction;
 
 
 namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4

@@ -412,7 +412,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4 {
             bnMonitorDefaultSetting.DecodingWindowSize = this.decodingWindowSizeField;
             bnMonitorDefaultSetting.DecodingWindowByteViewSize = this.decodingWindowByteViewSizeField;
             bnMonitorDefaultSetting.WorkingColumnSets = new torneTec.BusNavigator.BusConfigurationDocument.ObservableList<torneTec.BusNavigator.Internal.MonitoringViewSettings.IColumnSet>();
-            foreach (var cS in this.ColumnSet.Where((a) => a.Semantic == ColumnSetSemanticType.User || a.Semantic == ColumnSetSemanticType.Active)) {
+            foreach (var cS in this.ColumnSet.Where((a) => a.Semantic == ColumnSetSemanticType.User)) {
                 bnMonitorDefaultSetting.WorkingColumnSets.Add(cS.GetBnInstance(bnMonitorDefaultSetting.ProtocolType.ConvertToBusType()));
             }
             bnMonitorDefaultSetting.FactoryDefaultColumnSets = new torneTec.BusNavigator.BusConfigurationDocument.ObservableList<torneTec.BusNavigator.Internal.MonitoringViewSettings.IColumnSet>();

@@ -8,7 +8,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// <summary>
     /// The root of the object model: it owns the processors and raises the object model events.
     /// </summary>
-    public class BusConfiguration : IBusConfiguration, IBusConfigurationBase, IBusConfigurationInternal
+    public partial class BusConfiguration : IBusConfiguration, IBusConfigurationBase, IBusConfigurationInternal
     {
         public BusConfiguration(string name)
         {

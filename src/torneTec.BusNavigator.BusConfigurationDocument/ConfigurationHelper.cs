@@ -1,3 +1,5 @@
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
     public static class ConfigurationHelper
@@ -15,5 +17,17 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
             return string.Join("/", trcPath.Replace('\\', '/').Split('/', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
         }
+
+        /// <summary>
+        /// The bus type a protocol runs on.
+        /// </summary>
+        public static BusType ToBusType(this ProtocolType protocolType) => protocolType switch
+        {
+            ProtocolType.CAN or ProtocolType.CANStandard or ProtocolType.J1939 => BusType.CAN,
+            ProtocolType.LIN => BusType.Lin,
+            ProtocolType.FlexRay => BusType.FlexRay,
+            ProtocolType.Ethernet => BusType.Ethernet,
+            _ => throw new ArgumentOutOfRangeException(nameof(protocolType), protocolType, null),
+        };
     }
 }

@@ -1,7 +1,10 @@
+using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
+using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.ProgressbarService;
 using torneTec.BusNavigator.Services.ErrorService;
+using torneTec.BusNavigator.Services.GlobalSettingsService;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,10 +20,15 @@ internal sealed class TestHost
     {
         BusNavigatorServiceProvider.Register<IErrorMessageService>(Errors);
         BusNavigatorServiceProvider.Register<IProgressBarService>(new ProgressBarService());
+        BusNavigatorServiceProvider.Register<IBusAccessManager>(new BusAccessManager());
+        BusNavigatorServiceProvider.Register<IGlobalSettingsService>(GlobalSettings);
+        BusNavigatorServiceProvider.Register<ILoggerMonitorReplayService>(new LoggerMonitorReplayService());
         Processor = BusConfiguration.AddProcessor("Processor");
     }
 
     public ErrorMessageService Errors { get; } = new();
+
+    public GlobalSettingsService GlobalSettings { get; } = new();
 
     public BusConfiguration BusConfiguration { get; } = new("BusConfiguration");
 

@@ -573,8 +573,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4 {
                 returnColumnSet.columnSettingField.Add(addColumn);
             }
 
-            returnColumnSet.columnSettingField = this.columnSettingField;
-
             return returnColumnSet;
         }
         #endregion
@@ -800,7 +798,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4 {
 
                     break;
 
-                case Data.Model.Bus.Enums.ProtocolType.FLEXRAY:
+                case Data.Model.Bus.Enums.ProtocolType.FlexRay:
                     break;
                     
                 case Data.Model.Bus.Enums.ProtocolType.Ethernet:

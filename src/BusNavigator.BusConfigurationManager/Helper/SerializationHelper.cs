@@ -12,6 +12,10 @@ using torneTec.BusNavigator.Data.Model.Extensions;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
 using torneTec.BusNavigator.Data.Model.UserObjects;
 using IReplay = torneTec.BusNavigator.Data.Model.UserObjects.Interfaces.IReplay;
+using Monitor = torneTec.BusNavigator.BusConfigurationManager.SerializationV4.Monitor;
+using Replay = torneTec.BusNavigator.BusConfigurationManager.SerializationV4.Replay;
+using ProtocolType = torneTec.BusNavigator.Data.Model.Bus.Enums.ProtocolType;
+using Severity = torneTec.BusNavigator.Services.ErrorService.Severity;
 using torneTec.BusNavigator.Business.Enums;
 using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
@@ -539,7 +543,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitoringFilter filter in filters)
             {
-                if (node is ILoggerSupport)
+                if (filter is ILoggerSupport)
                 {
                     foreach (ILogging logging in ((ILoggerSupport)filter).Loggings)
                     {
@@ -602,7 +606,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitoringFilter filter in filters)
             {
-                if (node is IMonitorSupport)
+                if (filter is IMonitorSupport)
                 {
                     foreach (IMonitor monitor in (filter as IMonitorSupport).Monitors)
                     {

@@ -1,6 +1,7 @@
 namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
 {
     using torneTec.BusNavigator.Data.Model.Bus.Enums;
+    using Direction = torneTec.BusNavigator.Data.Model.UserObjects.Enums.Direction;
     using System;
     using System.CodeDom.Compiler;
     using System.Collections;

@@ -23,6 +23,15 @@ namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Extensions
             return GetAttribute<DefaultValueAttribute>(value)?.Value?.ToString() ?? value.ToString();
         }
 
+        /// <summary>
+        /// The member of <typeparamref name="T"/> with the name of <paramref name="value"/>, case aside (the enums of
+        /// the object model and of the files spell the same members alike); default for no value.
+        /// </summary>
+        public static T MapEnum<T>(this Enum value) where T : struct, Enum
+        {
+            return value == null ? default : Enum.Parse<T>(value.ToString(), true);
+        }
+
         private static T GetAttribute<T>(Enum value) where T : Attribute
         {
             var field = value.GetType().GetField(value.ToString());

@@ -25,4 +25,12 @@ namespace torneTec.BusNavigator.Data.Model.Base.Interfaces
     {
         IMonitoringFilters Filters { get; set; }
     }
+
+    /// <summary>
+    /// A node of the tree that holds replays.
+    /// </summary>
+    public interface IReplaySupport
+    {
+        IReplays Replays { get; set; }
+    }
 }

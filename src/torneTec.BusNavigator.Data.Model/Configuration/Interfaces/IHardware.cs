@@ -1,4 +1,5 @@
 using torneTec.BusNavigator.Accessor;
+using torneTec.BusNavigator.Business.Enums;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
@@ -50,6 +51,8 @@ namespace torneTec.BusNavigator.Data.Model.Configuration.Interfaces
     public interface IBusConfiguration : IBnNamedObject
     {
         IEnumerable<IProcessor> Processors { get; }
+
+        SystemType SystemType { get; }
     }
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
     using torneTec.BusNavigator.BusConfigurationManager.Helper;
     using torneTec.BusNavigator.BusNavigatorCommonTypes;
     using torneTec.BusNavigator.BusNavigatorCommonTypes.Extensions;
-    using torneTec.BusNavigator.Data.Model.CommunicationClusters.Enums;
     using torneTec.BusNavigator.Data.Model.UserObjects.Enums;
     using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
     using torneTec.BusNavigator.Services.ErrorService;

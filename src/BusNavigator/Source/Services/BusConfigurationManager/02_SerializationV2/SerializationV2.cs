@@ -205,7 +205,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV2
                     ProtocolType = MapEnum<ProtocolType>(mon.ProtocolType),
                     UseJ1939PGNResolving = false,
                     Accessor = mon.Accessor,
-                    MonitoringViewSettings = null
                 }; // we don't use old settings here
 
                 newMonitor.UniqueObjectIdentifier = Guid.NewGuid().ToString();
@@ -275,7 +274,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV2
                         ProtocolType = MapEnum<ProtocolType>(mon.ProtocolType),
                         UseJ1939PGNResolving = false,
                         Accessor = mon.Accessor,
-                        MonitoringViewSettings = null
                     };
                     newMonitor.UniqueObjectIdentifier = Guid.NewGuid().ToString();
                     newMonitor.UpdateRate = 100;
