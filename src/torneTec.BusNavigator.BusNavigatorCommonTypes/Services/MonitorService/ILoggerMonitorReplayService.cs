@@ -1,14 +1,18 @@
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
+using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
+using torneTec.BusNavigator.Services.ErrorService;
 
 namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService
 {
     /// <summary>
-    /// The monitoring, logging and replay of the buses.
+    /// The service behind the monitors, loggings and replays.
     /// </summary>
     public interface ILoggerMonitorReplayService
     {
         IMonitorAccessService MonitorAccessService { get; }
+
+        IFeatureValidatorFactory GetFeatureValidatorFactory();
     }
 
     /// <summary>
@@ -23,29 +27,15 @@ namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService
     }
 
     /// <summary>
-    /// Gives each monitored hardware its own task id, counting up from the first task id of its bus type.
+    /// Tells which features the user objects can have on the present configuration.
     /// </summary>
-    public class LoggerMonitorReplayService : ILoggerMonitorReplayService, IMonitorAccessService
+    public interface IFeatureValidatorFactory
     {
-        private readonly Dictionary<IHardware, int> taskIds = [];
+        IBusStatisticValidator GetBusStatisticValidator(ILogging logging);
+    }
 
-        public IMonitorAccessService MonitorAccessService => this;
-
-        /// <summary>
-        /// The first task id of each bus type.
-        /// </summary>
-        public Dictionary<BusType, int> FirstTaskIds { get; } = new() { [BusType.Lin] = 30, [BusType.CAN] = 31 };
-
-        public int GetMonitoringTaskId(IHardware hardware, BusType busType)
-        {
-            if (!taskIds.TryGetValue(hardware, out int id))
-            {
-                int first = FirstTaskIds.GetValueOrDefault(busType);
-                id = first + taskIds.Keys.Count(h => h.BusType == busType);
-                taskIds[hardware] = id;
-            }
-
-            return id;
-        }
+    public interface IBusStatisticValidator
+    {
+        bool IsBusStatisticFeatureAvailable(out IErrorMessage errorMessage);
     }
 }
