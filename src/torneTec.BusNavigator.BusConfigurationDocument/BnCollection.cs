@@ -10,6 +10,11 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     {
         private readonly List<T> items = [];
 
+        public BnCollection()
+            : this(null)
+        {
+        }
+
         public object Parent { get; set; } = parent;
 
         public int Count => items.Count;

@@ -1,4 +1,6 @@
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
@@ -27,7 +29,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// <summary>
     /// Where a signal stands in its message and how its value is read.
     /// </summary>
-    public class SignalDecodingInfo
+    public class SignalDecodingInfo : ISignalDecodingInfo
     {
         public int SignalStartBit { get; set; }
 
@@ -35,6 +37,16 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
         public string Unit { get; set; }
 
-        public ScalingInfo MonitoringScalingInfo { get; } = new();
+        public ScalingInfo MonitoringScalingInfo { get; set; } = new();
+
+        public MessageEndianess ByteLayout { get; set; }
+
+        public int DataType { get; set; }
+
+        public bool IsModeManager { get; set; }
+
+        public int ModeIndex { get; set; } = -1;
+
+        public IPhysicalSignalValueNamePairs ValueNamePairs { get; } = new PhysicalSignalValueNamePairs(null);
     }
 }

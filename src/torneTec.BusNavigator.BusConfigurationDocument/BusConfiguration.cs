@@ -2,6 +2,7 @@ using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument.CAN.Generated;
 using torneTec.BusNavigator.BusConfigurationDocument.LIN.Generated;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
+using torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager;
 
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
@@ -41,7 +42,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// <summary>
     /// A real-time processor with its bus hardware.
     /// </summary>
-    public class Processor(object parent, string name) : IProcessor
+    public class Processor(object parent, string name) : IProcessor, IBmFeatureSupport
     {
         public object Parent { get; set; } = parent;
 
@@ -49,7 +50,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
         public List<IHardware> HardwareList { get; } = [];
 
-        public IEnumerable<IHardware> Hardwares => HardwareList;
+        public IList<IHardware> Hardwares => HardwareList;
 
         /// <summary>
         /// The CAN system of the loaded CAN configuration.
@@ -60,5 +61,10 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         /// The LIN system of the loaded LIN configuration.
         /// </summary>
         public LINSystem LINSystem { get; set; }
+
+        /// <summary>
+        /// The features the Bus Manager configurations give the whole bus configuration.
+        /// </summary>
+        public IList<IBmFeature> Features { get; } = [];
     }
 }

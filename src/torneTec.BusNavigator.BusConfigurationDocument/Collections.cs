@@ -18,4 +18,6 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     public class PhysicalSignals(object parent) : BnCollection<IPhysicalSignal>(parent), IPhysicalSignals;
 
     public class Gateways(object parent) : BnCollection<IBaseGateway>(parent), IBaseGateways;
+
+    public class PhysicalSignalValueNamePairs(object parent) : BnCollection<IPhysicalSignalValueNamePair>(parent), IPhysicalSignalValueNamePairs;
 }

@@ -1,3 +1,5 @@
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
+
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
     public static class ConfigurationHelper
@@ -15,5 +17,14 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
             return string.Join("/", trcPath.Replace('\\', '/').Split('/', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
         }
+
+        public static ProtocolType ToProtocolType(BusType busType) => busType switch
+        {
+            BusType.CAN => ProtocolType.CAN,
+            BusType.Lin => ProtocolType.LIN,
+            BusType.FlexRay => ProtocolType.FlexRay,
+            BusType.Ethernet => ProtocolType.Ethernet,
+            _ => ProtocolType.UNKNOWN,
+        };
     }
 }

@@ -23,6 +23,14 @@ namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Extensions
             return GetAttribute<DefaultValueAttribute>(value)?.Value?.ToString() ?? value.ToString();
         }
 
+        /// <summary>
+        /// The member of <typeparamref name="T"/> with the same name as <paramref name="value"/>.
+        /// </summary>
+        public static T MapEnum<T>(this Enum value) where T : struct, Enum
+        {
+            return Enum.Parse<T>(value.ToString());
+        }
+
         private static T GetAttribute<T>(Enum value) where T : Attribute
         {
             var field = value.GetType().GetField(value.ToString());

@@ -34,6 +34,8 @@ namespace torneTec.BusNavigator.Data.Model.Base.Interfaces
         T this[int index] { get; }
 
         void Add(T item);
+
+        bool Remove(T item);
     }
 
     /// <summary>

@@ -36,5 +36,12 @@ namespace torneTec.BusNavigator.Data.Model.Bus.Enums
         Dynamic = 2,
         Monitoring = 4,
         SubPdu = 8,
+        Pdu = 16,
+        NM = 32,
+        Raw = 64,
+        Container = 128,
+        J1939 = 256,
+        Multiplexed = 512,
+        GeneralPurpose_N_USData = 1024,
     }
 }

@@ -41,7 +41,7 @@ namespace torneTec.BusNavigator.Data.Model.Configuration.Interfaces
     /// </summary>
     public interface IProcessor : IBnNamedObject
     {
-        IEnumerable<IHardware> Hardwares { get; }
+        IList<IHardware> Hardwares { get; }
     }
 
     /// <summary>
