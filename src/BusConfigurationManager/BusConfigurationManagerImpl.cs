@@ -1,5 +1,6 @@
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
+using torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 
@@ -56,9 +57,22 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             return LoadBaseLINConfiguration(baseConfig, sparseLoad);
         }
 
-        public bool LoadBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer) => throw new NotSupportedException();
+        /// <summary>
+        /// Imports the Bus Manager configurations of a bus description (ARXML or zip package) into Bm hardware.
+        /// </summary>
+        public bool LoadBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer)
+        {
+            new Converter.CBDI.CbdiConverter(processor, Configuration.FromFile(baseConfig), errorMessageDisplayer, new Converter.CBDI.ObsoleteElementsRemover()).Import();
+            List<IHardware> imported = [.. processor.HardwareList.Where(hardware => hardware.Controllers.OfType<BmController>().Any())];
+            processor.HardwareList.RemoveAll(imported.Contains);
+            return imported.Count(AddHardware) > 0;
+        }
 
-        public bool UpdateBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer) => throw new NotSupportedException();
+        public bool UpdateBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer)
+        {
+            RemoveHardware<BmHardware>();
+            return LoadBaseConfiguration(baseConfig, sparseLoad, errorMessageDisplayer);
+        }
 
         public void CloseBaseConfiguration()
         {

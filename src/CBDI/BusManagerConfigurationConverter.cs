@@ -17,6 +17,7 @@ using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transformatio
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model.Ethernet;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Services.ErrorService;
+using Direction = torneTec.BusNavigator.Data.Model.Bus.Enums.Direction;
 
 namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 {
@@ -122,7 +123,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
                             foreach (var transformedFrame in transformedChannel.Frames)
                             {
-                                Direction frameDirection = transformedFrame.FrameTriggering.EcuPort.RefObject is IOutPort ? Direction.In : Direction.Out;
+                                Direction frameDirection = transformedFrame.FrameTriggering.EcuPort.RefObject is IOutPort ? Direction.Rx : Direction.Tx;
 
                                 IBmFrame frame = BusModelCreator.GetOrCreateFrame(channel, transformedFrame, frameDirection);
                                 frame.IsConfigured |= transformedFrame.Configured;
@@ -211,7 +212,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                 IBmEthernetEvent ethernetEvent = BusModelCreator.GetOrCreateEthernetEvent(ethEventGroup, ethEvent);
                 ethernetEvent.IsConfigured |= ethEvent.Configured;
 
-                ParameterType direction = serviceType == ServiceInstanceType.Provider ? ParameterType.Response : ParameterType.Request;
+                ParameterType direction = serviceType == ServiceInstanceType.Provided ? ParameterType.Response : ParameterType.Request;
 
                 if (ethernetEvent is IBmFeatureSupport featureSupport)
                 {
@@ -292,7 +293,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             }
         }
 
-        private void MapTransformedPdusToObjectModel(IFrame frame, List<Pdu> transformedSubPdus)
+        private void MapTransformedPdusToObjectModel(Data.Model.Bus.Interfaces.IFrame frame, List<Pdu> transformedSubPdus)
         {
             foreach (var transformedSubPdu in transformedSubPdus)
             {
@@ -432,7 +433,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
                     foreach (var functionPort in feature.FunctionPorts)
                     {
-                        var direction = functionPort.Direction == 0 ? Direction.In : Direction.Out;
+                        var direction = functionPort.Direction == 0 ? Direction.Rx : Direction.Tx;
 
                         var busManagerFunctionPort = new BmFunctionPort(functionPort.Name, functionPort.TypeOfFunctionPort, busManagerFeature, direction, functionPort.TrcPath, new List<IBmTrcElement>());
 

@@ -24,7 +24,7 @@ internal static class ConverterHelper
             case FxByteOrderConstants.vdbocIntel:
                 return MessageEndianess.INTEL;
             case FxByteOrderConstants.vdbocMotorola:
-                return MessageEndianess.MOTOROLA;
+                return MessageEndianess.Motorola;
             default:
                 // Unknown byte order format:
                 return MessageEndianess.INTEL;
@@ -98,8 +98,8 @@ internal static class ConverterHelper
 
         if (pdu.HeaderIdShortHeader_isSet || pdu.HeaderIdLongHeader_isSet)
         {
-            var longHeader = pdu.HeaderIdShortHeader_isSet ? pdu.HeaderIdShortHeader : (uint?)null;
-            var shortHeader = pdu.HeaderIdLongHeader_isSet ? pdu.HeaderIdLongHeader : (uint?)null;
+            var longHeader = pdu.HeaderIdLongHeader_isSet ? pdu.HeaderIdLongHeader : (uint?)null;
+            var shortHeader = pdu.HeaderIdShortHeader_isSet ? pdu.HeaderIdShortHeader : (uint?)null;
 
             return new ContainerPduInfo(longHeader, shortHeader);
         }
@@ -112,7 +112,7 @@ internal static class ConverterHelper
         var protocol = someIpEvent.ServiceProperties?.DataTransformation?.TransformerChain?.FirstOrDefault()
             ?.Protocol;
 
-        return protocol == "SOMEIP" ? EthernetSerializationType.SOMEIP : EthernetSerializationType.X;
+        return protocol == "SOMEIP" ? EthernetSerializationType.someip : EthernetSerializationType.someipTp;
     }
 
     private static bool TryGetContainerHeaderType(IContainerIPDU containerIpdu,
@@ -121,8 +121,8 @@ internal static class ConverterHelper
         if (containerIpdu.HeaderType_isSet)
         {
             var value = containerIpdu.HeaderType.AsContainerIpduHeaderType();
-            if (value != null && (value == ContainerIpduHeaderType.LONG_HEADER ||
-                                  value == ContainerIpduHeaderType.SHORT_HEADER))
+            if (value != null && (value == ContainerIpduHeaderType.Long ||
+                                  value == ContainerIpduHeaderType.Short))
             {
                 headerType = value.Value;
                 return true;

@@ -3,7 +3,6 @@ using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common;
 using torneTec.BusNavigator.BusConfigurationDocument.BusManager.Ethernet;
 using torneTec.BusNavigator.BusConfigurationDocument.BusManager.J1939;
-using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.ModelCreatorHelper;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Tokens;
 using BusConfigurationManager.Messages;
@@ -23,7 +22,6 @@ using System.Collections.Generic;
 using System.Linq;
 namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 {
-    using ContainerPduHeaderByteOrder = torneTec.BusNavigator.Data.Model.Bus.Enums.ContainerPduHeaderByteOrder;
     using BusType = torneTec.BusNavigator.Data.Model.Bus.Enums.BusType;
     using MessageType = torneTec.BusNavigator.Data.Model.Bus.Enums.MessageType;
 
@@ -160,7 +158,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             switch (busType)
             {
                 case BusType.CAN: return BusManagerSpecificTokens.RtCanHw;
-                case BusType.LIN: return BusManagerSpecificTokens.RtLinHw;
+                case BusType.Lin: return BusManagerSpecificTokens.RtLinHw;
                 case BusType.Ethernet: return BusManagerSpecificTokens.RtEthernetHw;
                 default: return BusManagerSpecificTokens.RtCanHw;
             }
@@ -346,11 +344,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
         internal static ParameterType GetParameterDirection(torneTec.Common.BusData.Model.Interfaces.EArgumentDirection paramDirection)
         {
-            if (paramDirection == torneTec.Common.BusData.Model.Interfaces.EArgumentDirection.Input)
+            if (paramDirection == torneTec.Common.BusData.Model.Interfaces.EArgumentDirection.In)
             {
                 return ParameterType.Input;
             }
-            if (paramDirection == torneTec.Common.BusData.Model.Interfaces.EArgumentDirection.In_Out)
+            if (paramDirection == torneTec.Common.BusData.Model.Interfaces.EArgumentDirection.InOut)
             {
                 return ParameterType.InOut;
             }
@@ -626,7 +624,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             switch (signal.Coding.CodedType.BaseDataType)
             {
                 case torneTec.Common.BusData.Model.Interfaces.EDataType.Binary:
-                case torneTec.Common.BusData.Model.Interfaces.EDataType.Ascii:
+                case torneTec.Common.BusData.Model.Interfaces.EDataType.A_ASCIISTRING:
                 case torneTec.Common.BusData.Model.Interfaces.EDataType.Ascii16:
                     bits = 8;
                     break;

@@ -69,13 +69,13 @@ internal static class Extensions
     {
         switch (protocol)
         {
-            case EProtocol.ebApplicationCAN:
+            case EProtocol.CAN:
                 return BusType.CAN;
-            case EProtocol.ebApplicationFlexRay:
+            case EProtocol.FLEXRAY:
                 return BusType.FlexRay;
-            case EProtocol.ebApplicationEthernet:
+            case EProtocol.ETHERNET:
                 return BusType.Ethernet;
-            case EProtocol.ebApplicationLIN:
+            case EProtocol.LIN:
                 return BusType.Lin;
             default:
                 return BusType.CAN;
@@ -122,9 +122,9 @@ internal static class Extensions
     {
         return endianness switch
         {
-            EEndianness.ebLittleEndian => ContainerIPduHeaderByteOrder.INTEL,
-            EEndianness.ebBigEndian => ContainerIPduHeaderByteOrder.MOTOROLA,
-            EEndianness.ebEndianessDontCare or EEndianness.ebEndiannessUnspecified => ContainerIPduHeaderByteOrder
+            EEndianness.Explicit => ContainerIPduHeaderByteOrder.INTEL,
+            EEndianness.Implicit => ContainerIPduHeaderByteOrder.MOTOROLA,
+            EEndianness.Opaque or EEndianness.ebEndiannessUnspecified => ContainerIPduHeaderByteOrder
                 .OPAQUE,
             _ => throw new ArgumentOutOfRangeException(nameof(endianness), endianness, null),
         };

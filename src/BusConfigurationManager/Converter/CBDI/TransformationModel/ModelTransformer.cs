@@ -162,7 +162,7 @@ internal class ModelTransformer
     private EEndianness GetSystemContainerIPduHeaderByteOrderOrDefault()
     {
         // Byte-order with value = 1 means big_endian.
-        var net_containerIpduHeaderByteOrder = EEndianness.big_endian;
+        var net_containerIpduHeaderByteOrder = EEndianness.Implicit;
 
         // I only search for the systems because I assume that all systems have the same IpduHeaderByteOrder.
         // Every Navigator-Bus-Configuration-fileset should have one system.
@@ -179,10 +179,10 @@ internal class ModelTransformer
     {
         return xmlBusAccessRequest.Ref.DEST switch
         {
-            "CAN-CLUSTER" => BusType.Can,
+            "CAN-CLUSTER" => BusType.CAN,
             "LIN-CLUSTER" => BusType.Lin,
             "ETHERNET-CLUSTER" => BusType.Ethernet,
-            _ => BusType.Can
+            _ => BusType.CAN
         };
     }
 
@@ -190,7 +190,7 @@ internal class ModelTransformer
     {
         return usedBusType switch
         {
-            BusType.Can => Tokens.BusManagerSpecificTokens.RtCanHw,
+            BusType.CAN => Tokens.BusManagerSpecificTokens.RtCanHw,
             BusType.Lin => Tokens.BusManagerSpecificTokens.RtLinHw,
             BusType.Ethernet => Tokens.BusManagerSpecificTokens.RtEthernetHw,
             _ => Tokens.BusManagerSpecificTokens.RtCanHw

@@ -7,15 +7,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.XML;
+using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.XML;
 using IProcessor = torneTec.BusNavigator.Data.Model.Configuration.Interfaces.IProcessor;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI;
-using torneTec.BusNavigator.Data.Model.Configuration.HardwareConfiguration;
 using torneTec.BusNavigator.Services.ErrorService;
 using torneTec.Common.BusData.Model;
-using torneTec.BusNavigator.BusNavigatorCommonTypes.AccessRequestType;
 
 
 namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
@@ -97,7 +95,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             {
 
                 var errorMessage = exception.Message + (exception.InnerException != null ? exception.InnerException.Message : string.Empty);
-                errorMessageDisplayer?.ErrorMessageService?.AddToLogView(2078, Severity.ERROR, errorMessage);
+                errorMessageDisplayer?.ErrorMessageService?.AddToLogView(2078, Severity.Error, errorMessage);
             }
         }
 
@@ -199,7 +197,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                     catch (Exception exception)
                     {
                         var errorMessage = new[] { busConfigurationName, exception.Message + (exception.InnerException != null ? exception.InnerException.Message : string.Empty) };
-                        errorMessageDisplayer?.ErrorMessageService?.AddToLogView(1, Severity.ERROR, errorMessage);
+                        errorMessageDisplayer?.ErrorMessageService?.AddToLogView(1, Severity.Error, errorMessage);
                     }
                 }
             }

@@ -226,7 +226,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             {
                 case EEndianness.Explicit:
                 {
-                    decodingInfo.ByteLayout = layout.IsStartBitLsb is true ? Data.Model.Bus.Enums.MessageEndianess.Intel : Data.Model.Bus.Enums.MessageEndianess.IntelMsb;
+                    decodingInfo.ByteLayout = layout.IsStartBitLsb is true ? Data.Model.Bus.Enums.MessageEndianess.INTEL : Data.Model.Bus.Enums.MessageEndianess.IntelMsb;
                     break;
                 }
                 case EEndianness.MotorolaLsb:

@@ -30,7 +30,7 @@ public class EthernetNodeTransformationHelper
         {
             case EArgumentDirection.In: parameter.ParameterDirectionType = ParameterType.Input; break;
             case EArgumentDirection.Out: parameter.ParameterDirectionType = ParameterType.Output; break;
-            case EArgumentDirection.InOut: parameter.ParameterDirectionType = ParameterType.InputOutput; break;
+            case EArgumentDirection.InOut: parameter.ParameterDirectionType = ParameterType.InOut; break;
             default: break;
         }
     }
@@ -108,7 +108,7 @@ public class EthernetNodeTransformationHelper
         {
             if (applicationArrayDataType.Element.ArraySizeSemantics_isSet)
             {
-                eventParameter.ArraySizeSemantic = applicationArrayDataType.Element.ArraySizeSemantics;
+                eventParameter.ArraySizeSemantic = (EthernetParameterSizeSemantic)applicationArrayDataType.Element.ArraySizeSemantics;
             }
 
             var ethernetParameterArrayDimensions = GetArrayDimensions(applicationArrayDataType.Element).ToList();

@@ -30,7 +30,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
             {
                 if (signalInstance.Signal is IISignal)
                 {
-                    var ethernetDataTypeElement = new EthernetDataTypeElementComSerialized(this.parent, signalInstance, idIndex: "", isSignalGroup: false);
+                    var ethernetDataTypeElement = new EthernetDataTypeElementComSerialized(this.parent, signalInstance, parentEventId: "", isSignalGroup: false);
 
                     this.transformerCache.SignalToIPduMappings.AddOrUpdateConfigurableObjectToCache(ethernetDataTypeElement);
 
@@ -38,9 +38,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                 }
                 else if (signalInstance.Signal is IISignalGroup iSignalGroup)
                 {
-                    var ethernetDataTypeElement = new EthernetDataTypeElementComSerialized(this.parent, signalInstance, idIndex: "", isSignalGroup: true)
+                    var ethernetDataTypeElement = new EthernetDataTypeElementComSerialized(this.parent, signalInstance, parentEventId: "", isSignalGroup: true)
                     {
-                        EthernetDataTypeCategory = EthernetDataTypeCategory.Struct
+                        EthernetDataTypeCategory = Data.Model.Bus.Enums.EthernetDataTypeCategory.Struct
                     };
 
                     this.transformerCache.SignalToIPduMappings.AddOrUpdateConfigurableObjectToCache(ethernetDataTypeElement);

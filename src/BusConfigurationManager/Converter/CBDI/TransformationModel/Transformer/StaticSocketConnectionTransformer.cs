@@ -1,7 +1,6 @@
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Cache;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Interfaces;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model;
-using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model.Extensions;
 using torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Transformer.Results;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.Common.BusData.Model.Interfaces;

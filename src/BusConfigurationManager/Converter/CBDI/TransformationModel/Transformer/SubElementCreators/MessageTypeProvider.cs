@@ -22,7 +22,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                         return MessageType.NM;
                     case EPDUEntityType.SocketConnectionIPDUIdentifier:
                         return MessageType.Raw;
-                    case EPDUEntityType.Container:
+                    case EPDUEntityType.IContainerIPDU:
                         return MessageType.Container;
                     case EPDUEntityType.J1939TP:
                     case EPDUEntityType.J1939DString:
@@ -35,7 +35,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                 }
             }
 
-            return MessageType.Undefined;
+            return MessageType.Unknown;
         }
     }
 }
