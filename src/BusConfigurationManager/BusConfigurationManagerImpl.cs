@@ -1,5 +1,6 @@
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
+using torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common;
 using torneTec.BusNavigator.BusConfigurationManager.Helper;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
@@ -57,18 +58,57 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public bool LoadBaseLINConfiguration(string baseConfig, bool sparseLoad)
         {
-            return AddHardware(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
+            if (!AddHardware(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad)))
+            {
+                return false;
+            }
+
+            RestoreUserData();
+            return true;
         }
 
         public bool UpdateBaseLINConfiguration(string baseConfig, bool sparseLoad)
         {
-            RemoveHardware<DelayedLINHardware>();
-            return LoadBaseLINConfiguration(baseConfig, sparseLoad);
+            return KeepUserObjects(() =>
+            {
+                RemoveHardware<DelayedLINHardware>();
+                return AddHardware(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
+            });
         }
 
-        public bool LoadBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer) => throw new NotSupportedException();
+        /// <summary>
+        /// Imports the Bus Manager configurations of a bus description (ARXML or zip package) into Bm hardware.
+        /// </summary>
+        public bool LoadBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer)
+        {
+            if (!ImportBusManagerConfiguration(baseConfig, errorMessageDisplayer))
+            {
+                return false;
+            }
 
-        public bool UpdateBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer) => throw new NotSupportedException();
+            RestoreUserData();
+            return true;
+        }
+
+        public bool UpdateBaseConfiguration(string baseConfig, bool sparseLoad, IErrorMessageDisplayer errorMessageDisplayer)
+        {
+            return KeepUserObjects(() =>
+            {
+                RemoveHardware<BmHardware>();
+                return ImportBusManagerConfiguration(baseConfig, errorMessageDisplayer);
+            });
+        }
+
+        /// <summary>
+        /// Imports the Bus Manager configurations of a bus description (ARXML or zip package) into Bm hardware.
+        /// </summary>
+        private bool ImportBusManagerConfiguration(string baseConfig, IErrorMessageDisplayer errorMessageDisplayer)
+        {
+            new Converter.CBDI.CbdiConverter(processor, Configuration.FromFile(baseConfig), errorMessageDisplayer, new Converter.CBDI.ObsoleteElementsRemover()).Import();
+            List<IHardware> imported = [.. processor.HardwareList.Where(hardware => hardware.Controllers.OfType<BmController>().Any())];
+            processor.HardwareList.RemoveAll(imported.Contains);
+            return imported.Count(AddHardware) > 0;
+        }
 
         public void CloseBaseConfiguration()
         {

@@ -12,6 +12,7 @@ using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using Direction = torneTec.BusNavigator.Data.Model.UserObjects.Enums.Direction;
+using MessageFormat = torneTec.BusNavigator.Data.Model.UserObjects.Enums.MessageFormat;
 
 
 namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4

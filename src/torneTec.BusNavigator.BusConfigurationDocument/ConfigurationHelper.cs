@@ -29,5 +29,17 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             ProtocolType.Ethernet => BusType.Ethernet,
             _ => throw new ArgumentOutOfRangeException(nameof(protocolType), protocolType, null),
         };
+
+        /// <summary>
+        /// The protocol of a bus type.
+        /// </summary>
+        public static ProtocolType ToProtocolType(BusType busType) => busType switch
+        {
+            BusType.CAN => ProtocolType.CAN,
+            BusType.Lin => ProtocolType.LIN,
+            BusType.FlexRay => ProtocolType.FlexRay,
+            BusType.Ethernet => ProtocolType.Ethernet,
+            _ => ProtocolType.UNKNOWN,
+        };
     }
 }

@@ -7,6 +7,7 @@ using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
 using torneTec.BusNavigator.Internal.MonitoringViewSettings;
 using torneTec.Common.MessageHandler;
 using Direction = torneTec.BusNavigator.Data.Model.UserObjects.Enums.Direction;
+using MessageFormat = torneTec.BusNavigator.Data.Model.UserObjects.Enums.MessageFormat;
 using Monitor = torneTec.BusNavigator.BusConfigurationDocument.Monitor;
 using V4 = torneTec.BusNavigator.BusConfigurationManager.SerializationV4;
 

@@ -3,6 +3,7 @@ using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.UserObjects.Enums;
 using torneTec.BusNavigator.Internal.MonitoringViewSettings;
 using Direction = torneTec.BusNavigator.Data.Model.UserObjects.Enums.Direction;
+using MessageFormat = torneTec.BusNavigator.Data.Model.UserObjects.Enums.MessageFormat;
 
 namespace torneTec.BusNavigator.Data.Model.UserObjects.Interfaces
 {

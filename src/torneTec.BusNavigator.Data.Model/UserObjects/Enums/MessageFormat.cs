@@ -1,7 +1,7 @@
-namespace torneTec.BusNavigator.Data.Model.Bus.Enums
+namespace torneTec.BusNavigator.Data.Model.UserObjects.Enums
 {
     /// <summary>
-    /// The identifier format of a CAN message: standard (11 bit) or extended (29 bit), CAN FD with or without bit rate switch.
+    /// The identifier format of the CAN messages a filter condition passes: standard (11 bit) or extended (29 bit), CAN FD with or without bit rate switch.
     /// </summary>
     public enum MessageFormat
     {
