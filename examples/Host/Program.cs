@@ -1,31 +1,38 @@
 // The host's part: registers the services, creates the bus configuration with its processor, calls the component
-// on the file named on the command line and prints the resulting tree and the logged messages.
-//   flexray|can|lin <file> [--sparse] [load|unload ...]
+// on the file named on the command line and prints the resulting tree, the user objects and the logged messages.
+//   flexray|can|lin|cbdi <file> [--sparse] [--user-data <file>] [load|unload|save ...]
 using System.Collections;
+using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager;
+using torneTec.BusNavigator.BusConfigurationManager.Helper;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.ProgressbarService;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
-using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
+using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
 using torneTec.BusNavigator.Services.ErrorService;
+using torneTec.BusNavigator.Services.GlobalSettingsService;
 
 if (args.Length < 2)
 {
-    Console.Error.WriteLine("usage: Host flexray|can|lin <file> [--sparse] [load|unload ...]");
+    Console.Error.WriteLine("usage: Host flexray|can|lin|cbdi <file> [--sparse] [--user-data <file>] [load|unload|save ...]");
     return 1;
 }
 
-BusNavigatorServiceProvider.Register<IErrorMessageService>(new ErrorMessageService { Output = Console.Out });
+var errors = new ErrorMessageService { Output = Console.Out };
+BusNavigatorServiceProvider.Register<IErrorMessageService>(errors);
 BusNavigatorServiceProvider.Register<IProgressBarService>(new ProgressBarService());
 BusNavigatorServiceProvider.Register<ILoggerMonitorReplayService>(new LoggerMonitorReplayService());
+BusNavigatorServiceProvider.Register<IBusAccessManager>(new BusAccessManager());
+BusNavigatorServiceProvider.Register<IGlobalSettingsService>(new GlobalSettingsService());
 
 var busConfiguration = new BusConfiguration("BusConfiguration");
 Processor processor = busConfiguration.AddProcessor("Processor");
 bool sparse = args.Contains("--sparse");
-var manager = new BusConfigurationManagerImpl(busConfiguration, null);
+int userDataIndex = Array.IndexOf(args, "--user-data");
+var manager = new BusConfigurationManagerImpl(busConfiguration, userDataIndex > 0 ? args[userDataIndex + 1] : null);
 switch (args[0])
 {
     case "flexray":
@@ -37,29 +44,53 @@ switch (args[0])
     case "lin":
         manager.LoadBaseLINConfiguration(args[1], sparse);
         break;
+    case "cbdi":
+        manager.LoadBaseConfiguration(args[1], sparse, new ErrorMessageDisplayer(errors));
+        break;
     default:
         throw new ArgumentException($"unknown command '{args[0]}'");
 }
 
-IHardware hardware = processor.Hardwares.FirstOrDefault();
-Print(processor, 0, []);
-
-foreach (string action in args.Skip(2).Where(a => a is "load" or "unload"))
+PrintAll();
+foreach (string action in args.Skip(2).Where(a => a is "load" or "unload" or "save"))
 {
     Console.WriteLine($"--- {action}");
-    if (action == "load")
+    foreach (IDelayLoadable hardware in processor.Hardwares.OfType<IDelayLoadable>())
     {
-        ((IDelayLoadable)hardware).Load();
+        if (action == "load")
+        {
+            hardware.Load();
+        }
+        else if (action == "unload")
+        {
+            hardware.Unload();
+        }
+    }
+
+    if (action == "save")
+    {
+        Console.WriteLine(manager.SaveBaseConfiguration() ? $"user objects written to {manager.UserDataPath}" : "user objects not written");
     }
     else
     {
-        ((IDelayLoadable)hardware).Unload();
+        PrintAll();
     }
-
-    Print(processor, 0, []);
 }
 
 return 0;
+
+void PrintAll()
+{
+    Print(processor, 0, []);
+    var userObjects = SerializationHelper.GetSerialization(busConfiguration);
+    foreach (var (kind, items) in new (string, IList)[] { ("Filter", userObjects.Filter), ("Monitor", userObjects.Monitor), ("Logger", userObjects.Logger), ("Replay", userObjects.Replay) })
+    {
+        foreach (object item in items)
+        {
+            Console.WriteLine($"{kind} {Describe(item, "Name", "ProtocolType", "Accessor")}");
+        }
+    }
+}
 
 // Prints a named object with its identifying values, the TRC paths of its variables and its children.
 static void Print(object node, int depth, HashSet<object> seen)
@@ -72,11 +103,10 @@ static void Print(object node, int depth, HashSet<object> seen)
     string indent = new(' ', depth * 2);
     if (node is IBnNamedObject named && node is not IVariable)
     {
-        var details = new[] { "ID", "Identifier", "Timing", "SlotId", "BaseCycle", "CycleRepetition", "Direction", "MessageType", "Length" }
-            .Select(p => (p, v: node.GetType().GetProperty(p)?.GetValue(node)))
-            .Where(x => x.v != null && !(x.v is string s && s.Length == 0) && !(x.v is Enum e && Convert.ToInt32(e) == 0))
-            .Select(x => $"{x.p}='{x.v}'");
-        Console.WriteLine($"{indent}{node.GetType().Name} '{named.Name}' {string.Join(" ", details)}".TrimEnd());
+        string decoding = node.GetType().GetProperty("DecodingInfo")?.GetValue(node) is ISignalDecodingInfo info
+            ? " " + Describe(info, "SignalStartBit", "Length", "Unit") + " " + Describe(info.MonitoringScalingInfo, "Factor", "Offset")
+            : string.Empty;
+        Console.WriteLine($"{indent}{node.GetType().Name} '{named.Name}' {Describe(node, "ID", "Identifier", "BmIdentifier", "Timing", "Direction", "MessageType", "Length", "CanMessageFormat", "Semantic", "Value", "TrcPath")}{decoding}".TrimEnd());
         depth++;
         indent += "  ";
     }
@@ -101,3 +131,9 @@ static void Print(object node, int depth, HashSet<object> seen)
         }
     }
 }
+
+// The given properties of an object that have a value, as name='value'.
+static string Describe(object node, params string[] properties) => string.Join(" ", properties
+    .Select(p => (p, v: node?.GetType().GetProperty(p)?.GetValue(node)))
+    .Where(x => x.v is string or not (null or IEnumerable or IBnObject) && !(x.v is string s && s.Length == 0) && !(x.v is Enum e && Convert.ToInt32(e) == 0))
+    .Select(x => $"{x.p}='{x.v}'"));
