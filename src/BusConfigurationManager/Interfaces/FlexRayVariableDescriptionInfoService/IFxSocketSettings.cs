@@ -5,20 +5,6 @@ using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDe
 
 namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService
 {
-    public enum SocketType
-    {
-        /// <summary>
-        /// Type for defining whether the socket acts as a server and listens for incoming connections from other hosts.
-        /// </summary>
-        Server,
-
-        /// <summary>
-        /// Type for defining whether the socket acts as a client and initiates connections to a server.
-        /// </summary>
-        Client
-    }
-
-
     /// <summary>
     /// Add-on interface defining the socket type supported within the wider FlexRay environment.
     /// </summary>

@@ -5,6 +5,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
     public enum FxBusClusterTypeConstants
     {
         /// <summary>
+        /// The cluster type is not given.
+        /// </summary>
+        Undefined = 0,
+
+        /// <summary>
         /// The cluster type of a CAN Cluster.
         /// </summary>
         CAN = 1,

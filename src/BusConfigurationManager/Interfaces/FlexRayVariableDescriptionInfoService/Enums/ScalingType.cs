@@ -10,6 +10,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
     public enum ScalingType
     {
         /// <summary>
+        /// No scaling given
+        /// </summary>
+        Undefined = -1,
+
+        /// <summary>
         /// LookupValue Mapping
         /// </summary>
         TabIntp,

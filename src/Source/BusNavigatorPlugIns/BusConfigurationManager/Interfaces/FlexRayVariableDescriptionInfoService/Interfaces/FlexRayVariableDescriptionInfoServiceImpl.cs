@@ -52,21 +52,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
     }
 
     /// <summary>
-    /// Describes the system which consists of clusters and a network topology.
-    /// </summary>
-    public interface ISystem : IFxObject
-    {
-        /// <summary>
-        /// Gets the clusters.
-        /// </summary>
-        List<IFxCluster> Clusters { get; }
-        /// <summary>
-        /// Gets the network node.
-        /// </summary>
-        List<IFxNetworkNode> NetworkNodes { get; }
-    }
-
-    /// <summary>
     /// Describes a cluster which consists of network nodes
     /// </summary>
     public interface IFxCluster : IFxObject
@@ -184,7 +169,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
     {
         Dictionary<string, IFxSocket> Sockets { get; }
         Dictionary<string, IFxIPdu> Pdus { get; }
-        SocketType SocketType { get; }
+        FxESocketType SocketType { get; }
         IFxSocketSettings SocketSettings { get; }
     }
 
@@ -366,14 +351,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
     }
 
     /// <summary>
-    /// Describes the timing of a can-frame.
-    /// </summary>
-    public interface IFxTiming
-    {
-
-    }
-
-    /// <summary>
     /// Describes the triggering of a lin-frame.
     /// </summary>
     public interface IFxLinFrameTriggering : IFxFrameTriggering
@@ -436,13 +413,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
         /// Gets the sub i pdus.
         /// </summary>
         Dictionary<string, IFxSwitchedIPdu> SubIPdus { get; }
-    }
-
-    /// <summary>
-    /// Describes a switched ipdu.
-    /// </summary>
-    public interface IFxSwitchedIPdu
-    {
     }
 
     /// <summary>
