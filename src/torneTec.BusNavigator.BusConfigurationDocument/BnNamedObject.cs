@@ -47,6 +47,6 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
         public int ModeIndex { get; set; } = -1;
 
-        public IPhysicalSignalValueNamePairs ValueNamePairs { get; } = new PhysicalSignalValueNamePairs(null);
+        public IPhysicalSignalValueNamePairs ValueNamePairs { get; set; } = new PhysicalSignalValueNamePairs(null);
     }
 }

@@ -45,6 +45,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
         public string Identifier { get; set; }
 
+        public int UniqueID { get; set; }
+
         public int Baudrate { get; set; }
 
         public ICommunicationMatrices CommunicationMatrices { get; set; }

@@ -38,10 +38,22 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     {
         public string Identifier { get; set; }
 
+        public int UniqueID { get; set; }
+
         public ICommunicationMatrices CommunicationMatrices { get; set; }
     }
 
-    public class FlexRayCommunicationMatrix(object parent, string name) : CommunicationMatrix(parent, name);
+    public class FlexRayCommunicationMatrix(object parent, string name) : CommunicationMatrix(parent, name)
+    {
+        public FlexRayClusterParameters ClusterParameters { get; set; }
+    }
+
+    public class FlexRayClusterParameters
+    {
+        public bool IsHighLowBitOrder { get; set; }
+
+        public BitCountingPolicy BitCountingPolicy { get; set; }
+    }
 
     public class FlexRayNetworkNode(object parent, string name) : BnNamedObject(parent, name), INetworkNode
     {
@@ -61,6 +73,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
     public class FlexRayFrameTriggering(object parent, string name) : BnNamedObject(parent, name), IFlexRayFrameTriggering
     {
+        public string ID { get; set; }
+
         public IFlexRayFrameTimings FrameTimings { get; set; }
     }
 
@@ -77,7 +91,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public override string ToString() => $"slot {SlotId} cycle {BaseCycle}/{CycleRepetition}";
     }
 
-    public class FlexRayFrame(string name, object parent) : BnNamedObject(parent, name), IFrame
+    public class FlexRayFrame(string name, object parent) : BnNamedObject(parent, name), IFlexRayFrame
     {
         public string ID { get; set; }
 
@@ -93,12 +107,16 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
 
         public bool IsStartUpSync { get; set; }
 
+        public uint ByteLength { get; set; }
+
+        public IFlexRayFrameTriggerings FrameTriggerings { get; set; }
+
         public IFlexRayFrameTiming Timing { get; set; }
 
         public IMessages PDUs { get; set; }
     }
 
-    public class FlexRayMessage(string name, object parent) : BnNamedObject(parent, name), IMessage
+    public class FlexRayMessage(string name, object parent) : BnNamedObject(parent, name), IFlexRayMessage
     {
         public Direction Direction { get; set; }
 
@@ -111,6 +129,16 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         public bool IsSyncPdu { get; set; }
 
         public bool IsStartUpSyncPdu { get; set; }
+
+        public bool IsHighLowByteOrder { get; set; }
+
+        public uint BitLength { get; set; }
+
+        public ushort BitPosition { get; set; }
+
+        public uint UpdateBitPosition { get; set; }
+
+        public bool IsMultiplexor { get; set; }
 
         public IFlexRayFrameTiming FlexRayTiming { get; set; }
 
@@ -132,6 +160,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         }
 
         public SignalDecodingInfo DecodingInfo { get; } = new();
+
+        ISignalDecodingInfo IPhysicalSignal.DecodingInfo => DecodingInfo;
 
         public double Min { get; set; }
 

@@ -10,6 +10,14 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// </summary>
     public class LINController : BnNamedObject, IController
     {
+        /// <summary>
+        /// An empty controller, for the converters that fill it themselves.
+        /// </summary>
+        public LINController(string name, object parent)
+            : base(parent, name)
+        {
+        }
+
         public LINController(object parent, BusSystemLINController settings)
             : base(parent, settings.Name)
         {
@@ -42,6 +50,8 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         }
 
         public string Identifier { get; set; }
+
+        public int UniqueID { get; set; }
 
         public int Baudrate { get; set; }
 

@@ -24,18 +24,22 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// <summary>
     /// The TRC variables of a signal.
     /// </summary>
-    public class PhysicalSignalVariableInfo(object parent) : BnNamedObject(parent, string.Empty)
+    public class PhysicalSignalVariableInfo(object parent) : BnNamedObject(parent, string.Empty), IPhysicalSignalVariableInfo
     {
         public IVariable Value { get; set; }
+
+        public IVariable Constant { get; set; }
     }
 
     public class PhysicalSignal(string name, object parent) : BnNamedObject(parent, name), IPhysicalSignal
     {
         public SignalDecodingInfo DecodingInfo { get; } = new();
 
-        public PhysicalSignalVariableInfo RxVariableInfo { get; set; }
+        ISignalDecodingInfo IPhysicalSignal.DecodingInfo => DecodingInfo;
 
-        public PhysicalSignalVariableInfo TxVariableInfo { get; set; }
+        public IPhysicalSignalVariableInfo RxVariableInfo { get; set; }
+
+        public IPhysicalSignalVariableInfo TxVariableInfo { get; set; }
 
         /// <summary>
         /// A signal of a base configuration: its place and coding from the database, its value variable from the
@@ -116,7 +120,18 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// </summary>
     public class CommunicationMatrix(object parent, string name) : BnNamedObject(parent, name), ICommunicationMatrix
     {
+        public CommunicationMatrix(string name, object parent)
+            : this(parent, name)
+        {
+        }
+
         public string SourceDBCFile { get; set; }
+
+        public int DatabaseID { get; set; }
+
+        public CommunicationMatrixSettings CommunicationMatrixSettings { get; set; }
+
+        public ICommunicationMatrixVariableInfo VariableInfo { get; set; }
 
         public INetworkNodes NetworkNodes { get; set; }
 

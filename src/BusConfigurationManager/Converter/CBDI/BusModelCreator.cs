@@ -24,6 +24,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 {
     using BusType = torneTec.BusNavigator.Data.Model.Bus.Enums.BusType;
     using MessageType = torneTec.BusNavigator.Data.Model.Bus.Enums.MessageType;
+    using Frame = torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.TransformationModel.Model.Frame;
 
     internal static class BusModelCreator
     {

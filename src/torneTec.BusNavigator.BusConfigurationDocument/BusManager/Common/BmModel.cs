@@ -71,26 +71,6 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common
     }
 
     /// <summary>
-    /// The settings of a bus description's cluster; null where the description does not give them.
-    /// </summary>
-    public class CommunicationMatrixSettings
-    {
-        public string ProtocolVersion { get; set; }
-
-        public long? MaxFrameLength { get; set; }
-
-        public bool? IsHighLowBitOrder { get; set; }
-
-        public BusType? Protocol { get; set; }
-
-        public BitCountingPolicy? BitCountingPolicy { get; set; }
-
-        public long? Speed { get; set; }
-
-        public long? CanFdBaudrate { get; set; }
-    }
-
-    /// <summary>
     /// A cluster of the bus description with the network nodes of the configuration.
     /// </summary>
     public class BmCommunicationMatrix : CommunicationMatrix, IBmCommunicationMatrix, IBmFeatureSupport
@@ -109,8 +89,6 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common
         public IList<IBmFeature> Features { get; } = [];
 
         public bool Active { get; set; }
-
-        public CommunicationMatrixSettings CommunicationMatrixSettings { get; set; }
 
         public ContainerIPduHeaderByteOrder ContainerIPduHeaderByteOrder { get; set; }
     }
@@ -338,20 +316,5 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common
             Factor = factor;
             Offset = offset;
         }
-    }
-
-    /// <summary>
-    /// The name of the raw values LowerLimit..UpperLimit of a signal, with their physical values.
-    /// </summary>
-    public class PhysicalSignalValueNamePair(string name, object parent, long lowerLimit, double lowerPhysicalValue, long upperLimit, double upperPhysicalValue)
-        : BnNamedObject(parent, name), IPhysicalSignalValueNamePair
-    {
-        public long LowerLimit { get; } = lowerLimit;
-
-        public double LowerPhysicalValue { get; } = lowerPhysicalValue;
-
-        public long UpperLimit { get; } = upperLimit;
-
-        public double UpperPhysicalValue { get; } = upperPhysicalValue;
     }
 }

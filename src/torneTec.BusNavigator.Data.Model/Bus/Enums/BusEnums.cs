@@ -43,5 +43,13 @@ namespace torneTec.BusNavigator.Data.Model.Bus.Enums
         J1939 = 256,
         Multiplexed = 512,
         GeneralPurpose_N_USData = 1024,
+        ContainedMessage = 1 << 11,
+        Ethernet = 1 << 12,
+        HighLevelPDU = 1 << 13,
+        EthernetMultiplexed = 1 << 14,
+        MultiplexSwitchedIPDU = 1 << 15,
+        DynamicPDU = 1 << 16,
+        MultiplexedPDU = 1 << 17,
+        MultiplexedStaticPDU = 1 << 18,
     }
 }

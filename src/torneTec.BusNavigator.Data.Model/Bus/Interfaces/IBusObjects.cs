@@ -53,6 +53,7 @@ namespace torneTec.BusNavigator.Data.Model.Bus.Interfaces
 
     public interface IPhysicalSignal : IBnNamedObject
     {
+        ISignalDecodingInfo DecodingInfo { get; }
     }
 
     public interface IControllers : IBnCollection<IController>

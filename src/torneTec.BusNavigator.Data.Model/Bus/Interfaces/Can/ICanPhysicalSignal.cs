@@ -1,0 +1,6 @@
+namespace torneTec.BusNavigator.Data.Model.Bus.Interfaces.Can
+{
+    public interface ICanPhysicalSignal : IPhysicalSignal
+    {
+    }
+}
