@@ -1,6 +1,7 @@
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationDocument.FLEXRAY;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService;
+using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Extensions;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
@@ -76,7 +77,7 @@ internal static class FlexRayVarDescConverter
             var clusterType = fxCluster.ClusterType;
             switch (clusterType)
             {
-                case FlexRay:
+                case FxBusClusterTypeConstants.FlexRay:
                     FlexRayCommunicationMatrix? flexRayCommunicationMatrix =
                         new FlexRayCommunicationMatrix(parent, fxCluster.Name)
                         {
@@ -171,7 +172,7 @@ internal static class FlexRayVarDescConverter
     /// <param name="parent">The parent<see cref="IBnObject"/></param>
     /// <param name="channel">The channel<see cref="IFxChannel"/></param>
     /// <returns>The <see cref="IFrames"/></returns>
-    private static IFrames GetFrames(IBnObject parent,
+    private static IFlexRayFrames GetFrames(IBnObject parent,
         IFxChannel channel)
     {
         var frames = new FlexRayFrames(parent);
@@ -180,7 +181,7 @@ internal static class FlexRayVarDescConverter
         {
             var frame = new FlexRayFrame(fxFrame.Name, parent)
             {
-                Direction = Direction.Receive,
+                Direction = Direction.Rx,
                 IsDynamic = fxFrame.FrameSchedule == FrameSchedule.Dynamic,
                 IsStatic = fxFrame.FrameSchedule == FrameSchedule.Static,
                 IsSync = fxFrame.IsSync(),
@@ -205,7 +206,7 @@ internal static class FlexRayVarDescConverter
         {
             var frame = new FlexRayFrame(fxFrame.Name, parent)
             {
-                Direction = Direction.Transmit,
+                Direction = Direction.Tx,
                 IsDynamic = fxFrame.FrameSchedule == FrameSchedule.Dynamic,
                 IsStatic = fxFrame.FrameSchedule == FrameSchedule.Static,
                 IsSync = fxFrame.IsSync(),
@@ -269,9 +270,9 @@ internal static class FlexRayVarDescConverter
             {
                 Direction = parentFrame.Direction,
                 MessageType = (parentFrame.IsStatic
-                    ? MessageType.IsStaticMessage
+                    ? MessageType.Static
                     : parentFrame.IsDynamic
-                        ? MessageType.IsDynamicMessage
+                        ? MessageType.Dynamic
                         : MessageType.Unknown),
                 IsStartUpSyncPdu = parentFrame.IsStartUpSync,
                 IsSyncPdu = parentFrame.IsSync,
@@ -437,7 +438,7 @@ internal static class FlexRayVarDescConverter
                             Configured = true,
                             FlexRayTiming = parentMessage.FlexRayTiming
                         };
-                    message.MessageType |= MessageType.IsMultiplexMessage;
+                    message.MessageType |= MessageType.SubPdu;
                     message.PhysicalSignals = GetSignals(message, fxSwitchedIPdu);
 
                     subPdus.Add(message);

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using torneTec.BusNavigator.BusConfigurationDocument;
-using torneTec.BusNavigator.BusConfigurationDocument.Enums;
 using torneTec.BusNavigator.BusConfigurationDocument.LIN;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums;
@@ -10,9 +9,6 @@ using torneTec.BusNavigator.BusNavigatorCommonTypes.Extensions;
 using torneTec.BusNavigator.Data.Model.Base.Interfaces;
 using torneTec.BusNavigator.Data.Model.Bus;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
-using torneTec.BusNavigator.Data.Model.Bus.Interfaces.Lin;
-using torneTec.BusNavigator.Data.Model.CompuScale.Enums;
-using torneTec.BusNavigator.Data.Model.CompuScale.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
 using torneTec.BusNavigator.Data.Model.Features.Interfaces;
 
@@ -132,18 +128,18 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
             // rx
             foreach (IFxFrame fxframe in channel.FramesRx.Values.Select(it => it))
             {
-                var frame = CreateFrame(fxframe, parent, Data.Model.Bus.Enums.Direction.In);
+                var frame = CreateFrame(fxframe, parent, Data.Model.Bus.Enums.Direction.Rx);
 
-                frame.PDUs = GetPdus(frame, fxframe, Data.Model.Bus.Enums.Direction.In, ecuName, controllerName, channel.Name);
+                frame.PDUs = GetPdus(frame, fxframe, Data.Model.Bus.Enums.Direction.Rx, ecuName, controllerName, channel.Name);
                 frames.Add(frame);
             }
 
             // tx
             foreach (IFxFrame fxframe in channel.FramesTx.Values.Select(it => it))
             {
-                var frame = CreateFrame(fxframe, parent, Data.Model.Bus.Enums.Direction.Out);
+                var frame = CreateFrame(fxframe, parent, Data.Model.Bus.Enums.Direction.Tx);
 
-                frame.PDUs = GetPdus(frame, fxframe, Data.Model.Bus.Enums.Direction.Out, ecuName, controllerName, channel.Name);
+                frame.PDUs = GetPdus(frame, fxframe, Data.Model.Bus.Enums.Direction.Tx, ecuName, controllerName, channel.Name);
                 frames.Add(frame);
             }
 

@@ -24,6 +24,7 @@ namespace torneTec.BusNavigator.Data.Model.Bus.Enums
         CANFD_SimpleBRS,
         CANFD_Extended,
         CANFD_ExtendedBRS,
+        Unknown,
     }
 
     public enum BitCountingPolicy

@@ -3,8 +3,6 @@ using System.Linq;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Enums;
-using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Filter;
-using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService.Filter.Bus;
 using torneTec.BusNavigator.Data.Model.Bus;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
@@ -198,7 +196,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
 
             if (!(currentBnObject is INetworkNode))
             {
-                return EvaluateVariablePath(currentBnObject.Parent, ref path, ecuControllerName);
+                return EvaluateVariablePath((IBnNamedObject)currentBnObject.Parent, ref path, ecuControllerName);
             }
             return path.TrimEnd('/');
         }        

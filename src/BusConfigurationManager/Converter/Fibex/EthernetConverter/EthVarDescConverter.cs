@@ -144,6 +144,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
             foreach (IFxSocket socketsValue in socketsValues)
             {
                 EthernetSocket ethernetSocket = CreateEthernetSocket(parent, socketsValue);
+                ethernetSocket.SocketType = socketsValue.Parent == channel.Sending ? SocketType.Tx : SocketType.Rx;
 
                 ethernetSockets.Add(ethernetSocket);
                 ethernetSocket.BusMessages = new Messages(ethernetSocket);

@@ -141,7 +141,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
             {
                 var rxFrame = new Frame(rxFxFrame.Name, parent)
                 {
-                    Direction = Direction.RX,
+                    Direction = Direction.Rx,
                     IsStatic = true,
                     ID = (UInt32)rxFxFrame.Identifier,
                 };
@@ -150,7 +150,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                     ? GetMessageFormat(triggering) : MessageFormat.Unknown;
 
                 rxFrame.ByteLength = (UInt32)rxFxFrame.PayloadLength;
-                rxFrame.PDUs = GetPdus(rxFrame, rxFxFrame, Direction.RX, ecuName, controllerName, channel.Name, variableDescriptionInfo);
+                rxFrame.PDUs = GetPdus(rxFrame, rxFxFrame, Direction.Rx, ecuName, controllerName, channel.Name, variableDescriptionInfo);
 
                 frames.Add(rxFrame);
             }
@@ -161,7 +161,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
             {
                 var txFrame = new Frame(txFxFrame.Name, parent)
                 {
-                    Direction = Direction.TX,
+                    Direction = Direction.Tx,
                     IsStatic = true,
                     ID = (UInt32)txFxFrame.Identifier,
                 };
@@ -170,7 +170,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                     ? GetMessageFormat(triggering) : MessageFormat.Unknown;
 
                 txFrame.ByteLength = (UInt32)txFxFrame.PayloadLength;
-                txFrame.PDUs = GetPdus(txFrame, txFxFrame, Direction.TX, ecuName, controllerName, channel.Name, variableDescriptionInfo);
+                txFrame.PDUs = GetPdus(txFrame, txFxFrame, Direction.Tx, ecuName, controllerName, channel.Name, variableDescriptionInfo);
 
                 frames.Add(txFrame);
             }
@@ -255,7 +255,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                         new CANArMessage(subpdu.Name, parent)
                         {
                             Direction = direction,
-                            MessageType = Data.Model.Bus.Enums.MessageType.DynamicCAN,
+                            MessageType = Data.Model.Bus.Enums.MessageType.Dynamic,
                             Length = (int)ConverterHelper.ConvertBitCountToByteCount(subpdu.PayloadLength),
                         };
 
@@ -278,7 +278,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
 
                             break;
                         case FxBusMultiplexTypeConstants.MultiplexStaticIPDU:
-                            subPdu.MessageType |= Data.Model.Bus.Enums.MessageType.StaticCAN;
+                            subPdu.MessageType |= Data.Model.Bus.Enums.MessageType.Static;
                             subPdu.PhysicalSignals = GetSignals(
                                 subPdu, subpdu, ecuName, controllerName, channelName, frameName, fxpdu.Name, subpdu.Name);
                             break;
@@ -306,7 +306,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                         new CANArMessage(subpdu.Name, parent)
                         {
                             Direction = direction,
-                            MessageType = Data.Model.Bus.Enums.MessageType.DynamicCAN | Data.Model.Bus.Enums.MessageType.StaticCAN,
+                            MessageType = Data.Model.Bus.Enums.MessageType.Dynamic | Data.Model.Bus.Enums.MessageType.Static,
                             Length = (int)ConverterHelper.ConvertBitCountToByteCount(subpdu.PayloadLength),
                         };
 
@@ -328,33 +328,33 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                 {
                     if (frameTriggering.TxBitRateSwitch)
                     {
-                        return MessageFormat.CanFdExtendedBrs;
+                        return MessageFormat.CANFD_ExtendedBRS;
                     }
 
-                    return MessageFormat.CanFdExtendedNoBrs;
+                    return MessageFormat.CANFD_Extended;
                 }
                 else // 11 Bit Id
                 {
                     if (frameTriggering.TxBitRateSwitch)
                     {
-                        return MessageFormat.FdBaseBrs;
+                        return MessageFormat.CANFD_SimpleBRS;
                     }
 
-                    return MessageFormat.FdBaseNoBrs;
+                    return MessageFormat.CANFD_Simple;
                 }
             }
-            else if (frameTriggering.CanFrameTxBehavior == FxECanFrameTxBehavior.Can)
+            else if (frameTriggering.CanFrameTxBehavior == FxECanFrameTxBehavior.Can20)
             {
                 if (frameTriggering.ExtendedAddressing)
                 {
-                    return MessageFormat.CanExtended;
+                    return MessageFormat.CAN2B_Extended;
                 }
 
-                return MessageFormat.BaseCAN;
+                return MessageFormat.CAN2B_Standard;
             }
 
             // Default
-            return MessageFormat.BaseCAN;
+            return MessageFormat.CAN2B_Standard;
         }
 
         #endregion
@@ -383,14 +383,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
         {
             switch (message.MessageFormat)
             {
-                case MessageFormat.BaseCAN:
-                case MessageFormat.CanExtended:
+                case MessageFormat.CAN2B_Standard:
+                case MessageFormat.CAN2B_Extended:
                     return 8;
 
-                case MessageFormat.FdBaseNoBrs:
-                case MessageFormat.FdBaseBrs:
-                case MessageFormat.CanFdExtendedNoBrs:
-                case MessageFormat.CanFdExtendedBrs:
+                case MessageFormat.CANFD_Simple:
+                case MessageFormat.CANFD_SimpleBRS:
+                case MessageFormat.CANFD_Extended:
+                case MessageFormat.CANFD_ExtendedBRS:
                     return 64;
 
                 default:
