@@ -1,11 +1,13 @@
 // The host's part: registers the services, creates the bus configuration with its processor, calls the component
 // on the file named on the command line and prints the resulting tree, the user objects and the logged messages.
-//   flexray|can|lin|cbdi <file> [--sparse] [--user-data <file>] [load|unload|save ...]
+//   flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save ...]
 using System.Collections;
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager;
+using torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex;
 using torneTec.BusNavigator.BusConfigurationManager.Helper;
+using torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariableDescriptionInfoService;
 using torneTec.BusNavigator.BusNavigatorCommonTypes;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService;
 using torneTec.BusNavigator.BusNavigatorCommonTypes.Services.ProgressbarService;
@@ -17,7 +19,7 @@ using torneTec.BusNavigator.Services.GlobalSettingsService;
 
 if (args.Length < 2)
 {
-    Console.Error.WriteLine("usage: Host flexray|can|lin|cbdi <file> [--sparse] [--user-data <file>] [load|unload|save ...]");
+    Console.Error.WriteLine("usage: Host flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save ...]");
     return 1;
 }
 
@@ -46,6 +48,17 @@ switch (args[0])
         break;
     case "cbdi":
         manager.LoadBaseConfiguration(args[1], sparse, new ErrorMessageDisplayer(errors));
+        break;
+    case "fibex":
+        var variableDescriptions = new VariableDescriptionInfoService();
+        variableDescriptions.Register(processor, args[1]);
+        BusNavigatorServiceProvider.Register<IFlexRayVariableDescriptionInfoService>(variableDescriptions);
+        var imported = new VarDescConverter(Configuration.FromFile(args[1])).ImportHardware(processor);
+        if (imported != null)
+        {
+            processor.HardwareList.Add(imported);
+        }
+
         break;
     default:
         throw new ArgumentException($"unknown command '{args[0]}'");

@@ -71,8 +71,8 @@ public class CbdiImportTests
         var controller = (BmCommunicationController)Assert.Single(engine.CommunicationControllers);
         Assert.Equal(("Engine_CANCtrl", "BusCfgControllerAccess"), (controller.Name, Assert.Single(controller.Features).Name));
         var frames = Frames(engine);
-        Assert.Equal((256u, Direction.Rx, MessageFormat.CAN2B_Standard), (frames["EngineData"].ID, frames["EngineData"].Direction, frames["EngineData"].CanMessageFormat));
-        Assert.Equal((0x18FF0010u, Direction.Tx, MessageFormat.CANFD_Extended), (frames["ContainerFrame"].ID, frames["ContainerFrame"].Direction, frames["ContainerFrame"].CanMessageFormat));
+        Assert.Equal((256u, Direction.Rx, MessageFormat.BaseCAN), (frames["EngineData"].ID, frames["EngineData"].Direction, frames["EngineData"].CanMessageFormat));
+        Assert.Equal((0x18FF0010u, Direction.Tx, MessageFormat.CanFdExtendedNoBrs), (frames["ContainerFrame"].ID, frames["ContainerFrame"].Direction, frames["ContainerFrame"].CanMessageFormat));
 
         var engineData = (BmMessage)Assert.Single(frames["EngineData"].PDUs);
         Assert.Equal((MessageType.Pdu, 8, ProtocolType.CAN, true), (engineData.MessageType, engineData.Length, engineData.ProtocolType, engineData.IsConfigured));

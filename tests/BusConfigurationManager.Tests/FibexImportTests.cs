@@ -29,7 +29,7 @@ public class FibexImportTests
         Assert.Equal("EngineECU/CanCtrl/PT/EngineData/EngineDataPdu/EngineSpeed", speed.RxVariableInfo.Constant.TrcPath);
 
         var gear = (CANArMessage)Assert.Single(frames[0].PDUs);
-        Assert.Equal((MessageFormat.CANFD_Extended, MessageType.Container), (gear.MessageFormat, gear.MessageType));
+        Assert.Equal((MessageFormat.CanFdExtendedNoBrs, MessageType.Container), (gear.MessageFormat, gear.MessageType));
         Assert.True(((CANArMessagePhysicalSignal)Assert.Single(gear.PhysicalSignals)).DecodingInfo.IsModeManager);
         var part = (CANArMessage)Assert.Single(gear.SubPDUs);
         var gearSignal = (CANArMessagePhysicalSignal)Assert.Single(part.PhysicalSignals);

@@ -474,33 +474,33 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                     {
                         if (!txBitRateSwitch)
                         {
-                            return MessageFormat.CANFD_Extended;
+                            return MessageFormat.CanFdExtendedNoBrs;
                         }
 
-                        return MessageFormat.CANFD_ExtendedBRS;
+                        return MessageFormat.CanFdExtendedBrs;
                     }
 
                     if (!txBitRateSwitch)
                     {
-                        return MessageFormat.CANFD_Simple;
+                        return MessageFormat.FdBaseNoBrs;
                     }
 
-                    return MessageFormat.CANFD_SimpleBRS;
+                    return MessageFormat.FdBaseBrs;
                 }
 
                 if (canFrameTriggering.CanFrameTxBehavior == ECanFrameTxBehavior.Can)
                 {
                     if (!isExtended)
                     {
-                        return MessageFormat.CAN2B_Standard;
+                        return MessageFormat.BaseCAN;
                     }
 
-                    return MessageFormat.CAN2B_Extended;
+                    return MessageFormat.CanExtended;
                 }
             }
 
             // default value
-            return MessageFormat.CAN2B_Standard;
+            return MessageFormat.BaseCAN;
         }
 
         internal static IBmMessage GetOrCreateSubPdu(IBmMessage message, Pdu iiPdu, MessageType messageType)

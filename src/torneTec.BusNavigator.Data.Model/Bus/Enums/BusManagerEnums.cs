@@ -18,12 +18,12 @@ namespace torneTec.BusNavigator.Data.Model.Bus.Enums
 
     public enum MessageFormat
     {
-        CAN2B_Standard,
-        CAN2B_Extended,
-        CANFD_Simple,
-        CANFD_SimpleBRS,
-        CANFD_Extended,
-        CANFD_ExtendedBRS,
+        BaseCAN,
+        CanExtended,
+        FdBaseNoBrs,
+        FdBaseBrs,
+        CanFdExtendedNoBrs,
+        CanFdExtendedBrs,
         Unknown,
     }
 

@@ -328,33 +328,33 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                 {
                     if (frameTriggering.TxBitRateSwitch)
                     {
-                        return MessageFormat.CANFD_ExtendedBRS;
+                        return MessageFormat.CanFdExtendedBrs;
                     }
 
-                    return MessageFormat.CANFD_Extended;
+                    return MessageFormat.CanFdExtendedNoBrs;
                 }
                 else // 11 Bit Id
                 {
                     if (frameTriggering.TxBitRateSwitch)
                     {
-                        return MessageFormat.CANFD_SimpleBRS;
+                        return MessageFormat.FdBaseBrs;
                     }
 
-                    return MessageFormat.CANFD_Simple;
+                    return MessageFormat.FdBaseNoBrs;
                 }
             }
             else if (frameTriggering.CanFrameTxBehavior == FxECanFrameTxBehavior.Can20)
             {
                 if (frameTriggering.ExtendedAddressing)
                 {
-                    return MessageFormat.CAN2B_Extended;
+                    return MessageFormat.CanExtended;
                 }
 
-                return MessageFormat.CAN2B_Standard;
+                return MessageFormat.BaseCAN;
             }
 
             // Default
-            return MessageFormat.CAN2B_Standard;
+            return MessageFormat.BaseCAN;
         }
 
         #endregion
@@ -383,14 +383,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
         {
             switch (message.MessageFormat)
             {
-                case MessageFormat.CAN2B_Standard:
-                case MessageFormat.CAN2B_Extended:
+                case MessageFormat.BaseCAN:
+                case MessageFormat.CanExtended:
                     return 8;
 
-                case MessageFormat.CANFD_Simple:
-                case MessageFormat.CANFD_SimpleBRS:
-                case MessageFormat.CANFD_Extended:
-                case MessageFormat.CANFD_ExtendedBRS:
+                case MessageFormat.FdBaseNoBrs:
+                case MessageFormat.FdBaseBrs:
+                case MessageFormat.CanFdExtendedNoBrs:
+                case MessageFormat.CanFdExtendedBrs:
                     return 64;
 
                 default:
