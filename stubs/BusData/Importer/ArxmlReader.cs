@@ -8,17 +8,23 @@ using torneTec.Common.BusData.Model.Interfaces;
 namespace torneTec.Common.BusData.Importer;
 
 /// <summary>
-/// Reads the CAN and LIN part of AUTOSAR 4: packages with their admin data, systems, clusters and their physical
+/// Reads the CAN, LIN and Ethernet part of AUTOSAR 4: packages with their admin data, systems, clusters and their physical
 /// channels, frames and frame triggerings, I-PDUs and PDU triggerings, signals and signal groups with their codings,
 /// ECU instances with controllers, connectors and ports, global time domains and (when asked) J1939 transport.
 /// Every element's ID is its absolute short-name path; references are resolved by path across all documents read
 /// together. I-PDU lengths are bytes in AUTOSAR 4 and become bits in the model; frame lengths stay bytes.
+/// Ethernet: the socket addresses of a channel give their connectors the application endpoints with the provided and
+/// consumed service instances; the static socket connections (and those of socket connection bundles) carry socket
+/// connection PDU identifiers. Service events and methods are found through the routing groups of event groups and
+/// service instances (see ServiceElements); global time masters and slaves belong to the connectors they name.
 /// </summary>
 internal sealed class ArxmlReader(DataModel model, EProtocol[] protocols, bool readJ1939)
 {
     private readonly Dictionary<string, XElement> elementsByPath = [];
     private readonly Dictionary<XElement, string> paths = [];
     private readonly Dictionary<XElement, Element> objects = [];
+    /// <summary>Mapped elements by the path of their source: the data element or operation of a system signal (group), the implementation type of an application type.</summary>
+    private readonly Dictionary<string, XElement> mapped = [];
     private XNamespace ns = XNamespace.None;
 
     internal void Read(IList<XDocument> documents)
@@ -27,6 +33,17 @@ internal sealed class ArxmlReader(DataModel model, EProtocol[] protocols, bool r
         {
             ns = document.Root!.Name.Namespace;
             Index(document.Root, "");
+        }
+        foreach (var document in documents)
+        {
+            ns = document.Root!.Name.Namespace;
+            foreach (var map in document.Descendants().Where(m => m.Name.LocalName is "SENDER-RECEIVER-TO-SIGNAL-MAPPING"
+                         or "SENDER-RECEIVER-TO-SIGNAL-GROUP-MAPPING" or "CLIENT-SERVER-TO-SIGNAL-MAPPING" or "DATA-TYPE-MAP"))
+            {
+                var target = Target(map.Descendants().FirstOrDefault(t => t.Name.LocalName is "TARGET-DATA-PROTOTYPE-REF" or "TARGET-OPERATION-REF" or "IMPLEMENTATION-DATA-TYPE-REF"));
+                foreach (var source in map.Elements().Where(r => r.Name.LocalName is "SYSTEM-SIGNAL-REF" or "SIGNAL-GROUP-REF" or "CALL-SIGNAL-REF" or "RETURN-SIGNAL-REF" or "APPLICATION-DATA-TYPE-REF"))
+                    mapped[source.Value.Trim()] = target;
+            }
         }
         foreach (var element in paths.Keys) Get(element);
         DistributePorts();
@@ -66,10 +83,37 @@ internal sealed class ArxmlReader(DataModel model, EProtocol[] protocols, bool r
         "SYSTEM" => new SystemElement(),
         "CAN-CLUSTER" when protocols.Contains(EProtocol.CAN) => new CanCluster { Protocol = EProtocol.CAN, Protocol_isSet = true },
         "LIN-CLUSTER" when protocols.Contains(EProtocol.LIN) => new Cluster { Protocol = EProtocol.LIN, Protocol_isSet = true },
+        "ETHERNET-CLUSTER" when protocols.Contains(EProtocol.ETHERNET) => new Cluster { Protocol = EProtocol.ETHERNET, Protocol_isSet = true },
         "CAN-PHYSICAL-CHANNEL" or "LIN-PHYSICAL-CHANNEL" => new Channel(),
+        "ETHERNET-PHYSICAL-CHANNEL" => new EthernetChannel(),
         "ECU-INSTANCE" => new Ecu(),
-        "CAN-COMMUNICATION-CONTROLLER" or "LIN-MASTER" or "LIN-SLAVE" => new CommunicationController(),
+        "CAN-COMMUNICATION-CONTROLLER" or "LIN-MASTER" or "LIN-SLAVE" or "ETHERNET-COMMUNICATION-CONTROLLER" => new CommunicationController(),
         "CAN-COMMUNICATION-CONNECTOR" or "LIN-COMMUNICATION-CONNECTOR" => new EcuConnector(),
+        "ETHERNET-COMMUNICATION-CONNECTOR" => new EthernetConnector(),
+        "SOCKET-ADDRESS" => new SocketAddress(),
+        "APPLICATION-ENDPOINT" => new ApplicationEndpoint(),
+        "STATIC-SOCKET-CONNECTION" => new StaticSocketConnection(),
+        "SO-CON-I-PDU-IDENTIFIER" => new SocketConnectionIpduIdentifier(),
+        "PROVIDED-SERVICE-INSTANCE" => new ProvidedServiceInstance(),
+        "CONSUMED-SERVICE-INSTANCE" => new ConsumedServiceInstance(),
+        "EVENT-HANDLER" => new ProvidedEventGroup(),
+        "CONSUMED-EVENT-GROUP" => new ConsumedEventGroup(),
+        "SENDER-RECEIVER-INTERFACE" => new SomeipEvent(),
+        "CLIENT-SERVER-INTERFACE" => new SomeipMethod(),
+        "CLIENT-SERVER-OPERATION" => new Operation(),
+        "VARIABLE-DATA-PROTOTYPE" or "ARGUMENT-DATA-PROTOTYPE" => new DataPrototype(),
+        "APPLICATION-PRIMITIVE-DATA-TYPE" => new ApplicationPrimitiveDataType(),
+        "APPLICATION-RECORD-DATA-TYPE" => new ApplicationRecordDataType(),
+        "APPLICATION-ARRAY-DATA-TYPE" => new ApplicationArrayDataType(),
+        "APPLICATION-RECORD-ELEMENT" => new ApplicationRecordElement(),
+        "ELEMENT" when element.Parent?.Name.LocalName == "APPLICATION-ARRAY-DATA-TYPE" => new ApplicationArrayElement(),
+        "IMPLEMENTATION-DATA-TYPE" => new ImplementationDataType(),
+        "IMPLEMENTATION-DATA-TYPE-ELEMENT" => new ImplementationDataTypeElement(),
+        "SW-BASE-TYPE" => new Element(),
+        "DATA-TRANSFORMATION" => new DataTransformation(),
+        "TRANSFORMATION-TECHNOLOGY" => new TransformationTechnology(),
+        "GLOBAL-TIME-ETH-MASTER" => new GlobalTimeMaster(),
+        "GLOBAL-TIME-ETH-SLAVE" => new GlobalTimeSlave(),
         "FRAME-PORT" or "I-PDU-PORT" or "I-SIGNAL-PORT" =>
             Text(element, "COMMUNICATION-DIRECTION") == "OUT" ? new OutPort() : new InPort(),
         "CAN-FRAME-TRIGGERING" => new CanFrameTriggering { BusProtocol = EProtocol.CAN },
@@ -119,6 +163,7 @@ internal sealed class ArxmlReader(DataModel model, EProtocol[] protocols, bool r
                 break;
             case Channel channel:
                 channel.EcuConnectors = Refs<IECUConnector>(e, "COMMUNICATION-CONNECTOR-REF");
+                if (channel is EthernetChannel ethernet) ethernet.StaticSocketConnections = SocketConnections(e);
                 break;
             case Ecu ecu:
                 ecu.EcuConnectors = Children(e, "CONNECTORS").OfType<IECUConnector>().ToList();
@@ -191,11 +236,140 @@ internal sealed class ArxmlReader(DataModel model, EProtocol[] protocols, bool r
             case J1939TpConfig config:
                 FillJ1939TpConfig(config, e);
                 break;
+            default:
+                FillEthernet(created, e);
+                break;
             case J1939TpNode node:
                 (node.TpAddress, node.TpAddress_isSet) = Num<int>(Target(e.Element(ns + "TP-ADDRESS-REF")), "TP-ADDRESS");
                 Ref<EcuConnector>(e, "CONNECTOR-REF")?.J1939TpNodes.Add(node);
                 break;
         }
+    }
+
+    private void FillEthernet(Element created, XElement e)
+    {
+        switch (created)
+        {
+            case SocketAddress address:
+                address.EthernetECUConnectors = Refs<IEthernetECUConnector>(e, "CONNECTOR-REF");
+                if (Get(e.Element(ns + "APPLICATION-ENDPOINT")) is IApplicationEndpoint applicationEndpoint)
+                    foreach (var connector in address.EthernetECUConnectors) connector.ApplicationEndpoints.Add(applicationEndpoint);
+                break;
+            case ApplicationEndpoint endpoint:
+                endpoint.LocalServiceInstances = Children(e, "PROVIDED-SERVICE-INSTANCES").Concat(Children(e, "CONSUMED-SERVICE-INSTANCES")).OfType<IServiceInstance>().ToList();
+                break;
+            case StaticSocketConnection connection:
+                connection.LocalAddress = Get(e.Ancestors(ns + "SOCKET-ADDRESS").First()) as ISocketAddress;
+                connection.RemoteAddress = Refs<ISocketAddress>(e, "SOCKET-ADDRESS-REF").FirstOrDefault();
+                connection.SocketConnectionIpduIdentifiers = Refs<ISocketConnectionIpduIdentifier>(e, "I-PDU-IDENTIFIER-REF");
+                break;
+            case SocketConnectionIpduIdentifier identifier:
+                identifier.IPDUTriggering = Ref<IIPDUTriggering>(e, "PDU-TRIGGERING-REF");
+                break;
+            case ServiceInstance instance:
+                instance.SomeipMethods = ServiceElements<ISomeipMethod>(e.Element(ns + "METHOD-ACTIVATION-ROUTING-GROUPS"));
+                if (instance is ProvidedServiceInstance provided) provided.ProvidedEventGroups = Children(e, "EVENT-HANDLERS").OfType<IProvidedSomeipEventGroup>().ToList();
+                if (instance is ConsumedServiceInstance consumed) consumed.RequiredEventGroups = Children(e, "CONSUMED-EVENT-GROUPS").OfType<IRequiredSomeipEventGroup>().ToList();
+                break;
+            case EventGroup group:
+                group.Events = ServiceElements<ISomeipEvent>(e.Element(ns + "PDU-ACTIVATION-ROUTING-GROUPS"));
+                break;
+            case SomeipEvent someipEvent:
+                someipEvent.ServiceEvent = Children(e, "DATA-ELEMENTS").OfType<IEvent>().FirstOrDefault();
+                break;
+            case SomeipMethod method:
+                // One operation is a method; a field has a getter (no IN argument) and a setter.
+                var operations = Children(e, "OPERATIONS").OfType<Operation>().ToList();
+                if (operations.Count == 1) method.Method = operations[0];
+                method.Getter = operations.Count > 1 ? operations.FirstOrDefault(o => o.Arguments.All(a => a.Direction == EArgumentDirection.Out)) : null;
+                method.Setter = operations.Count > 1 ? operations.FirstOrDefault(o => o != method.Getter) : null;
+                break;
+            case Operation operation:
+                operation.Arguments = Children(e, "ARGUMENTS").OfType<IArgument>().ToList();
+                break;
+            case DataPrototype prototype:
+                prototype.Direction = Text(e, "DIRECTION") switch { "OUT" => EArgumentDirection.Out, "INOUT" => EArgumentDirection.InOut, _ => EArgumentDirection.In };
+                prototype.ApplicationDataType = Ref<IApplicationDataType>(e, "TYPE-TREF");
+                prototype.ImplementationDataType = Ref<IImplementationDataType>(e, "TYPE-TREF") ?? Get(mapped.GetValueOrDefault(Text(e, "TYPE-TREF") ?? "")) as IImplementationDataType;
+                break;
+            case ApplicationDataType type:
+                type.Category = Text(e, "CATEGORY");
+                if (type is ApplicationRecordDataType record) record.Elements = Children(e, "ELEMENTS").OfType<IApplicationRecordElement>().ToList();
+                if (type is not ApplicationArrayDataType array) break;
+                array.Element = Get(e.Element(ns + "ELEMENT")) as IApplicationArrayElement;
+                array.DynamicArraySizeProfile = Text(e, "DYNAMIC-ARRAY-SIZE-PROFILE");
+                break;
+            case ApplicationCompositeElement element:
+                element.Type = Ref<IApplicationDataType>(e, "TYPE-TREF");
+                if (element is not ApplicationArrayElement arrayElement) break;
+                var semantics = Text(e, "ARRAY-SIZE-SEMANTICS");
+                (arrayElement.ArraySizeSemantics, arrayElement.ArraySizeSemantics_isSet) = (semantics == "VARIABLE-SIZE" ? EArraySizeSemantics.VariableSize : EArraySizeSemantics.FixedSize, semantics != null);
+                (arrayElement.MaxNumberOfElements, arrayElement.MaxNumberOfElements_isSet) = Num<long>(e, "MAX-NUMBER-OF-ELEMENTS");
+                break;
+            case ImplementationType type:
+                type.Category = Text(e, "CATEGORY");
+                type.SubElements = Children(e, "SUB-ELEMENTS").OfType<IImplementationDataTypeElement>().ToList();
+                var properties = e.Element(ns + "SW-DATA-DEF-PROPS");
+                var referred = Refs<IImplementationDataType>(properties, "IMPLEMENTATION-DATA-TYPE-REF").FirstOrDefault();
+                if (type is ImplementationDataType dataType)
+                    (dataType.BaseType, dataType.ImplementationDataTypeRedefinition) = (Refs<INamedElement>(properties, "BASE-TYPE-REF").FirstOrDefault(), referred);
+                if (type is ImplementationDataTypeElement typeElement)
+                    (typeElement.ElementDataType, typeElement.ImplementationDataType) = (referred, Get(e.Ancestors(ns + "IMPLEMENTATION-DATA-TYPE").First()) as IImplementationDataType);
+                break;
+            case DataTransformation transformation:
+                transformation.TransformerChain = Refs<ITransformationTechnology>(e, "TRANSFORMER-CHAIN-REF");
+                break;
+            case TransformationTechnology technology:
+                technology.Protocol = Text(e, "PROTOCOL");
+                break;
+            case GlobalTimeMaster master:
+                Ref<EthernetConnector>(e, "COMMUNICATION-CONNECTOR-REF")?.GlobalTimeMasters.Add(master);
+                break;
+            case GlobalTimeSlave slave:
+                Ref<EthernetConnector>(e, "COMMUNICATION-CONNECTOR-REF")?.GlobalTimeSlaves.Add(slave);
+                break;
+        }
+    }
+
+    /// <summary>The static socket connections of an Ethernet channel's socket addresses and the socket connections of its bundles.</summary>
+    private List<IStaticSocketConnection> SocketConnections(XElement channel) =>
+        channel.Descendants(ns + "STATIC-SOCKET-CONNECTION").Select(Get).OfType<IStaticSocketConnection>().Concat(
+            from bundle in channel.Descendants(ns + "SOCKET-CONNECTION-BUNDLE")
+            from connection in bundle.Descendants(ns + "SOCKET-CONNECTION")
+            select new StaticSocketConnection
+            {
+                LocalAddress = Ref<ISocketAddress>(bundle, "SERVER-PORT-REF"),
+                RemoteAddress = Ref<ISocketAddress>(connection, "CLIENT-PORT-REF"),
+                SocketConnectionIpduIdentifiers = connection.Descendants(ns + "SOCKET-CONNECTION-IPDU-IDENTIFIER")
+                    .Select(i => (ISocketConnectionIpduIdentifier)new SocketConnectionIpduIdentifier { IPDUTriggering = Ref<IIPDUTriggering>(i, "PDU-TRIGGERING-REF") }).ToList(),
+            }).ToList();
+
+    /// <summary>
+    /// The events or methods that routing groups switch on. A routing group names socket connection PDU identifiers;
+    /// the signal of an identifier's PDU is mapped (through its system signal) to a data element of a sender-receiver
+    /// interface, the event, or to an operation of a client-server interface, the method. The PDU triggering gets the
+    /// service properties: the PDU and the data transformation of its signal.
+    /// </summary>
+    private List<T> ServiceElements<T>(XElement routingGroups) where T : class
+    {
+        var found = new List<T>();
+        foreach (var identifier in Refs<SocketConnectionIpduIdentifier>(routingGroups, "I-PDU-IDENTIFIER-UDP-REF").Concat(Refs<SocketConnectionIpduIdentifier>(routingGroups, "I-PDU-IDENTIFIER-TCP-REF")))
+        {
+            if (identifier.IPDUTriggering is not PduTriggering { IPDU: not null } triggering) continue;
+            var signals = elementsByPath[triggering.IPDU.ID].Descendants()
+                .Where(r => r.Name.LocalName is "I-SIGNAL-REF" or "I-SIGNAL-GROUP-REF").Select(Target).Where(s => s != null).ToList();
+            var target = signals.Select(s => mapped.GetValueOrDefault(s.Elements().FirstOrDefault(r => r.Name.LocalName.StartsWith("SYSTEM-SIGNAL"))?.Value.Trim() ?? ""))
+                .FirstOrDefault(t => t != null);
+            if (Get(target?.Ancestors().FirstOrDefault(a => a.Name.LocalName.EndsWith("-INTERFACE"))) is not T service) continue;
+            triggering.PduServiceProperties ??= new PduServiceProperties
+            {
+                Pdu = triggering,
+                DataTransformation = signals.Select(s => Refs<IDataTransformation>(s, "DATA-TRANSFORMATION-REF").FirstOrDefault()).FirstOrDefault(d => d != null),
+            };
+            if (service is SomeipEvent someipEvent) someipEvent.ServiceProperties = triggering.PduServiceProperties;
+            if (!found.Contains(service)) found.Add(service);
+        }
+        return found;
     }
 
     private void FillFrameTriggering(FrameTriggering triggering, XElement e)

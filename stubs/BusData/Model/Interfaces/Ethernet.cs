@@ -1,5 +1,5 @@
 // Stand-in for the maker's Common Bus Data library (torneTec.Common.BusData): the Ethernet part of the model.
-// Declared only, so that the converter compiles; the importer does not read Ethernet yet.
+// The importer reads it from AUTOSAR 4 (see ArxmlReader).
 namespace torneTec.Common.BusData.Model.Interfaces;
 
 public interface IEthernetChannel : IChannel
