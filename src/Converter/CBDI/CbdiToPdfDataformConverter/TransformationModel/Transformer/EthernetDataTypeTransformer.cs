@@ -112,9 +112,8 @@ internal class EthernetDataTypeTransformer
         EthernetDataTypeTransformer applicationDataTypeTransformer,
         IApplicationDataType applicationDataType)
     {
-        var rootElementName = "Parameterlist";
         
-        var ethernetParameter = new EthernetDataTypeElementVirtual(ethernetTransformedEvent, ethernetEvent.ServiceEvent, rootElementName);
+        var ethernetParameter = new EthernetDataTypeElementVirtual(ethernetTransformedEvent, ethernetEvent.ServiceEvent);
         applicationDataTypeTransformer.ethernetNodeTransformationHelper.AddDataTypeCategoryPropertiesToParameter(ethernetParameter, applicationDataType);
        
         // transform application data type recursively
