@@ -142,31 +142,21 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common
     /// <summary>
     /// A frame as a network node sends (Tx) or receives (Rx) it, with its PDUs.
     /// </summary>
-    public class BmFrame : BmNamedObject, IBmFrame
+    public class BmFrame : Frame, IBmFrame, IBmFeatureSupport
     {
         public BmFrame(string name, object parent)
-            : base(parent, name)
+            : base(name, parent)
         {
             PDUs = new Messages(this);
         }
 
-        public uint ID { get; set; }
+        public string BmIdentifier { get; set; }
 
-        string IFrame.ID
-        {
-            get => ID.ToString();
-            set => ID = uint.Parse(value);
-        }
+        public bool IsConfigured { get; set; }
 
-        public uint ByteLength { get; set; }
-
-        public Direction Direction { get; set; }
-
-        public MessageFormat CanMessageFormat { get; set; }
+        public IList<IBmFeature> Features { get; } = [];
 
         public IJ1939ConnectionInfo J1939ConnectionInfo { get; set; }
-
-        public IMessages PDUs { get; set; }
     }
 
     /// <summary>
