@@ -93,18 +93,23 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     }
 
     /// <summary>
-    /// The TRC variables of the CAN monitoring block.
+    /// The TRC variables of a monitoring block: the block's variable group.
     /// </summary>
-    public class CANHardwareVariableInfo : IHardwareVariableInfo
+    public abstract class MonitoringVariableInfo : IHardwareVariableInfo
     {
-        public CANHardwareVariableInfo(DSRTICANMMMonitoringSettings settings, object parent)
+        protected MonitoringVariableInfo(string variablePath, object parent)
         {
             Parent = parent;
-            Monitoring = new Variable("Monitoring", this) { TrcPath = ConfigurationHelper.AdjustTRCPath(settings.VariablePath, this) };
+            Monitoring = new Variable("Monitoring", this) { TrcPath = ConfigurationHelper.AdjustTRCPath(variablePath, this) };
         }
 
         public object Parent { get; set; }
 
         public IVariable Monitoring { get; }
     }
+
+    /// <summary>
+    /// The TRC variables of the CAN monitoring block.
+    /// </summary>
+    public class CANHardwareVariableInfo(DSRTICANMMMonitoringSettings settings, object parent) : MonitoringVariableInfo(settings.VariablePath, parent);
 }

@@ -7,23 +7,14 @@ using torneTec.BusNavigator.Data.Model.Features.Interfaces.FlexRay;
 
 namespace torneTec.BusNavigator.BusConfigurationDocument
 {
-    public class FlexRayHardware(object parent, string name, int monitoringHostServiceId, string guid) : BnNamedObject(parent, name), IHardware
+    public class FlexRayHardware : BusHardware
     {
-        public IVersion BlocksetVersion { get; set; }
-
-        public BusType BusType { get; set; } = BusType.FlexRay;
-
-        public IControllers Controllers { get; set; }
-
-        public IBaseGateways Gateways { get; set; }
-
-        public int MonitoringHostServiceId { get; set; } = monitoringHostServiceId;
-
-        public IHardwareVariableInfo VariableInfo { get; set; }
-
-        public string GUID { get; } = guid;
-
-        public ProtocolType HardwareType => ProtocolType.FlexRay;
+        public FlexRayHardware(object parent, string name, int monitoringHostServiceId, string guid)
+            : base(parent, name, BusType.FlexRay, ProtocolType.FlexRay)
+        {
+            MonitoringHostServiceId = monitoringHostServiceId;
+            GUID = guid;
+        }
     }
 
     /// <summary>

@@ -100,16 +100,5 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
     /// <summary>
     /// The TRC variables of the LIN monitoring block.
     /// </summary>
-    public class LINHardwareVariableInfo : IHardwareVariableInfo
-    {
-        public LINHardwareVariableInfo(BusSystemMonitoring settings, object parent)
-        {
-            Parent = parent;
-            Monitoring = new Variable("Monitoring", this) { TrcPath = ConfigurationHelper.AdjustTRCPath(settings?.VariablePath, this) };
-        }
-
-        public object Parent { get; set; }
-
-        public IVariable Monitoring { get; }
-    }
+    public class LINHardwareVariableInfo(BusSystemMonitoring settings, object parent) : MonitoringVariableInfo(settings?.VariablePath, parent);
 }
