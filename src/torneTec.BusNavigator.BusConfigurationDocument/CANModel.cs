@@ -77,7 +77,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             foreach (DSRTISignal rtiSignal in rtiMessage.Signals.Signals)
             {
                 DSSignal db = rtiMessage.DbMessage?.SignalList.Signals.Find(s => s.Name == rtiSignal.Name) ?? new DSSignal();
-                yield return PhysicalSignal.Create(parent, rtiSignal.Name, Direction, rtiSignal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset);
+                yield return PhysicalSignal.Create(parent, rtiSignal.Name, Direction, rtiSignal.VariablePath, db.StartBit, db.Length, db.Unit, db.Factor, db.Offset, db.ByteOrder == DSByteOrder.Motorola ? MessageEndianess.Motorola : MessageEndianess.INTEL);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
             CommunicationMatrices = new CommunicationMatrices(this);
             foreach (BusSystemVariation variation in settings.Variations.VariationList)
             {
-                var matrix = new CommunicationMatrix(this, variation.Name) { SourceDBCFile = variation.DatabaseRef };
+                var matrix = new CommunicationMatrix(this, variation.Name) { SourceDBCFile = variation.Database?.FileName };
                 var nodes = new NetworkNodes(matrix);
                 var messages = new Messages(matrix);
                 foreach (BusSystemNetworkNode node in variation.NetworkNodes.NetworkNodeList)

@@ -45,9 +45,10 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
         /// A signal of a base configuration: its place and coding from the database, its value variable from the
         /// RTI block (as Rx or Tx variable info, by the message's direction).
         /// </summary>
-        public static PhysicalSignal Create(object parent, string name, Direction direction, string trcPath, int startBit, int length, string unit, double factor, double offset)
+        public static PhysicalSignal Create(object parent, string name, Direction direction, string trcPath, int startBit, int length, string unit, double factor, double offset, MessageEndianess byteLayout = MessageEndianess.INTEL)
         {
             var signal = new PhysicalSignal(name, parent);
+            signal.DecodingInfo.ByteLayout = byteLayout;
             signal.DecodingInfo.SignalStartBit = startBit;
             signal.DecodingInfo.Length = length;
             signal.DecodingInfo.Unit = unit;

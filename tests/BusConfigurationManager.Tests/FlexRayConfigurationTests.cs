@@ -25,7 +25,8 @@ public class FlexRayConfigurationTests
 
         Assert.Equal("FlexRayBusAccess1", Assert.Single(hardware.Controllers).Name);
         var matrix = hardware.Controllers[0].CommunicationMatrices[0];
-        Assert.Equal(["EngineECU", "GatewayECU"], matrix.NetworkNodes.Select(n => n.Name));
+        Assert.Equal(["EngineECU", "GatewayECU", "MonitorECU"], matrix.NetworkNodes.Select(n => n.Name));
+        Assert.Equal(MessageType.Static | MessageType.Monitoring, Assert.Single(Pdus(hardware, "MonitorECU")).MessageType);
         var channel = (BnFlexRayChannel)matrix.NetworkNodes[0].Channels[0];
         var engineFrame = channel.Frames.Cast<FlexRayFrame>().Single(f => f.PDUs[0].Name == "EngineData");
         Assert.Equal((10, true, Direction.Tx), (engineFrame.Timing.SlotId, engineFrame.IsStatic, engineFrame.Direction));

@@ -33,10 +33,10 @@ public class XmlLayerTests
     [Fact]
     public void MyXmlResolverReadsAnIncludeBesideTheDocument()
     {
-        string folder = Directory.CreateTempSubdirectory().FullName;
+        string folder = Directory.CreateTempSubdirectory("Bus Configuration ").FullName;
         string document = Path.Combine(folder, "main.xml");
-        File.WriteAllText(Path.Combine(folder, "part.xml"), "<Part>included</Part>");
-        File.WriteAllText(document, "<!DOCTYPE Root [<!ENTITY part SYSTEM \"part.xml\">]><Root>&part;</Root>");
+        File.WriteAllText(Path.Combine(folder, "included part.xml"), "<Part>included</Part>");
+        File.WriteAllText(document, "<!DOCTYPE Root [<!ENTITY part SYSTEM \"included part.xml\">]><Root>&part;</Root>");
 
         var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse, XmlResolver = new MyXmlResolver(document) };
         using var reader = XmlReader.Create(new StringReader(File.ReadAllText(document)), settings);
@@ -57,7 +57,7 @@ public class XmlLayerTests
         Assert.Equal("BusCfgPDURawDataAccess", feature.TypeOfFeature);
         Assert.Equal("SIMULATION", feature.BusConfigurationPart);
         Assert.Null(feature.Semantic);
-        Assert.Equal("Counter", feature.FunctionPort.TypeOfFunctionPort);
+        Assert.Equal("CounterState", feature.FunctionPort.TypeOfFunctionPort);
         Assert.Equal(["MDL_Signal", "IO_Signal"], feature.FunctionPort.TrcElements.Select(t => t.Value));
         Assert.Null(configuration.PhysicalBusAccesses);
         BusAccessRequest request = Assert.Single(configuration.BusAccessRequests);

@@ -298,6 +298,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                                 Direction = Direction.Rx,
                                 IsMonitor = true,
                                 IsDynamic = includedpdutype2.ADDITIONALINFORMATION.TIMINGTYPE == ADDITIONALPDUINFORMATIONTYPETIMINGTYPE.DYNAMIC,
+                                IsStatic = includedpdutype2.ADDITIONALINFORMATION.TIMINGTYPE == ADDITIONALPDUINFORMATIONTYPETIMINGTYPE.STATIC,
                                 IsSync = includedpdutype2.ADDITIONALINFORMATION.ISSYNCPDU,
                                 IsStartUpSync = includedpdutype2.ADDITIONALINFORMATION.ISSTARTUPSYNCPDU,
                                 ID = pdu.SHORTNAME

@@ -40,7 +40,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.LIN.Generated
         {
             foreach (var variation in LINBusSystem.BusSystemLINDetails.Controllers.SelectMany(controller => controller.Variations.VariationList))
             {
-                var database = Databases.LINDatabaseContainer.Databases.Find(db => db.Name == variation.DatabaseRef);
+                var database = variation.Database = Databases.LINDatabaseContainer.Databases.Find(db => db.Name == variation.DatabaseRef);
                 foreach (var lpdu in variation.NetworkNodes.NetworkNodeList.SelectMany(node => node.LPDUs.RXLPDUs.Concat<BusSystemLPDU>(node.LPDUs.TXLPDUs)))
                 {
                     lpdu.DsLPDU = database?.DSLPDUs.LPDU.Find(dslpdu => dslpdu.Name == lpdu.Name);
@@ -153,6 +153,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.LIN.Generated
         [XmlAttribute] public int Id { get; set; }
         [XmlAttribute] public string DatabaseRef { get; set; }
         public BusSystemNetworkNodes NetworkNodes { get; set; }
+        [XmlIgnore] public LINDatabase Database { get; set; }
     }
 
     public class BusSystemNetworkNodes

@@ -18,7 +18,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
         public string GetTypeOfFunctionPortFromFunctionPortName(string functionPortName)
         {
-            var matchingBusPburEnum = this.defaultValueToDescription.Keys.OrderBy(a => a.Length).FirstOrDefault(functionPortName.EndsWith);
+            var matchingBusPburEnum = this.defaultValueToDescription.Keys.OrderByDescending(a => a.Length).FirstOrDefault(functionPortName.EndsWith);
             if (matchingBusPburEnum != null)
             {
                 return this.defaultValueToDescription[matchingBusPburEnum];
