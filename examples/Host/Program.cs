@@ -1,6 +1,6 @@
 // The host's part: registers the services, creates the bus configuration with its processor, calls the component
 // on the file named on the command line and prints the resulting tree, the user objects and the logged messages.
-//   flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save ...]
+//   flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save|update <file>|check|close ...]
 using System.Collections;
 using torneTec.BusNavigator.Accessor;
 using torneTec.BusNavigator.BusConfigurationDocument;
@@ -19,7 +19,7 @@ using torneTec.BusNavigator.Services.GlobalSettingsService;
 
 if (args.Length < 2)
 {
-    Console.Error.WriteLine("usage: Host flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save ...]");
+    Console.Error.WriteLine("usage: Host flexray|can|lin|cbdi|fibex <file> [--sparse] [--user-data <file>] [load|unload|save|update <file>|check|close ...]");
     return 1;
 }
 
@@ -65,8 +65,14 @@ switch (args[0])
 }
 
 PrintAll();
-foreach (string action in args.Skip(2).Where(a => a is "load" or "unload" or "save"))
+for (int i = 2; i < args.Length; i++)
 {
+    string action = args[i];
+    if (action is not ("load" or "unload" or "save" or "update" or "check" or "close"))
+    {
+        continue;
+    }
+
     Console.WriteLine($"--- {action}");
     foreach (IDelayLoadable hardware in processor.Hardwares.OfType<IDelayLoadable>())
     {
@@ -84,8 +90,29 @@ foreach (string action in args.Skip(2).Where(a => a is "load" or "unload" or "sa
     {
         Console.WriteLine(manager.SaveBaseConfiguration() ? $"user objects written to {manager.UserDataPath}" : "user objects not written");
     }
+    else if (action == "check")
+    {
+        Console.WriteLine($"user data: {manager.CheckForUserData()}");
+    }
+    else if (action == "update")
+    {
+        string file = args[++i];
+        Console.WriteLine("updated: " + args[0] switch
+        {
+            "can" => manager.UpdateBaseDBCConfiguration(file, sparse),
+            "lin" => manager.UpdateBaseLINConfiguration(file, sparse),
+            "cbdi" => manager.UpdateBaseConfiguration(file, sparse, new ErrorMessageDisplayer(errors)),
+            _ => throw new ArgumentException($"no update for '{args[0]}'"),
+        });
+        PrintAll();
+    }
     else
     {
+        if (action == "close")
+        {
+            manager.CloseBaseConfiguration();
+        }
+
         PrintAll();
     }
 }

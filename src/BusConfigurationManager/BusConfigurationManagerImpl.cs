@@ -44,11 +44,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public bool UpdateBaseDBCConfiguration(string baseConfig, bool sparseLoad)
         {
-            return KeepUserObjects(() =>
-            {
-                RemoveHardware<DelayedCANHardware>();
-                return AddHardware(new DelayedCANHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
-            });
+            return KeepUserObjects(() => ReplaceHardware<DelayedCANHardware>(new DelayedCANHardware(processor, Configuration.FromFile(baseConfig), sparseLoad)));
         }
 
         public bool LoadGenericBaseLINConfiguration(string baseConfig)
@@ -69,11 +65,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public bool UpdateBaseLINConfiguration(string baseConfig, bool sparseLoad)
         {
-            return KeepUserObjects(() =>
-            {
-                RemoveHardware<DelayedLINHardware>();
-                return AddHardware(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad));
-            });
+            return KeepUserObjects(() => ReplaceHardware<DelayedLINHardware>(new DelayedLINHardware(processor, Configuration.FromFile(baseConfig), sparseLoad)));
         }
 
         /// <summary>
@@ -172,7 +164,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
         /// </summary>
         private bool AddHardware(IHardware hardware)
         {
-            if (hardware.Controllers == null || hardware.Controllers.Count == 0)
+            if (!HasControllers(hardware))
             {
                 return false;
             }
@@ -183,22 +175,47 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             return true;
         }
 
+        /// <summary>
+        /// Takes the old hardware of its type off the processor and adds the new one, only when the new one's file gave
+        /// controllers.
+        /// </summary>
+        private bool ReplaceHardware<T>(IHardware hardware)
+        {
+            if (!HasControllers(hardware))
+            {
+                return false;
+            }
+
+            RemoveHardware<T>();
+            return AddHardware(hardware);
+        }
+
+        private static bool HasControllers(IHardware hardware)
+        {
+            return hardware.Controllers != null && hardware.Controllers.Count > 0;
+        }
+
         private void RemoveHardware<T>()
         {
             foreach (IHardware hardware in processor.HardwareList.OfType<T>().Cast<IHardware>().ToList())
             {
                 processor.HardwareList.Remove(hardware);
                 busConfiguration.ObjectModelEvents.OnObjectStructureChanged(new ObjectModelEventHandlerArgs(processor, hardware));
+                if (hardware is DelayedCANHardware canHardware && processor.CANSystem == canHardware.CANSystem)
+                {
+                    processor.CANSystem = null;
+                }
+
+                if (hardware is DelayedLINHardware linHardware && processor.LINSystem == linHardware.LINSystem)
+                {
+                    processor.LINSystem = null;
+                }
             }
 
-            if (!processor.HardwareList.OfType<DelayedCANHardware>().Any())
+            // The processor's Bm features come with the Bm hardware.
+            if (!processor.HardwareList.OfType<BmHardware>().Any())
             {
-                processor.CANSystem = null;
-            }
-
-            if (!processor.HardwareList.OfType<DelayedLINHardware>().Any())
-            {
-                processor.LINSystem = null;
+                processor.Features.Clear();
             }
 
             busConfiguration.Modified = true;

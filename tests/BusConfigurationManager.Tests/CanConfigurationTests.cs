@@ -1,5 +1,6 @@
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager;
+using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Interfaces;
 
 namespace BusConfigurationManager.Tests;
@@ -27,10 +28,17 @@ public class CanConfigurationTests
         var speed = (PhysicalSignal)messages[0].PhysicalSignals[0];
         Assert.Equal(("EngineSpeed", 16, 0.25), (speed.Name, speed.DecodingInfo.Length, speed.DecodingInfo.MonitoringScalingInfo.Factor));
         Assert.Equal("Model Root/CAN1/MainBlock1/RX/EngineData/Signals/EngineSpeed", speed.RxVariableInfo.Value.TrcPath);
+        Assert.Equal(MessageEndianess.Motorola, ((PhysicalSignal)messages[2].PhysicalSignals[0]).DecodingInfo.ByteLayout);
         Assert.True(host.BusConfiguration.Modified);
 
         hardware.Unload();
         Assert.All(messages, m => Assert.Empty(m.PhysicalSignals));
+
+        hardware.Loggings.Add(new Logging(hardware, ProtocolType.CAN, "CanLogger", true, false, "out.log", true, 5, 0, true, "l-1"));
+        Assert.False(manager.UpdateBaseDBCConfiguration(TestHost.Data("Lin", "LinConfig.xml"), false));
+        Assert.Equal(2016, Assert.Single(host.Errors.LogView).MessageCode);
+        Assert.Same(hardware, Assert.Single(host.Processor.Hardwares));
+        Assert.Equal("CanLogger", Assert.Single(hardware.Loggings).Name);
 
         Assert.True(manager.UpdateBaseDBCConfiguration(TestHost.Data("Can", "CanConfig2.xml"), false));
         var updated = Assert.IsType<DelayedCANHardware>(Assert.Single(host.Processor.Hardwares));

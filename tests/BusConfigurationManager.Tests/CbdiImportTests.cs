@@ -97,6 +97,13 @@ public class CbdiImportTests
         var doorOpen = (BmPhysicalSignal)Assert.Single(doorStatus.PDUs[0].PhysicalSignals);
         Assert.Equal(["Closed", "Open"], doorOpen.DecodingInfo.ValueNamePairs.Select(p => p.Name));
         Assert.Empty(host.Errors.LogView);
+
+        var manager = new BusConfigurationManagerImpl(host.BusConfiguration, null);
+        Assert.True(manager.UpdateBaseConfiguration(Arxml, false, new ErrorMessageDisplayer(host.Errors)));
+        Assert.Equal(2, host.Processor.Hardwares.Count);
+        Assert.Equal("BusCfgGlobalEnable", Assert.Single(host.Processor.Features).Name);
+        manager.CloseBaseConfiguration();
+        Assert.Empty(host.Processor.Features);
     }
 
     [Fact]

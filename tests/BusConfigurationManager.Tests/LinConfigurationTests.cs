@@ -17,6 +17,7 @@ public class LinConfigurationTests
         var hardware = Assert.IsType<DelayedLINHardware>(Assert.Single(host.Processor.Hardwares));
         Assert.Equal(30, hardware.MonitoringHostServiceId);
         var matrix = Assert.Single(hardware.Controllers).CommunicationMatrices[0];
+        Assert.Equal("BodyLin.ldf", matrix.SourceDBCFile);
         var nodes = matrix.NetworkNodes.Cast<LINNetworkNode>().ToList();
         Assert.Equal([("BCM", true), ("DoorModule", false)], nodes.Select(n => (n.Name, n.IsMaster)));
         var bcmRx = (LINMessage)nodes[0].Messages[0];
@@ -31,6 +32,12 @@ public class LinConfigurationTests
 
         hardware.Unload();
         Assert.All(matrix.BusMessages, m => Assert.Empty(m.PhysicalSignals));
+
+        hardware.Loggings.Add(new Logging(hardware, ProtocolType.LIN, "LinLogger", true, false, "out.log", true, 5, 0, true, "l-1"));
+        Assert.True(manager.UpdateBaseLINConfiguration(TestHost.Data("Lin", "LinConfig.xml"), true));
+        var updated = Assert.IsType<DelayedLINHardware>(Assert.Single(host.Processor.Hardwares));
+        Assert.NotSame(hardware, updated);
+        Assert.Equal("LinLogger", Assert.Single(updated.Loggings).Name);
     }
 
     [Fact]

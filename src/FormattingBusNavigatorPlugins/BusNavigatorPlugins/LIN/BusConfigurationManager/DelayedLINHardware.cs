@@ -26,7 +26,7 @@ using IGateways = torneTec.BusNavigator.Data.Model.Features.Interfaces.IBaseGate
 
 namespace torneTec.BusNavigator.BusConfigurationManager
 {
-    public class DelayedLINHardware : IHardware, IHardwareInternal, IDelayLoadable
+    public class DelayedLINHardware : IHardware, IHardwareInternal, IDelayLoadable, ILoggerSupport, IMonitorSupport, IMonitoringFilterSupport
     {
         #region private readonly fields
 
