@@ -154,9 +154,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager
         {
             var userObjects = SerializationHelper.GetSerialization(busConfiguration);
             SerializationHelper.CloseUserConfiguredObjects(busConfiguration);
-            bool loaded = reload();
-            SerializationHelper.RestoreSerialization(busConfiguration, userObjects);
-            return loaded;
+            try
+            {
+                return reload();
+            }
+            finally
+            {
+                SerializationHelper.RestoreSerialization(busConfiguration, userObjects);
+            }
         }
 
         /// <summary>

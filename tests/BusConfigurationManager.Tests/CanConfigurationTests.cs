@@ -35,6 +35,8 @@ public class CanConfigurationTests
         Assert.All(messages, m => Assert.Empty(m.PhysicalSignals));
 
         hardware.Loggings.Add(new Logging(hardware, ProtocolType.CAN, "CanLogger", true, false, "out.log", true, 5, 0, true, "l-1"));
+        Assert.Throws<FileNotFoundException>(() => manager.UpdateBaseDBCConfiguration(TestHost.Data("Can", "Missing.xml"), false));
+        Assert.Equal("CanLogger", Assert.Single(hardware.Loggings).Name);
         Assert.False(manager.UpdateBaseDBCConfiguration(TestHost.Data("Lin", "LinConfig.xml"), false));
         Assert.Equal(2016, Assert.Single(host.Errors.LogView).MessageCode);
         Assert.Same(hardware, Assert.Single(host.Processor.Hardwares));

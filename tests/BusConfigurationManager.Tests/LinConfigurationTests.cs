@@ -38,6 +38,10 @@ public class LinConfigurationTests
         var updated = Assert.IsType<DelayedLINHardware>(Assert.Single(host.Processor.Hardwares));
         Assert.NotSame(hardware, updated);
         Assert.Equal("LinLogger", Assert.Single(updated.Loggings).Name);
+
+        Assert.True(manager.LoadBaseDBCConfiguration(TestHost.Data("Can", "CanConfig.xml"), true));
+        Assert.True(manager.LoadBaseLINConfiguration(TestHost.Data("Lin", "LinConfig.xml"), true));
+        Assert.Distinct(host.Processor.Hardwares.Select(h => h.MonitoringHostServiceId));
     }
 
     [Fact]

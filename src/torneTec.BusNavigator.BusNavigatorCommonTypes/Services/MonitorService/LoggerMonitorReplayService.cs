@@ -8,8 +8,8 @@ using torneTec.BusNavigator.Services.ErrorService;
 namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService
 {
     /// <summary>
-    /// Gives each monitored hardware its own task id, counting up from the first task id of its bus type, and
-    /// validates the features of the user objects.
+    /// Gives each monitored hardware its own task id, counting up from the first task id of its bus type past the ids
+    /// that are given or are the first of another bus type, and validates the features of the user objects.
     /// </summary>
     public class LoggerMonitorReplayService : ILoggerMonitorReplayService, IMonitorAccessService, IFeatureValidatorFactory
     {
@@ -26,8 +26,12 @@ namespace torneTec.BusNavigator.BusNavigatorCommonTypes.Services.MonitorService
         {
             if (!taskIds.TryGetValue(hardware, out int id))
             {
-                int first = FirstTaskIds.GetValueOrDefault(busType);
-                id = first + taskIds.Keys.Count(h => h.BusType == busType);
+                id = FirstTaskIds.GetValueOrDefault(busType);
+                while (taskIds.ContainsValue(id) || FirstTaskIds.Any(first => first.Key != busType && first.Value == id))
+                {
+                    id++;
+                }
+
                 taskIds[hardware] = id;
             }
 
