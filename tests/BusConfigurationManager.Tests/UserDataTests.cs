@@ -1,6 +1,7 @@
 using torneTec.BusNavigator.BusConfigurationDocument;
 using BusConfigurationManager.Messages;
 using torneTec.BusNavigator.BusConfigurationManager;
+using torneTec.BusNavigator.Business.Enums;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
 using torneTec.BusNavigator.Data.Model.UserObjects.Enums;
 using torneTec.BusNavigator.Data.Model.UserObjects.Interfaces;
@@ -127,6 +128,7 @@ public class UserDataTests
     public void UserObjectWhoseBusIsGoneIsReportedAsRemoved()
     {
         var host = new TestHost();
+        host.BusConfiguration.SystemType = SystemType.eTMC350;
         var manager = new BusConfigurationManagerImpl(host.BusConfiguration, TestHost.Data("UserData", "UserDataRestoreBranches.xml"));
         MessageHandlerFactory.Submitted.Clear();
 

@@ -363,8 +363,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
             {
                 string regexPattern = "/Controllers/.*/\"";
                 string replacement = "/Controllers/LIN-Controller/\"";
-                accessor = Regex.Replace(accessor, regexPattern, replacement);
-                return GetItemSafe(objectName, accessor, busConfiguration);
+                string migratedAccessor = Regex.Replace(accessor, regexPattern, replacement);
+                if (migratedAccessor != accessor)
+                {
+                    return GetItemSafe(objectName, migratedAccessor, busConfiguration);
+                }
             }
 
             return default;
