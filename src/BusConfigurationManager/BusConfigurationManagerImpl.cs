@@ -4,6 +4,7 @@ using torneTec.BusNavigator.BusConfigurationDocument.BusManager.Common;
 using torneTec.BusNavigator.BusConfigurationManager.Helper;
 using torneTec.BusNavigator.BusConfigurationManager.Interfaces;
 using torneTec.BusNavigator.Data.Model.Configuration.Interfaces;
+using torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager;
 
 namespace torneTec.BusNavigator.BusConfigurationManager
 {
@@ -86,8 +87,18 @@ namespace torneTec.BusNavigator.BusConfigurationManager
         {
             return KeepUserObjects(() =>
             {
+                List<IHardware> oldHardware = [.. processor.HardwareList.OfType<BmHardware>()];
+                List<IBmFeature> oldFeatures = [.. processor.Features];
                 RemoveHardware<BmHardware>();
-                return ImportBusManagerConfiguration(baseConfig, errorMessageDisplayer);
+                if (ImportBusManagerConfiguration(baseConfig, errorMessageDisplayer))
+                {
+                    return true;
+                }
+
+                // A description that gives no controllers keeps the old Bm hardware and its features.
+                oldHardware.ForEach(hardware => AddHardware(hardware));
+                oldFeatures.ForEach(processor.Features.Add);
+                return false;
             });
         }
 

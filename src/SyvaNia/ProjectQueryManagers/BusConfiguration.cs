@@ -1454,6 +1454,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                 }
                 (m_MonitoringFilters as IList).Clear();
                 ((ArrayList)(m_Loggers as Loggings)).Clear();
+                ((ArrayList)(m_SlaveProcessors as Processors)).Clear();
 
                 if (m_Root.MasterProcessor != null)
                 {
@@ -1811,6 +1812,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
         private void RestoreLogger()
         {
             List<UALoggingConfig> loggingConfigs = m_Root.LoggingConfigs.Loggings;
+            ((ArrayList)(m_Loggers as Loggings)).Clear();
             foreach (UALoggingConfig loggingConfig in loggingConfigs)
             {
                 bool isEnabled = loggingConfig.Enabled;
@@ -1965,7 +1967,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                             {
                                 m_RunningReplayList.Add(replay);
                             }
-                            result = true;
                         }
                         else
                         {
@@ -1979,7 +1980,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                         {
                             m_RunningReplayList.Remove(replay);
                         }
-                        result = true;
                     }
                     else
                     {
@@ -2536,8 +2536,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                             }
                             m_LayoutConfileFile = value;
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            ErrorHandler.SetStackTraceMessage("Unable to load the layout configuration " + value + " - " + ex.Message);
                         }
                     }
                 }
