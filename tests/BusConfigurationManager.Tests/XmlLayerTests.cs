@@ -53,6 +53,7 @@ public class XmlLayerTests
 
         PhysicalAccesses mapping = new BusConfigurationMigrator(new TypeOfFunctionPortGenerator()).Migrate(configuration, null);
 
+        Assert.Equal("2.0.0", configuration.Version);
         Feature feature = configuration.Instances[0].Features[0];
         Assert.Equal("BusCfgPDURawDataAccess", feature.TypeOfFeature);
         Assert.Equal("SIMULATION", feature.BusConfigurationPart);
@@ -80,6 +81,7 @@ public class XmlLayerTests
         Assert.True(migrator.IsIntermediateVersion(withMapping));
 
         Assert.Null(migrator.Migrate(withMapping, new PhysicalAccesses { PhysicalAccess = [] }));
+        Assert.True(migrator.IsVersionUpToDate(withMapping));
         Assert.Null(withMapping.PhysicalBusAccesses);
         Assert.Equal(BusConfigurationPart.INSPECTION, Assert.Single(withMapping.BusAccessRequests).BusConfigurationPart);
 
@@ -87,6 +89,7 @@ public class XmlLayerTests
         withoutMapping.Version = "1.3.0";
         withoutMapping.PhysicalBusAccesses[0].ClustersToBusConfigurationParts.Add(new ClusterToBusConfigurationParts(new Ref("", "LIN-CLUSTER", "/Cluster/LIN1"), ["GATEWAYS", "unknown"]));
         Assert.Single(migrator.Migrate(withoutMapping, null).PhysicalAccess);
+        Assert.True(migrator.IsVersionUpToDate(withoutMapping));
         Assert.Equal(BusConfigurationPart.GATEWAYS, Assert.Single(withoutMapping.BusAccessRequests).BusConfigurationPart);
         Assert.True(migrator.IsVersionUpToDate(new Configuration { Version = "2.0.0" }));
     }

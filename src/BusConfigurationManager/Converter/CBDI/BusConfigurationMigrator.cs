@@ -84,6 +84,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                 // Cleanup unnecessary stuff
                 configuration.PhysicalBusAccesses = null;
 
+                configuration.Version = BusConfigurationVersions.Version200.ToString(3);
                 currentVersion = BusConfigurationVersions.Version200;
             }
             else
@@ -245,6 +246,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             }
 
             configuration.PhysicalBusAccesses = null;
+            configuration.Version = BusConfigurationVersions.Version200.ToString(3);
             currentVersion = BusConfigurationVersions.Version200;
         }
     }
