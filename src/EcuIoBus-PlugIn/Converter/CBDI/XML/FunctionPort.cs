@@ -195,7 +195,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.XML
                 IsMappable = this.isMappableField,
                 IsTestAutomationEnabled = this.isTestAutomationEnabledField,
                 TrcPath = this.trcPathField,
-                TrcElements = this.trcElementsField,
+                TrcElements = this.trcElementsField == null ? null : new System.Collections.Generic.List<TrcElement>(this.trcElementsField),
             };
         }
     }

@@ -43,7 +43,7 @@ internal enum ETypeOfFunctionPort
 
 
     [Description("CurrentCountdownValue")]
-    [DefaultValue("Current Countdown ValueCurrent Countdown Value")]
+    [DefaultValue("Current Countdown Value")]
     CurrentCountdownValue,
 
 

@@ -11,9 +11,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
 
         public Channel? Channel { get; }
 
-        internal static FrameTriggeringTransformerResult Empty()
+        internal static ChannelTransformerResult Empty()
         {
-            return new FrameTriggeringTransformerResult(null);
+            return new ChannelTransformerResult(null);
         }
     }
 }
