@@ -111,7 +111,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
         internal static IBmFrameGateway GetOrCreateFrameGateway(IHardware hardware, TransformationModel.Model.FrameGateway gateway)
         {
-            var bmGateway = hardware.Gateways.SingleOrDefault(a => a.Name.Equals(gateway.RefPackage.ID)) as BmFrameGateway;
+            var bmGateway = hardware.Gateways.OfType<IBmFrameGateway>().SingleOrDefault(a => a.BmIdentifier.Equals(gateway.RefPackage.ID)) as BmFrameGateway;
 
             //If FrameGateway is not existent, then create it.
             if (bmGateway == null)
@@ -125,7 +125,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
         internal static IBmFrameGatewayFilter GetOrCreateFrameGatewayFilter(IBmFrameGateway mappedGateway, TransformationModel.Model.FrameGatewayFilter gatewayFilter)
         {
-            var frameGatewayFilter = mappedGateway.FrameGatewayFilters.SingleOrDefault(a => a.Name.Equals(gatewayFilter.RefPackage.ID)) as
+            var frameGatewayFilter = mappedGateway.FrameGatewayFilters.SingleOrDefault(a => a.BmIdentifier.Equals(gatewayFilter.RefPackage.ID)) as
                                          BmFrameGatewayFilter;
 
             // if FrameGatewayFilter is not existend, then create it

@@ -62,7 +62,7 @@ internal static class Extensions
         string controllerReference)
     {
         return currentDataModel.GetPackages().SingleOrDefault(entity => entity.ID == controllerReference)
-            .Packages.FirstOrDefault();
+            ?.Packages.FirstOrDefault();
     }
 
     internal static BusType ToBusType(this EProtocol protocol)

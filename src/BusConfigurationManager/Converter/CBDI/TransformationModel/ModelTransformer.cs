@@ -57,10 +57,10 @@ internal class ModelTransformer
                 HardwareList.Add(hardware);
             }
             
-            if (xmlPhysicalBusAccess.BusConfigurationPart.Equals(BusConfigurationPart.GATEWAYS))
+            if (xmlPhysicalBusAccess.BusConfigurationPart.Equals(BusConfigurationPart.GATEWAYS)
+                && currentDataModel.GetFrameGatewayFilterPackageByIdentifier(xmlPhysicalBusAccess.Ref.Value) is IPackage frameGatewayFilterPackage)
             {
                 FrameGateway frameGateway = null;
-                IPackage frameGatewayFilterPackage = currentDataModel.GetFrameGatewayFilterPackageByIdentifier(xmlPhysicalBusAccess.Ref.Value);
                 IPackage frameGatewayPackage = frameGatewayFilterPackage.ParentPackage.ParentPackage;
 
                 frameGateway = hardware.FrameGateways.Where(fg => fg.Id == frameGatewayPackage.ID).SingleOrDefault();

@@ -130,7 +130,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.XML
 
                 if(!(this.functionPortsField.FirstOrDefault() == value))
                 {
-                    this.functionPortsField.Add(value);
+                    if (this.functionPortsField.Count > 0)
+                        this.functionPortsField[0] = value;
+                    else
+                        this.functionPortsField.Add(value);
                 }
             }
         }
@@ -156,7 +159,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.XML
                 FunctionPorts = new System.Collections.Generic.List<FunctionPort>()
             };
 
-            foreach (FunctionPort functionPort in this.FunctionPorts)
+            foreach (FunctionPort functionPort in this.FunctionPorts ?? Enumerable.Empty<FunctionPort>())
             {
                 FunctionPort clonedFunctionPort = (FunctionPort)functionPort.Clone();
 

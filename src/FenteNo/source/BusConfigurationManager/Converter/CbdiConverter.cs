@@ -181,12 +181,15 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                         var busConfiguration = new BusConfiguration(busConfigurationName, deserializedContent); ;
                         if (busAccessRequestsMappingFromFile != null && busAccessRequestsMappingFromFile.PhysicalAccess.Any() && busConfiguration.Configuration.BusAccessRequests.Any())
                         {
+                            var physicalAccesses = busAccessRequestsMappingFromFile;
                             if (busConfiguration.Configuration.BusAccessRequests.All(busAccessRequest => busAccessRequest.Ref.DEST.StartsWith("ETHERNET")))
                             {
-                                HandleEthernetBusAccesses(busConfiguration.Configuration.BusAccessRequests, busAccessRequestsMappingFromFile);
+                                // The Ethernet controller replaces the mapping for this package only; the next packages keep the mapping
+                                physicalAccesses = new BusAccessRequestMapping.PhysicalAccesses { PhysicalAccess = physicalAccesses.PhysicalAccess.ToList() };
+                                HandleEthernetBusAccesses(busConfiguration.Configuration.BusAccessRequests, physicalAccesses);
                             }
                             busConfiguration.WasUpdatedFromMappingFile = wasMappingFileInTheExpSwCfg;
-                            SynchronizeBusAccessRequestsWithChannelMapping(busConfiguration.Configuration.BusAccessRequests, busAccessRequestsMappingFromFile);
+                            SynchronizeBusAccessRequestsWithChannelMapping(busConfiguration.Configuration.BusAccessRequests, physicalAccesses);
                         }
                         busConfigurations.Add(busConfiguration);
                         if (!wasMappingFileInTheExpSwCfg && busAccessRequestsMappingFromFile != null)

@@ -19,15 +19,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                 var payload = this.securedIpdu.Payload?.IPDU;
                 if (payload != null)
                 {
-                    if ((!securedIpdu.UseAsCryptographicIPdu_isSet || !securedIpdu.UseAsCryptographicIPdu) && payload.IPDUTriggerings != null)
+                    if (!securedIpdu.UseAsCryptographicIPdu_isSet || !securedIpdu.UseAsCryptographicIPdu)
                     {
-                        foreach (var iPduTriggering in payload.IPDUTriggerings)
+                        var transformerResult = pduTransformer.TransformPduTriggering(currentPdu, this.securedIpdu.Payload);
+                        if (transformerResult.Pdu != null)
                         {
-                            var transformerResult = pduTransformer.TransformPduTriggering(currentPdu, iPduTriggering);
-                            if (transformerResult.Pdu != null)
-                            {
-                                currentPdu.SubPdus.Add(transformerResult.Pdu);
-                            }
+                            currentPdu.SubPdus.Add(transformerResult.Pdu);
                         }
                     }
                 }

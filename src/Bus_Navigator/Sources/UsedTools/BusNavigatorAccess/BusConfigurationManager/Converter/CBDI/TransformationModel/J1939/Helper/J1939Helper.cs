@@ -34,7 +34,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                     receiverTpAddress = receivers.First().TpAddress_isSet ? receivers.First().TpAddress : 0xFF;
                 }
 
-                transmitterTpAddress = transmitter.TpAddress_isSet ? transmitter.TpAddress : 0;
+                transmitterTpAddress = transmitter != null && transmitter.TpAddress_isSet ? transmitter.TpAddress : 0;
             }
 
             int pf = (pgn & 0xFF00) >> 8; // PDU Format
@@ -105,7 +105,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
         /// <returns>True if frame triggering exists.</returns>
         internal static bool TryGetFrameTriggering(IJ1939TpPg j1939TpPg, out ICANFrameTriggering canFrameTriggering)
         {
-            canFrameTriggering = j1939TpPg.DirectPdu?.IPDUInstances?.FirstOrDefault()?.Frame.FrameTriggerings?.OfType<ICANFrameTriggering>()?.FirstOrDefault();
+            canFrameTriggering = j1939TpPg.DirectPdu?.IPDUInstances?.FirstOrDefault()?.Frame?.FrameTriggerings?.OfType<ICANFrameTriggering>()?.FirstOrDefault();
             return canFrameTriggering != null;
         }
         #endregion
