@@ -54,8 +54,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Decoder
                     return BitCountingType.MotorolaMSB;
                 case BitCountingPolicy.Intel:
                     if (!isHighLowBitOrder)
-                        return BitCountingType.IntelMSB;
-                    return BitCountingType.IntelLSB;
+                        return BitCountingType.IntelLSB;
+                    return BitCountingType.IntelMSB;
                 default:
                     if (!isHighLowBitOrder)
                         return BitCountingType.MotorolaLSB;
