@@ -354,7 +354,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
                     foreach (DSRTIMessage dsRtiMessage in dsRtiMessages)
                     {
-                        success = (dsRtiMessage.Signals.LineNumber != 0) && signals.ContainsKey(dsRtiMessage.Signals.LineNumber);
+                        success = success && (dsRtiMessage.Signals.LineNumber != 0) && signals.ContainsKey(dsRtiMessage.Signals.LineNumber);
                         if (!success)
                         {
                             break;
@@ -384,7 +384,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                     }
 
                     IBusConfigurationBase busConfiguration =    this.GetParent<IBusConfigurationBase>();
-                    if (busConfiguration is not null)
+                    if (success && busConfiguration is not null)
                     {
                         busConfiguration.Modified = true;
                     }
@@ -488,6 +488,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             }
             catch (Exception e)
             {
+                dictionary.Clear();
                 BusNavigatorServiceProvider.GetService<IErrorMessageService>().ShowError(2016, DialogFormat.OkOnly, configuration.SourceFileName, e.Message + (e.InnerException?.Message ?? string.Empty));
             }
 

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using torneTec.BusNavigator.BusConfigurationDocument;
 using torneTec.BusNavigator.BusConfigurationManager;
 using torneTec.BusNavigator.Data.Model.Bus.Enums;
@@ -46,6 +47,24 @@ public class CanConfigurationTests
         var updated = Assert.IsType<DelayedCANHardware>(Assert.Single(host.Processor.Hardwares));
         Assert.Equal("ChassisCAN", Assert.Single(updated.Controllers).Name);
         Assert.Equal(2, updated.Controllers.SelectMany(c => c.CommunicationMatrices).SelectMany(m => m.BusMessages).Sum(m => m.PhysicalSignals.Count));
+    }
+
+    [Fact]
+    public void DelayedLoadOfAFileChangedSinceTheSparseLoadLeavesItUnloadedAndUnmodified()
+    {
+        var host = new TestHost();
+        string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "CanConfig.xml");
+        File.Copy(TestHost.Data("Can", "CanConfig.xml"), path);
+        Assert.True(new BusConfigurationManagerImpl(host.BusConfiguration, null).LoadBaseDBCConfiguration(path, true));
+        var hardware = (DelayedCANHardware)host.Processor.Hardwares[0];
+
+        host.BusConfiguration.Modified = false;
+        // The first database message's signals move up one line; the RTI messages' stay where they were.
+        File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), @"DLC=""8"">\s*<Sgns>", "DLC=\"8\"><Sgns>\n"));
+        hardware.Load();
+
+        Assert.False(hardware.Loaded);
+        Assert.False(host.BusConfiguration.Modified);
     }
 
     [Fact]
