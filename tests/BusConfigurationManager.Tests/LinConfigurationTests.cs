@@ -45,6 +45,26 @@ public class LinConfigurationTests
     }
 
     [Fact]
+    public void DelayedLoadOfAFileCutShortReplacesNoSignalsAndLeavesItUnmodified()
+    {
+        var host = new TestHost();
+        string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "LinConfig.xml");
+        File.Copy(TestHost.Data("Lin", "LinConfig.xml"), path);
+        Assert.True(new BusConfigurationManagerImpl(host.BusConfiguration, null).LoadBaseLINConfiguration(path, true));
+        var hardware = (DelayedLINHardware)host.Processor.Hardwares[0];
+
+        host.BusConfiguration.Modified = false;
+        string text = File.ReadAllText(path);
+        File.WriteAllText(path, text[..text.IndexOf("<NetworkNode Name=\"DoorModule\"")]);
+        hardware.Load();
+
+        Assert.Equal(2017, Assert.Single(host.Errors.LogView).MessageCode);
+        Assert.Empty(hardware.LINSystem.Databases.LINDatabaseContainer.Databases[0].DSLPDUs.LPDU[0].SignalList.ISignal);
+        Assert.False(hardware.Loaded);
+        Assert.False(host.BusConfiguration.Modified);
+    }
+
+    [Fact]
     public void FileThatIsNotALinConfigurationLogsError2017()
     {
         var host = new TestHost();

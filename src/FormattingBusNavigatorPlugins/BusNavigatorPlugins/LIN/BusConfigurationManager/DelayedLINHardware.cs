@@ -395,7 +395,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
                             var parentDocument = this.GetParent<IBusConfigurationBase>();
 
-                            if (parentDocument != null)
+                            if (isSucceeded && parentDocument != null)
                             {
                                 parentDocument.Modified = true;
                             }
@@ -582,6 +582,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             }
             catch (Exception ex)
             {
+                dsiSignalList.Clear();
                 BusNavigatorServiceProvider
                                            .GetService<IErrorMessageService>()
                                            .ShowError(2017,
