@@ -535,7 +535,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Interfaces.FlexRayVariab
         [XmlElement("Linear", typeof(FxLinearScaling))]
         [XmlElement("Verbal", typeof(FxVerbalTableScaling))]
         [XmlElement("VerbalRange", typeof(FxVerbalTableRangeScaling))]
-        public FxScaling Scaling { get; set; }
+        public FxScaling Scaling { get; set; } = new();
 
         IFxScaling IFxMultiScalingEntry.Scaling => Scaling;
     }
