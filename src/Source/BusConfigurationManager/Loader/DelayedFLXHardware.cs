@@ -104,6 +104,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
                             Controllers = flexray;
                         }
+                        else {
+                            return;
+                        }
                     }
 
                     progress.Step(60);
@@ -139,6 +142,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                             }
 
                             Controllers = flexray;
+                        }
+                        else {
+                            return;
                         }
                     }
 
