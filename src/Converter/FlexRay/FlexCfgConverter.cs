@@ -131,7 +131,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
         {
             var flexRayCommunicationMatrices = new CommunicationMatrices(flexRayController);
 
-            foreach (var variationtype in from o in bussystemtype.VARIATIONS.VARIATION
+            foreach (var variationtype in from o in bussystemtype.VARIATIONS?.VARIATION ?? []
                      select o)
             {
                 var newMatrix = new FlexRayCommunicationMatrix(flexRayController, bussystemtype.SHORTNAME)
@@ -166,7 +166,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             var flexRayChannels = new Channels(flexRayNetworkNode);
 
             var networkChannelDic = new Dictionary<CHANNELTYPE1, List<CONNECTORTYPE>>();
-            foreach (var channel in ecutype.CONNECTORS.Select((a) => a.CHANNELREF.REF(variationtype)).Distinct())
+            foreach (var channel in ecutype.CONNECTORS.Select((a) => a.CHANNELREF.REF(variationtype)).OfType<CHANNELTYPE1>().Distinct())
             {
                 // each channel can be defined several times
                 // iterate over all connectors and check if we have the current channel
@@ -1013,6 +1013,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     newSignal2.DataSources = null;
                     newSignal2.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
                     newSignal2.DecodingInfo.SignalStartBit = 0;
+                    foreach (FlexRayPhysicalSignal subSignal in newSignal2.SubSignals)
+                    {
+                        subSignal.DecodingInfo.Unit = newSignal2.DecodingInfo.Unit;
+                        subSignal.IsConstantInputEnabled = newSignal2.IsConstantInputEnabled;
+                        subSignal.DataSources = newSignal2.DataSources;
+                    }
                     newFlexraySignals.Add(newSignal2);
                 }
             }

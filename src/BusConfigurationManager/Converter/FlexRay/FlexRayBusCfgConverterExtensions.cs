@@ -36,10 +36,10 @@ public static class Extensions
             variationtype.ELEMENTS.CHANNELS.Cast<CHANNELTYPE1>().Where(a => a.ID.Equals(obj.IDREF));
         if (collection.Count() != 1)
         {
-            ClassLogger.Error("Channel IDs in Elements collection are not unique.");
+            ClassLogger.Error(collection.Any() ? "Channel IDs in Elements collection are not unique." : $"Channel ID {obj.IDREF} is not in Elements collection.");
         }
 
-        return collection.First();
+        return collection.FirstOrDefault();
     }
 
     public static CHANNELTYPE1 REF(this CHANNELREF obj, BUSSYSTEMTYPE bussystemtype)
