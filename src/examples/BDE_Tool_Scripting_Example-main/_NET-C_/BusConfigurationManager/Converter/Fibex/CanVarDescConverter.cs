@@ -194,8 +194,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                     Direction = direction,
                     ID = (int)frame.Identifier,
                     Length = (int)ConverterHelper.ConvertBitCountToByteCount(ipdu.PayloadLength),
-                    MessageFormat = GetMessageFormat(
-                                        (IFxCanFrameTriggering)frame.Triggering),
+                    MessageFormat = frame.Triggering is IFxCanFrameTriggering triggering
+                                        ? GetMessageFormat(triggering) : MessageFormat.Unknown,
                 };
 
                 message.PhysicalSignals = new PhysicalSignals(message);
