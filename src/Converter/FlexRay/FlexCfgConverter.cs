@@ -602,6 +602,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 newFlexRayPduTrcMinimumDelayTimeGroupTx.SourceSwitch = GetFlexRayVariable(newFlexRayPduTrcMinimumDelayTimeGroupTx, processinginformation, minimumdelaytimegroup.SOURCESWITCH);
             }
 
+            newFlexRayPduTrcMinimumDelayTimeGroupTx.GroupName = minimumdelaytimegroup.GROUPNAME;
             return newFlexRayPduTrcMinimumDelayTimeGroupTx;
         }
 

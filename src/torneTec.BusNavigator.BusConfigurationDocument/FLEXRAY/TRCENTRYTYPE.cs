@@ -152,7 +152,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument.FLEXRAY
         [XmlElement("SOURCE-SWITCH")] public TRCENTRYTYPE SOURCESWITCH { get; set; }
     }
 
-    public class PDUTRCMINIMUMDELAYTIMEGROUPTX
+    public class PDUTRCMINIMUMDELAYTIMEGROUPTX : TRCGROUPTYPE
     {
         [XmlElement("TIME")] public TRCENTRYTYPE TIME { get; set; }
         [XmlElement("ENABLE")] public TRCENTRYTYPE ENABLE { get; set; }
