@@ -63,8 +63,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             featureToggleConfiguration.SetFeatureState("J1939UnknownEcu", false);
             (busDataImporter.Configuration as IAutosarSpecialDataGroupImportConfiguration)
                 ?.ImportForEntity(ESpecialDataGroupEntity.CLUSTER, ECompareOptions.CompareBusModel, "*");
-            if (busDataImporter.Configuration is IAutosarSpecialDataGroupImportConfiguration configuration)
-                configuration.ImportForEntity(
+            if (busDataImporter.Configuration is IAutosarSpecialDataGroupImportConfiguration specialDataGroupImportConfiguration)
+                specialDataGroupImportConfiguration.ImportForEntity(
                     ESpecialDataGroupEntity.ECU,
                     ECompareOptions.CompareBusModel,
                     "*");
