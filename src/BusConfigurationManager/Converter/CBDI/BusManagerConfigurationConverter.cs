@@ -84,10 +84,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
                 foreach (var transformedFgwFilter in transformedFgw.FrameGatewayFilters)
                 {
-                    var busManagerFrameGaywFilter = BusModelCreator.GetOrCreateFrameGatewayFilter(busManagerFrameGateway, transformedFgwFilter);
-                    busManagerFrameGaywFilter.IsConfigured |= transformedFgwFilter.Configured;
+                    var busManagerFrameGatewayFilter = BusModelCreator.GetOrCreateFrameGatewayFilter(busManagerFrameGateway, transformedFgwFilter);
+                    busManagerFrameGatewayFilter.IsConfigured |= transformedFgwFilter.Configured;
 
-                    AddConfigurationInfoToElement(busManagerFrameGaywFilter as IBmFeatureSupport, transformedFgwFilter.Features);
+                    AddConfigurationInfoToElement(busManagerFrameGatewayFilter as IBmFeatureSupport, transformedFgwFilter.Features);
                 }
             }
         }
@@ -428,7 +428,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                 {
                     var typeOfFeature = feature.TypeOfFeature;
 
-                    var semantic = MapCbdiBusConfigurationPartToFeatureSematicType(feature.BusConfigurationPart);
+                    var semantic = MapCbdiBusConfigurationPartToFeatureSemanticType(feature.BusConfigurationPart);
                     var busManagerFeature = new BmFeature(typeOfFeature, featureSupport, busManagerBusConfiguration, semantic);
 
                     foreach (var functionPort in feature.FunctionPorts)
@@ -449,7 +449,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             }
         }
 
-        private static torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager.FeatureSemantic MapCbdiBusConfigurationPartToFeatureSematicType(string busConfigurationPart)
+        private static torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager.FeatureSemantic MapCbdiBusConfigurationPartToFeatureSemanticType(string busConfigurationPart)
         {
             switch (busConfigurationPart)
             {
