@@ -18,10 +18,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
         public string GetTypeOfFunctionPortFromFunctionPortName(string functionPortName)
         {
-            var matchingBusPburEnum = this.defaultValueToDescription.Keys.OrderByDescending(a => a.Length).FirstOrDefault(functionPortName.EndsWith);
-            if (matchingBusPburEnum != null)
+            var matchingDefaultValue = this.defaultValueToDescription.Keys.OrderByDescending(a => a.Length).FirstOrDefault(functionPortName.EndsWith);
+            if (matchingDefaultValue != null)
             {
-                return this.defaultValueToDescription[matchingBusPburEnum];
+                return this.defaultValueToDescription[matchingDefaultValue];
             }
 
             return string.Empty;
