@@ -503,26 +503,26 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             return MessageFormat.BaseCAN;
         }
 
-        internal static IBmMessage GetOrCreateSubPdu(IBmMessage message, Pdu iiPdu, MessageType messageType)
+        internal static IBmMessage GetOrCreateSubPdu(IBmMessage message, Pdu transformedSubPdu, MessageType messageType)
         {
             var subBmMessage = message.SubPDUs.SingleOrDefault(ibmMessage =>
-                    ibmMessage is IBmMessage bmMessage && bmMessage.BmIdentifier.Equals(iiPdu.RefObject.ID))
+                    ibmMessage is IBmMessage bmMessage && bmMessage.BmIdentifier.Equals(transformedSubPdu.RefObject.ID))
                 as IBmMessage;
 
             //Check if the Pdu with this ID already exists.           
             if (subBmMessage == null)
             {
-                subBmMessage = new BmMessage(iiPdu.RefObject.ShortName, message)
+                subBmMessage = new BmMessage(transformedSubPdu.RefObject.ShortName, message)
                 {
-                    BmIdentifier = iiPdu.RefObject.ID,
+                    BmIdentifier = transformedSubPdu.RefObject.ID,
                     Configured = true,
                     Direction = message.Direction,
                     MessageType = messageType,
                     ProtocolType = message.ProtocolType,
-                    Length = iiPdu.RefObject.PayloadLength_isSet ? (int)ConverterHelper.ConvertBitCountToByteCount(iiPdu.RefObject.PayloadLength) : 0,
-                    ContainerPduInfo = ConverterHelper.CreateContainerPduInfoIfNeeded(iiPdu.RefObject),
-                    SecuredIPduInfo = ConverterHelper.CreateSecuredIPduInfoIfNeeded(iiPdu.RefObject),
-                    SwitchCode = (int)iiPdu.SwitchCode
+                    Length = transformedSubPdu.RefObject.PayloadLength_isSet ? (int)ConverterHelper.ConvertBitCountToByteCount(transformedSubPdu.RefObject.PayloadLength) : 0,
+                    ContainerPduInfo = ConverterHelper.CreateContainerPduInfoIfNeeded(transformedSubPdu.RefObject),
+                    SecuredIPduInfo = ConverterHelper.CreateSecuredIPduInfoIfNeeded(transformedSubPdu.RefObject),
+                    SwitchCode = (int)transformedSubPdu.SwitchCode
                 };
                 message.SubPDUs.Add(subBmMessage);
             }
@@ -533,16 +533,16 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
         #region SignalStuffIntern
 
         internal static IBmPhysicalSignal GetOrCreateSignal(IBmSignalGroup signalGroup,
-            Signal signalBase)
+            Signal signal)
         {
-            var signalInstance = signalBase.SignalInstance;
+            var signalInstance = signal.SignalInstance;
             var physicalSignals = signalGroup.PhysicalSignals;
-            var physicalSignal = GetOrCreatePhysicalSignal(signalGroup, signalBase.RefObject, physicalSignals);
+            var physicalSignal = GetOrCreatePhysicalSignal(signalGroup, signal.RefObject, physicalSignals);
 
-            if (signalBase.RefObject is IISignal isignal)
+            if (signal.RefObject is IISignal isignal)
             {
                 SignalDecodingInfoCreator.FillDecodingInfoOfPhysicalSignal(
-                    ref physicalSignal, isignal, signalBase.SwitchCode, signalInstance.Layout_isSet ? signalInstance.Layout : (LayoutStruct?)null);
+                    ref physicalSignal, isignal, signal.SwitchCode, signalInstance.Layout_isSet ? signalInstance.Layout : (LayoutStruct?)null);
             }
 
             return physicalSignal;
