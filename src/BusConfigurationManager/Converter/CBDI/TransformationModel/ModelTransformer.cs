@@ -42,11 +42,11 @@ internal class ModelTransformer
     
     #region Methods
 
-    internal void DoTransform(IList<BusAccessRequest> configurationPhysicalBusAccesses, bool wasUpdatedFromMappingFile)
+    internal void DoTransform(IList<BusAccessRequest> busAccessRequests, bool wasUpdatedFromMappingFile)
     {
-        foreach (var xmlPhysicalBusAccess in configurationPhysicalBusAccesses)
+        foreach (var busAccessRequest in busAccessRequests)
         {
-            BusType usedBusType = GetUsedBusType(xmlPhysicalBusAccess);
+            BusType usedBusType = GetUsedBusType(busAccessRequest);
             Hardware hardware = HardwareList.SingleOrDefault(a => a.BusType == usedBusType);
 
             if (hardware == null)
@@ -57,8 +57,8 @@ internal class ModelTransformer
                 HardwareList.Add(hardware);
             }
             
-            if (xmlPhysicalBusAccess.BusConfigurationPart.Equals(BusConfigurationPart.GATEWAYS)
-                && currentDataModel.GetFrameGatewayFilterPackageByIdentifier(xmlPhysicalBusAccess.Ref.Value) is IPackage frameGatewayFilterPackage)
+            if (busAccessRequest.BusConfigurationPart.Equals(BusConfigurationPart.GATEWAYS)
+                && currentDataModel.GetFrameGatewayFilterPackageByIdentifier(busAccessRequest.Ref.Value) is IPackage frameGatewayFilterPackage)
             {
                 FrameGateway frameGateway = null;
                 IPackage frameGatewayPackage = frameGatewayFilterPackage.ParentPackage.ParentPackage;
@@ -68,42 +68,42 @@ internal class ModelTransformer
                 if (frameGateway == null)
                 {
                     frameGateway = GetTransformedFrameGateway(hardware, frameGatewayPackage);
-                    frameGateway.Semantics = new List<string>() { xmlPhysicalBusAccess.BusConfigurationPart.ToString() };
+                    frameGateway.Semantics = new List<string>() { busAccessRequest.BusConfigurationPart.ToString() };
                     hardware.FrameGateways.Add(frameGateway);
                 }
 
-                FrameGatewayFilter frameGatewayFilter = GetTransformedFrameGatewayFilter(frameGateway, frameGatewayFilterPackage, xmlPhysicalBusAccess);
+                FrameGatewayFilter frameGatewayFilter = GetTransformedFrameGatewayFilter(frameGateway, frameGatewayFilterPackage, busAccessRequest);
                 frameGateway.FrameGatewayFilters.Add(frameGatewayFilter);
 
             }
-            PhysicalBusAccess physicalBusAccess = hardware.PhysicalBusAccesses.SingleOrDefault(a => a.Id == xmlPhysicalBusAccess.SHORTNAME);
+            PhysicalBusAccess physicalBusAccess = hardware.PhysicalBusAccesses.SingleOrDefault(a => a.Id == busAccessRequest.SHORTNAME);
 
 
             if (physicalBusAccess == null)
             {
-                physicalBusAccess = new PhysicalBusAccess(hardware, xmlPhysicalBusAccess.SHORTNAME);
+                physicalBusAccess = new PhysicalBusAccess(hardware, busAccessRequest.SHORTNAME);
                 physicalBusAccess.WasUpdatedFromMappingFile = wasUpdatedFromMappingFile;
                 hardware.PhysicalBusAccesses.Add(physicalBusAccess);
             }
 
-            string expectedClusterId = xmlPhysicalBusAccess.Ref.Value;
+            string expectedClusterId = busAccessRequest.Ref.Value;
             var cluster = physicalBusAccess.Clusters.SingleOrDefault(a => a.Id == expectedClusterId);
 
             if (cluster == null)
             {
-                EEndianness net_containerIpduHeaderByteOrder = GetSystemContainerIPduHeaderByteOrderOrDefault();
+                EEndianness containerIpduHeaderByteOrder = GetSystemContainerIPduHeaderByteOrderOrDefault();
                 var extractedCluster = currentDataModel.GetClusterByIdentifier(expectedClusterId);
                 if (extractedCluster is not null)
                 {
                     cluster = GetTransformedCluster(physicalBusAccess, extractedCluster);
                     physicalBusAccess.Clusters.Add(cluster);
-                    cluster.ContainerIPduHeaderByteOrder = net_containerIpduHeaderByteOrder;
-                    cluster.Semantics = new List<string>() { xmlPhysicalBusAccess.BusConfigurationPart.ToString() };                    
+                    cluster.ContainerIPduHeaderByteOrder = containerIpduHeaderByteOrder;
+                    cluster.Semantics = new List<string>() { busAccessRequest.BusConfigurationPart.ToString() };                    
                 }
             }
             else
             {
-                cluster.Semantics.Add(xmlPhysicalBusAccess.BusConfigurationPart.ToString());
+                cluster.Semantics.Add(busAccessRequest.BusConfigurationPart.ToString());
             }
         }
     }
@@ -116,9 +116,9 @@ internal class ModelTransformer
         return frameGatewayTransformerResult.FrameGateway;
     }
 
-    internal FrameGatewayFilter GetTransformedFrameGatewayFilter(FrameGateway frameGateway, IPackage extractedFrameGatewayFilterPackage, BusAccessRequest xmlPhysicalBusAccess)
+    internal FrameGatewayFilter GetTransformedFrameGatewayFilter(FrameGateway frameGateway, IPackage extractedFrameGatewayFilterPackage, BusAccessRequest busAccessRequest)
     {
-        var frameGatewayFilterTransformer = new FrameGatewayFilterTransformer(frameGateway, extractedFrameGatewayFilterPackage, transformerCache, xmlPhysicalBusAccess.SHORTNAME);
+        var frameGatewayFilterTransformer = new FrameGatewayFilterTransformer(frameGateway, extractedFrameGatewayFilterPackage, transformerCache, busAccessRequest.SHORTNAME);
         FrameGatewayFilterTransformerResult frameGatewayFilterTransformerResult = frameGatewayFilterTransformer.DoTransform();
 
         return frameGatewayFilterTransformerResult.FrameGatewayFilter;
@@ -162,17 +162,17 @@ internal class ModelTransformer
     private EEndianness GetSystemContainerIPduHeaderByteOrderOrDefault()
     {
         // Byte-order with value = 1 means big_endian.
-        var net_containerIpduHeaderByteOrder = EEndianness.Implicit;
+        var containerIpduHeaderByteOrder = EEndianness.Implicit;
 
         // I only search for the systems because I assume that all systems have the same IpduHeaderByteOrder.
         // Every Navigator-Bus-Configuration-fileset should have one system.
-        var extractecCUSystem = currentDataModel.GetSystems().FirstOrDefault();
-        if (extractecCUSystem is not null && extractecCUSystem.ContainerIPDUHeaderByteOrder_isSet)
+        var extractedSystem = currentDataModel.GetSystems().FirstOrDefault();
+        if (extractedSystem is not null && extractedSystem.ContainerIPDUHeaderByteOrder_isSet)
         {
-            net_containerIpduHeaderByteOrder = extractecCUSystem.ContainerIPDUHeaderByteOrder;
+            containerIpduHeaderByteOrder = extractedSystem.ContainerIPDUHeaderByteOrder;
         }
 
-        return net_containerIpduHeaderByteOrder;
+        return containerIpduHeaderByteOrder;
     }
 
     private BusType GetUsedBusType(BusAccessRequest xmlBusAccessRequest)
