@@ -54,7 +54,7 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
             case "PDU-TRIGGERING":
                 foreach (var pduRef in configuredInstance.GetReferencesByDestination ("PDU-TRIGGERING"))
                 {
-                AddFeatureToNonFrameBasesConfiguredPdu (pduRef, configuredInstance.Features);
+                AddFeatureToNonFrameBasedConfiguredPdu (pduRef, configuredInstance.Features);
                 }
                 break;
             case "AR-PACKAGE":
@@ -87,9 +87,9 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
                 }
                 break;
             case "EVENT-HANDLER":
-                foreach (var eventHanlderRef in configuredInstance.GetReferencesByDestination ("EVENT-HANDLER"))
+                foreach (var eventHandlerRef in configuredInstance.GetReferencesByDestination ("EVENT-HANDLER"))
                 {
-                    AddFeatureToConfiguredEventGroupInstance (eventHanlderRef, configuredInstance.Features);
+                    AddFeatureToConfiguredEventGroupInstance (eventHandlerRef, configuredInstance.Features);
                 }
                 break;
             case "SENDER-RECEIVER-INTERFACE":
@@ -186,7 +186,7 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
             {
                 foreach (var frameTriggeringReference in frameTriggeringRefs)
                 {
-                    AddFeatureToConfiguredPdu1 (pduTriggeringReference, frameTriggeringReference, configuredInstance.Features);
+                    AddFeatureToConfiguredPduOfFrameTriggering (pduTriggeringReference, frameTriggeringReference, configuredInstance.Features);
                 }
             }
         }
@@ -249,9 +249,9 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
 
             foreach (var timeMaster in timeMasterRef)
             {
-                foreach (var childNode in ethernetCommunicationControllerRef)
+                foreach (var ethernetCommunicationController in ethernetCommunicationControllerRef)
                 {
-                    AddFeaturesToConfiguredEthernetTimeMaster (childNode, timeMaster, configuredInstance.Features);
+                    AddFeaturesToConfiguredEthernetTimeMaster (ethernetCommunicationController, timeMaster, configuredInstance.Features);
                 }
             }
         }
@@ -324,10 +324,10 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
             {
                 foreach (var clientServerInterfaceReference in clientServerInterfaceRef)
                 {
-                    foreach (var recordElementReference1 in recordElementReference)
+                    foreach (var recordElementRef in recordElementReference)
                     {
                         AddFeatureToConfiguredArgumentDataPrototypeInstanceElements (
-                            argumentDataPrototypeReference, clientServerInterfaceReference, recordElementReference1, configuredInstance.Features);
+                            argumentDataPrototypeReference, clientServerInterfaceReference, recordElementRef, configuredInstance.Features);
                     }
                 }
             }
@@ -482,7 +482,7 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
         }
     }
 
-    private void AddFeatureToNonFrameBasesConfiguredPdu (Ref pduTriggeringRef,
+    private void AddFeatureToNonFrameBasedConfiguredPdu (Ref pduTriggeringRef,
                                                          List<Feature> features)
     {
         if (transformerCache.PduTriggerings.TryGetValue (pduTriggeringRef.Value, out var configurableObjects))
@@ -498,7 +498,7 @@ internal class ConfiguredInstanceMapper (ITransformerCache transformerCache)
         }
     }
 
-    private void AddFeatureToConfiguredPdu1 (Ref pduTriggeringRef,
+    private void AddFeatureToConfiguredPduOfFrameTriggering (Ref pduTriggeringRef,
                                             Ref frameTriggeringRef,
                                             List<Feature> features)
     {
