@@ -37,10 +37,10 @@ internal class NonFrameBasedPduTriggeringTransformer
         var nonFrameResult = new NonFrameBasedPduTriggeringTransformerResult([]);
         var helper = new J1939Helper();
 
-        foreach (var ep in pduTriggering.IPDU.J1939TpPgs
+        foreach (var j1939TpPg in pduTriggering.IPDU.J1939TpPgs
                      .Where(IsOnCluster))
         {
-            if (helper.TryCreateSurrogateJ1939FrameTriggeringAndFrame(pduTriggering, ep, out var frameTriggering))
+            if (helper.TryCreateSurrogateJ1939FrameTriggeringAndFrame(pduTriggering, j1939TpPg, out var frameTriggering))
             {
                 var newFrame = CreateTransformedFrame(frameTriggering!);
                 nonFrameResult.Frames.Add(newFrame);

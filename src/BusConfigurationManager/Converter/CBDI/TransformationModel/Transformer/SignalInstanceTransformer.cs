@@ -82,10 +82,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
                     {
                         if (innSignalInstance.StandardIPDU == containingPdu)
                         {
-                            var result2 = Transform(result, innSignalInstance);
-                            if (result2.SignalsOrSignalGroup != null)
+                            var innerSignalResult = Transform(result, innSignalInstance);
+                            if (innerSignalResult.SignalsOrSignalGroup != null)
                             {
-                                result.Signals.Add((Signal)result2.SignalsOrSignalGroup);
+                                result.Signals.Add((Signal)innerSignalResult.SignalsOrSignalGroup);
                             }
                         }
                     }
