@@ -391,7 +391,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             foreach (var transformedSignal in transformedSignals)
             {
                 transformedSignal.SwitchCode = transformedPduSwitchCode;
-                IBmPhysicalSignal busManagerSignal = BusModelCreator.GetOrCreateSignal((IMessage)pdu, transformedSignal);
+                IBmPhysicalSignal busManagerSignal = BusModelCreator.GetOrCreateSignal(pdu, transformedSignal);
                 busManagerSignal.IsConfigured |= transformedSignal.Configured;
 
                 if (busManagerSignal is IBmFeatureSupport bmFeatureSupport)

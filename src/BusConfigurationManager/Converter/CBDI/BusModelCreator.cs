@@ -388,7 +388,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                 channel.Frames.SingleOrDefault(ibmFrame =>
                     ibmFrame is IBmFrame bmFrame &&
                     bmFrame.BmIdentifier.Equals(cbdiFrame.ID) && bmFrame.Direction == direction &&
-                    bmFrame.Name.Equals(cbdiFrame.ShortName) && (long)bmFrame.ID == frameIdentifier)
+                    bmFrame.Name.Equals(cbdiFrame.ShortName) && bmFrame.ID == frameIdentifier)
                     as IBmFrame;
 
             //Check if the Frame with this ID already exists.           

@@ -69,7 +69,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI.Transform
             if (TryGetFrameTriggering(j1939TpPg, out var canFrameTriggering))
             {
                 surrogateFrameTriggering = J1939FrameTriggering.Clone(canFrameTriggering);
-                surrogateFrameTriggering.Identifier = (long)j1939Identifier;
+                surrogateFrameTriggering.Identifier = j1939Identifier;
                 surrogateFrameTriggering.ID = $"{shortName}_FrameTriggering_{j1939Identifier}";
                 surrogateFrameTriggering.Frame = new J1939Frame
                 {
