@@ -433,7 +433,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
                     foreach (var functionPort in feature.FunctionPorts)
                     {
-                        var direction = functionPort.Direction == 0 ? Direction.Rx : Direction.Tx;
+                        var direction = functionPort.Direction == XML.Direction.In ? Direction.Rx : Direction.Tx;
 
                         var busManagerFunctionPort = new BmFunctionPort(functionPort.Name, functionPort.TypeOfFunctionPort, busManagerFeature, direction, functionPort.TrcPath, new List<IBmTrcElement>());
 
