@@ -114,17 +114,15 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
         private static BusAccessRequestMapping.PhysicalAccesses? ReadBusAccessRequestsMappingsFromFile(string expSwCfgPath)
         {
             string filePath = $"{expSwCfgPath}.mapping";
-            BusAccessRequestMapping.PhysicalAccesses? mappingContent;
             if (File.Exists(filePath))
             {
                 using var reader = new StreamReader(filePath);
-                mappingContent = (BusAccessRequestMapping.PhysicalAccesses?)XMLSerializerCache.Instance.GetSerializer(typeof(BusAccessRequestMapping.PhysicalAccesses)).Deserialize(reader);
+                return (BusAccessRequestMapping.PhysicalAccesses?)XMLSerializerCache.Instance.GetSerializer(typeof(BusAccessRequestMapping.PhysicalAccesses)).Deserialize(reader);
             }
             else
             {
                 return null;
             }
-            return mappingContent;
         }
 
         private void ProcessBusConfigurationPackages(ICollection<IPackage> packages, IModel currentDataModel, string expSwCfgPath)
@@ -178,7 +176,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                                 busAccessRequestsMappingFromFile = updatedPhysicalAccesses;
                             }
                         }
-                        var busConfiguration = new BusConfiguration(busConfigurationName, deserializedContent); ;
+                        var busConfiguration = new BusConfiguration(busConfigurationName, deserializedContent);
                         if (busAccessRequestsMappingFromFile != null && busAccessRequestsMappingFromFile.PhysicalAccess.Any() && busConfiguration.Configuration.BusAccessRequests.Any())
                         {
                             var physicalAccesses = busAccessRequestsMappingFromFile;
