@@ -84,10 +84,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
 
                 foreach (var transformedFgwFilter in transformedFgw.FrameGatewayFilters)
                 {
-                    var busManagerFrameGaywFilter = BusModelCreator.GetOrCreateFrameGatewayFilter(busManagerFrameGateway, transformedFgwFilter);
-                    busManagerFrameGaywFilter.IsConfigured |= transformedFgwFilter.Configured;
+                    var busManagerFrameGatewayFilter = BusModelCreator.GetOrCreateFrameGatewayFilter(busManagerFrameGateway, transformedFgwFilter);
+                    busManagerFrameGatewayFilter.IsConfigured |= transformedFgwFilter.Configured;
 
-                    AddConfigurationInfoToElement(busManagerFrameGaywFilter as IBmFeatureSupport, transformedFgwFilter.Features);
+                    AddConfigurationInfoToElement(busManagerFrameGatewayFilter as IBmFeatureSupport, transformedFgwFilter.Features);
                 }
             }
         }
@@ -391,7 +391,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             foreach (var transformedSignal in transformedSignals)
             {
                 transformedSignal.SwitchCode = transformedPduSwitchCode;
-                IBmPhysicalSignal busManagerSignal = BusModelCreator.GetOrCreateSignal((IMessage)pdu, transformedSignal);
+                IBmPhysicalSignal busManagerSignal = BusModelCreator.GetOrCreateSignal(pdu, transformedSignal);
                 busManagerSignal.IsConfigured |= transformedSignal.Configured;
 
                 if (busManagerSignal is IBmFeatureSupport bmFeatureSupport)
@@ -428,12 +428,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
                 {
                     var typeOfFeature = feature.TypeOfFeature;
 
-                    var semantic = MapCbdiBusConfigurationPartToFeatureSematicType(feature.BusConfigurationPart);
+                    var semantic = MapCbdiBusConfigurationPartToFeatureSemanticType(feature.BusConfigurationPart);
                     var busManagerFeature = new BmFeature(typeOfFeature, featureSupport, busManagerBusConfiguration, semantic);
 
                     foreach (var functionPort in feature.FunctionPorts)
                     {
-                        var direction = functionPort.Direction == 0 ? Direction.Rx : Direction.Tx;
+                        var direction = functionPort.Direction == XML.Direction.In ? Direction.Rx : Direction.Tx;
 
                         var busManagerFunctionPort = new BmFunctionPort(functionPort.Name, functionPort.TypeOfFunctionPort, busManagerFeature, direction, functionPort.TrcPath, new List<IBmTrcElement>());
 
@@ -449,7 +449,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.CBDI
             }
         }
 
-        private static torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager.FeatureSemantic MapCbdiBusConfigurationPartToFeatureSematicType(string busConfigurationPart)
+        private static torneTec.BusNavigator.Data.Model.Features.Interfaces.BusManager.FeatureSemantic MapCbdiBusConfigurationPartToFeatureSemanticType(string busConfigurationPart)
         {
             switch (busConfigurationPart)
             {
