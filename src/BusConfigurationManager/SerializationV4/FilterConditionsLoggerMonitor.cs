@@ -170,9 +170,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
 			this.messageID = filterConditionv2.MessageID;
 			this.communicationClusterName = filterConditionv2.CommunicationClusterName;
 			this.networkNodeName = filterConditionv2.NetworkNodeName;
-			this.filterConditionBehavior = (FilterConditionBehaviorType)filterConditionv2.FilterConditionBehavior.MapEnum<FilterConditionBehaviorType>();
-			this.filterConditionType = (FilterConditionType)filterConditionv2.FilterConditionType.MapEnum<FilterConditionType>();
-			this.direction = (DirectionType)filterConditionv2.Direction.MapEnum<DirectionType>();
+			this.filterConditionBehavior = filterConditionv2.FilterConditionBehavior.MapEnum<FilterConditionBehaviorType>();
+			this.filterConditionType = filterConditionv2.FilterConditionType.MapEnum<FilterConditionType>();
+			this.direction = filterConditionv2.Direction.MapEnum<DirectionType>();
 			this.messageFormat = MessageFormatType.NONE;
 			this.controllerID = new System.Collections.Generic.List<int>();
 
@@ -199,10 +199,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
 			this.MessageID = filterCondition.FrameId;
 			this.CommunicationClusterName = filterCondition.CommunicationClusterName;
 			this.NetworkNodeName = filterCondition.NetworkNodeName;
-			this.FilterConditionBehavior = (FilterConditionBehaviorType)filterCondition.Behavior.MapEnum<FilterConditionBehaviorType>();
-			this.Direction = (DirectionType)filterCondition.Direction.MapEnum<DirectionType>();
-			this.FilterConditionType = (FilterConditionType)filterCondition.FilterType.MapEnum<FilterConditionType>();
-            this.MessageFormat = (MessageFormatType)filterCondition.MessageFormat.MapEnum<MessageFormatType>();
+			this.FilterConditionBehavior = filterCondition.Behavior.MapEnum<FilterConditionBehaviorType>();
+			this.Direction = filterCondition.Direction.MapEnum<DirectionType>();
+			this.FilterConditionType = filterCondition.FilterType.MapEnum<FilterConditionType>();
+            this.MessageFormat = filterCondition.MessageFormat.MapEnum<MessageFormatType>();
 		}
 
 
@@ -218,10 +218,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
 			retVal.FrameId = this.MessageID;
 			retVal.CommunicationClusterName = this.CommunicationClusterName;
 			retVal.NetworkNodeName = this.NetworkNodeName;
-			retVal.Behavior = (FilterConditionBehavior)this.FilterConditionBehavior.MapEnum<FilterConditionBehavior>();
-			retVal.Direction = (Direction)this.Direction.MapEnum<Direction>();
+			retVal.Behavior = this.FilterConditionBehavior.MapEnum<FilterConditionBehavior>();
+			retVal.Direction = this.Direction.MapEnum<Direction>();
 			retVal.FilterType = this.FilterConditionType.MapEnum<torneTec.BusNavigator.Data.Model.UserObjects.Enums.FilterConditionType>();
-            retVal.MessageFormat = (MessageFormat)this.MessageFormat.MapEnum<MessageFormat>();
+            retVal.MessageFormat = this.MessageFormat.MapEnum<MessageFormat>();
 			return retVal;
 		}
 		#endregion
@@ -567,9 +567,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
             this.Duration = logging.HostLoggingOptions.Duration;
             this.OverwriteEnabled = logging.HostLoggingOptions.OverwriteEnabled;
             this.ContinousLogging = logging.HostLoggingOptions.ContinuousLogging;
-            this.ProtocolType = (ProtocolType)logging.ProtocolType.MapEnum<ProtocolType>();
+            this.ProtocolType = logging.ProtocolType.MapEnum<ProtocolType>();
             this.UniqueObjectIdentifier = logging.UniqueObjectIdentifier;
-            this.TimeAxis = (TimeAxis)logging.HostLoggingOptions.TimeAxis.MapEnum<TimeAxis>();
+            this.TimeAxis = logging.HostLoggingOptions.TimeAxis.MapEnum<TimeAxis>();
             this.EnableBusStatistics = logging.HostLoggingOptions.EnableBusStatistics;
             try
             {
@@ -800,11 +800,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
         
             this.Name = monitor.Name;
             this.SyncMonitoringWithParent = monitor.HostMonitoringOptions.SyncMonitoringWithParent;
-            this.RingBufferMode = (RingBufferModeType)monitor.HostMonitoringOptions.RingBufferMode.MapEnum<RingBufferModeType>();
+            this.RingBufferMode = monitor.HostMonitoringOptions.RingBufferMode.MapEnum<RingBufferModeType>();
             this.RingBufferSizeValue = monitor.HostMonitoringOptions.RingBufferSize;
             this.UseJ1939PGNResolving = monitor.HostMonitoringOptions.UseJ1939PGNResolving;
             this.NameResolutionMappings = new NameResolutionMappings(monitor.HostMonitoringOptions.NameResolutionMap);
-            this.ProtocolType = (ProtocolType)monitor.ProtocolType.MapEnum<ProtocolType>();
+            this.ProtocolType = monitor.ProtocolType.MapEnum<ProtocolType>();
             try
             {
                 Accessor = ServiceProviderHelper.GetService<IBusAccessManager>().GetSerializationInfo(monitor.Parent);
@@ -830,7 +830,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
 																					   this.Name);
 																					   
 			retVal.HostMonitoringOptions.SyncMonitoringWithParent = this.SyncMonitoringWithParent;
-			retVal.HostMonitoringOptions.RingBufferMode = (RingBufferMode)this.RingBufferMode.MapEnum<RingBufferMode>();
+			retVal.HostMonitoringOptions.RingBufferMode = this.RingBufferMode.MapEnum<RingBufferMode>();
 			retVal.HostMonitoringOptions.RingBufferSize = this.RingBufferSizeValue;
 			retVal.HostMonitoringOptions.UseJ1939PGNResolving = this.UseJ1939PGNResolving;
 			retVal.HostMonitoringOptions.NameResolutionMap = this.NameResolutionMappings?.ConvertToDictionary();
