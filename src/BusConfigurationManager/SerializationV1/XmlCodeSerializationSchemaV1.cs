@@ -165,7 +165,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -233,7 +233,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -301,7 +301,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -369,7 +369,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -437,7 +437,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -611,7 +611,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -861,7 +861,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -992,7 +992,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV1
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged != null)
             {
-                propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
