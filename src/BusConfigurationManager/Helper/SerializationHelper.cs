@@ -715,7 +715,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitor monitor in monitors)
             {
-                ((Monitors)((IMonitorSupport)((IBnObject)monitor).Parent).Monitors).SilentRemove(monitor);
+                ((Monitors)((IMonitorSupport)monitor.Parent).Monitors).SilentRemove(monitor);
             }
         }
 
@@ -730,7 +730,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                     logging.Enabled = false;
                 }
 
-                ((Loggings)((ILoggerSupport)((IBnObject)logging).Parent).Loggings).SilentRemove(logging);
+                ((Loggings)((ILoggerSupport)logging.Parent).Loggings).SilentRemove(logging);
             }
         }
 
@@ -745,7 +745,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                     replay.Active = false;
                 }
 
-                ((IUserObjectCollection<IReplay>)((IReplaySupport)((IBnObject)replay).Parent).Replays).SilentRemove(replay);
+                ((IReplaySupport)replay.Parent).Replays.SilentRemove(replay);
             }
         }
 
@@ -756,7 +756,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitoringFilter monitoringFilter in monitoringFilters)
             {
-                ((IUserObjectCollection<IMonitoringFilter>)((IMonitoringFilterSupport)((IBnObject)monitoringFilter).Parent).Filters).SilentRemove(monitoringFilter);
+                ((IMonitoringFilterSupport)monitoringFilter.Parent).Filters.SilentRemove(monitoringFilter);
             }
         }
     }
