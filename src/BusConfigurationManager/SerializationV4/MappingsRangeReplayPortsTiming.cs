@@ -308,7 +308,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
             }
             catch (Exception)
             {
-                BusNavigatorServiceProvider.GetService<IErrorMessageService>().AddToLogView(2020, Severity.Warning, nameof(Replay), Name);
+                BusNavigatorServiceProvider.GetService<IErrorMessageService>().AddToLogView((uint)MessageNumber.ConfigurationNotSaved, Severity.Warning, nameof(Replay), Name);
             }
             this.ActiveSection = replay.ActiveSection;
         }

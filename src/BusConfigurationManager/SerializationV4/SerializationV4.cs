@@ -749,7 +749,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4 {
             }
             catch(System.Exception)
             {
-                BusNavigatorServiceProvider.GetService<IErrorMessageService>().AddToLogView(2020, Severity.Error, "Monitoring Filter", this.Name);
+                BusNavigatorServiceProvider.GetService<IErrorMessageService>().AddToLogView((uint)MessageNumber.ConfigurationNotSaved, Severity.Error, "Monitoring Filter", this.Name);
             }
 
             this.itemsField = new System.Collections.Generic.List<object>();
