@@ -316,7 +316,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
         public IReplay GetBnInstance(object parent)
         {
             var protocolType = ProtocolType.MapEnum<Data.Model.Bus.Enums.ProtocolType>();
-            var replay = new BusConfigurationDocument.Replay(parent, UniqueObjectIdentifier, Name, protocolType)
+            return new BusConfigurationDocument.Replay(parent, UniqueObjectIdentifier, Name, protocolType)
             {
                 LogFileFullPath = LogFilePath,
                 Duration = Duration,
@@ -326,7 +326,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.SerializationV4
                 ProtocolType = protocolType,
                 ActiveSection = this.ActiveSection,
             };
-            return replay;
         }
 
         private string name;
