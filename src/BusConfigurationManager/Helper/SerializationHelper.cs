@@ -470,9 +470,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                 }
             }
 
-            foreach (var configuration in node.Processors)
+            foreach (var processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetReplays(hardware, ref list);
                 }
@@ -533,9 +533,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
             }
 
             // get loggings from all hardware
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetLoggings(hardware, ref list);
                 }
@@ -596,9 +596,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
             }
 
             // get monitors from all hardware
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetMonitors(hardware, ref list);
                 }
@@ -657,9 +657,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                 }
             }
 
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetMonitoringFilters(hardware, ref list);
                 }
