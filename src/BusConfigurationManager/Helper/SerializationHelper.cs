@@ -470,9 +470,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                 }
             }
 
-            foreach (var configuration in node.Processors)
+            foreach (var processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetReplays(hardware, ref list);
                 }
@@ -533,9 +533,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
             }
 
             // get loggings from all hardware
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetLoggings(hardware, ref list);
                 }
@@ -596,9 +596,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
             }
 
             // get monitors from all hardware
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetMonitors(hardware, ref list);
                 }
@@ -657,9 +657,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                 }
             }
 
-            foreach (IProcessor configuration in node.Processors)
+            foreach (IProcessor processor in node.Processors)
             {
-                foreach (IHardware hardware in configuration.Hardwares)
+                foreach (IHardware hardware in processor.Hardwares)
                 {
                     GetMonitoringFilters(hardware, ref list);
                 }
@@ -715,7 +715,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitor monitor in monitors)
             {
-                ((Monitors)((IMonitorSupport)((IBnObject)monitor).Parent).Monitors).SilentRemove(monitor);
+                ((Monitors)((IMonitorSupport)monitor.Parent).Monitors).SilentRemove(monitor);
             }
         }
 
@@ -730,7 +730,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                     logging.Enabled = false;
                 }
 
-                ((Loggings)((ILoggerSupport)((IBnObject)logging).Parent).Loggings).SilentRemove(logging);
+                ((Loggings)((ILoggerSupport)logging.Parent).Loggings).SilentRemove(logging);
             }
         }
 
@@ -745,7 +745,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
                     replay.Active = false;
                 }
 
-                ((IUserObjectCollection<IReplay>)((IReplaySupport)((IBnObject)replay).Parent).Replays).SilentRemove(replay);
+                ((IReplaySupport)replay.Parent).Replays.SilentRemove(replay);
             }
         }
 
@@ -756,7 +756,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Helper
 
             foreach (IMonitoringFilter monitoringFilter in monitoringFilters)
             {
-                ((IUserObjectCollection<IMonitoringFilter>)((IMonitoringFilterSupport)((IBnObject)monitoringFilter).Parent).Filters).SilentRemove(monitoringFilter);
+                ((IMonitoringFilterSupport)monitoringFilter.Parent).Filters.SilentRemove(monitoringFilter);
             }
         }
     }
