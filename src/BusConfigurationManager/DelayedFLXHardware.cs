@@ -72,14 +72,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager
             loaded = !sparseLoad;
 
             if (Parent is Processor processor) {
-                var flexray = GetFlexrayHardwareFromConfiguration(processor, configuration, sparseLoad);
-                if (flexray != null) {
-                    flexray.Parent = this;
-                    foreach (var controller in flexray) {
+                var controllers = GetFlexrayHardwareFromConfiguration(processor, configuration, sparseLoad);
+                if (controllers != null) {
+                    controllers.Parent = this;
+                    foreach (var controller in controllers) {
                         controller.Parent = this;
                     }
 
-                    Controllers = flexray;
+                    Controllers = controllers;
                 }
             }
         }
@@ -88,21 +88,21 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public void Load()
         {
-            var ctxInfoFormat = string.Format(Properties.Resource.LoadBusConfiguration, "FlexRay");
-            IProgress progress = BusNavigatorServiceProvider.GetService<IProgressBarService>().Start(100, ctxInfoFormat);
+            var description = string.Format(Properties.Resource.LoadBusConfiguration, "FlexRay");
+            IProgress progress = BusNavigatorServiceProvider.GetService<IProgressBarService>().Start(100, description);
             progress.Step(5);
             try {
                 if (!this.loaded) {
                     if (Parent is Processor processor) {
                         progress.Step(30);
-                        var flexray = GetFlexrayHardwareFromConfiguration(processor, configuration, false);
-                        if (flexray != null) {
-                            flexray.Parent = this;
-                            foreach (var controller in flexray) {
+                        var controllers = GetFlexrayHardwareFromConfiguration(processor, configuration, false);
+                        if (controllers != null) {
+                            controllers.Parent = this;
+                            foreach (var controller in controllers) {
                                 controller.Parent = this;
                             }
 
-                            Controllers = flexray;
+                            Controllers = controllers;
                         }
                         else {
                             return;
@@ -127,21 +127,21 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         public void Unload()
         {
-            var ctxInfoFormat = string.Format(Properties.Resource.UnloadBusConfiguration, "FlexRay");
-            IProgress progress = BusNavigatorServiceProvider.GetService<IProgressBarService>().Start(100, ctxInfoFormat);
+            var description = string.Format(Properties.Resource.UnloadBusConfiguration, "FlexRay");
+            IProgress progress = BusNavigatorServiceProvider.GetService<IProgressBarService>().Start(100, description);
             progress.Step(5);
             try {
                 if (this.loaded) {
                     if (Parent is Processor processor) {
                         progress.Step(30);
-                        var flexray = GetFlexrayHardwareFromConfiguration(processor, configuration, true);
-                        if (flexray != null) {
-                            flexray.Parent = this;
-                            foreach (var controller in flexray) {
+                        var controllers = GetFlexrayHardwareFromConfiguration(processor, configuration, true);
+                        if (controllers != null) {
+                            controllers.Parent = this;
+                            foreach (var controller in controllers) {
                                 controller.Parent = this;
                             }
 
-                            Controllers = flexray;
+                            Controllers = controllers;
                         }
                         else {
                             return;
@@ -166,16 +166,16 @@ namespace torneTec.BusNavigator.BusConfigurationManager
 
         private static IControllers GetFlexrayHardwareFromConfiguration(IProcessor processor, Configuration configuration, bool sparseLoad)
         {
-            IControllers read_config = null;
+            IControllers controllers = null;
             try {
                 var hwReader = new FlexCfgConverter(processor, configuration, sparseLoad);
-                read_config = hwReader.Import().Controllers;
+                controllers = hwReader.Import().Controllers;
             }
             catch (Exception ex) {
                 BusNavigatorServiceProvider.GetService<IErrorMessageService>().AddToLogView(
                     1157, Severity.Error, configuration.SourceFileName, ex.Message + (ex.InnerException != null ? ex.InnerException.Message : string.Empty));
             }
-            return read_config;
+            return controllers;
         }
     }
 }
