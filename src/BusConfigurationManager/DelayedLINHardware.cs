@@ -376,12 +376,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                             }
                             if (isSucceeded)
                             {
-                                foreach (var message in Controllers.SelectMany(controller => controller.CommunicationMatrices, (controller, communicationMatrice) => new { controller, communicationMatrice })
-                                                                   .SelectMany(a => a.communicationMatrice.BusMessages, (a, message) => message))
+                                foreach (var message in Controllers.SelectMany(controller => controller.CommunicationMatrices, (controller, communicationMatrix) => new { controller, communicationMatrix })
+                                                                   .SelectMany(a => a.communicationMatrix.BusMessages, (a, message) => message))
                                 {
-                                    if (message is IDelayLoadable promessage)
+                                    if (message is IDelayLoadable delayLoadableMessage)
                                     {
-                                        promessage.Load();
+                                        delayLoadableMessage.Load();
                                     }
                                 }
 
@@ -472,12 +472,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager
                             txlpdu.Signals.LinePosition = position;
                         }
                     }
-                    foreach (var message in Controllers.SelectMany(controller => controller.CommunicationMatrices, (controller, communicationMatrice) => new { controller, communicationMatrice })
-                                                       .SelectMany(a => a.communicationMatrice.BusMessages, (a, message) => message))
+                    foreach (var message in Controllers.SelectMany(controller => controller.CommunicationMatrices, (controller, communicationMatrix) => new { controller, communicationMatrix })
+                                                       .SelectMany(a => a.communicationMatrix.BusMessages, (a, message) => message))
                     {
-                        if (message is IDelayLoadable promessage)
+                        if (message is IDelayLoadable delayLoadableMessage)
                         {
-                            promessage.Unload();
+                            delayLoadableMessage.Unload();
                         }
                     }
 
