@@ -205,14 +205,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     newFrameTriggering.FrameTimings.Add(scheduledTiming);
                 }
 
-                newChannel.Frames = GetFrames1(newChannel, processinginformation, variationtype, networkChannel.Value, sparseLoad);
+                newChannel.Frames = GetFrames(newChannel, processinginformation, variationtype, networkChannel.Value, sparseLoad);
                 flexRayChannels.Add(newChannel);
             }
 
             return flexRayChannels;
         }
 
-        private IFlexRayFrames GetFrames1(BnFlexRayChannel bnFlexRayChannel, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
+        private IFlexRayFrames GetFrames(BnFlexRayChannel bnFlexRayChannel, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
             VARIATIONTYPE variationtype, List<CONNECTORTYPE> connectortypes, bool sparseLoad)
         {
             var flexRayFrames = new FlexRayFrames(bnFlexRayChannel);
@@ -229,7 +229,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames,includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -259,7 +259,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -289,7 +289,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -317,7 +317,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             return flexRayFrames;
         }
 
-        private static FlexRayFrame GetFrameByTimingAndDirection(FlexRayFrames frames, IFlexRayFrameTiming timing)
+        private static FlexRayFrame GetFrameByTiming(FlexRayFrames frames, IFlexRayFrameTiming timing)
         {
             FlexRayFrame frame = null;
             foreach (FlexRayFrame flexRayFrame in frames)
