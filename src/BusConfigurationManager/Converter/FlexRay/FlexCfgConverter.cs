@@ -224,9 +224,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 var monitoringports = (from a in connectortype.MONITORING select a).ToList();
 
                 // inports
-                foreach (var ecu in inports)
+                foreach (var port in inports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames,includedpdutype2);
                         var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
@@ -254,9 +254,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 }
 
                 // outports
-                foreach (var ecu in outports)
+                foreach (var port in outports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
                         var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
@@ -284,9 +284,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 }
 
                 // monitoringports
-                foreach (var ecu in monitoringports)
+                foreach (var port in monitoringports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
                         var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
