@@ -959,12 +959,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newVariable.ShortName = trcentrytype.VARIABLENAME;
             newVariable.TrcPath = ConfigurationHelper.AdjustTRCPath(trcentrytype.TRCPATH, newVariable);
 
-            var cismScaleConstrs = from COMPUMETHOD a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
+            var compuScales = from COMPUMETHOD a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
                 from COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE r
                 in (a.COMPUINTERNALTOPHYS == null ? new List<COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE> { } : a.COMPUINTERNALTOPHYS.COMPUSCALES)
                 select r;
 
-            newVariable.CompuScales = new List<ICompuMethodCompuInternalToPhysCompuScale>(cismScaleConstrs.ToArray());
+            newVariable.CompuScales = new List<ICompuMethodCompuInternalToPhysCompuScale>(compuScales.ToArray());
 
             return newVariable;
         }
@@ -978,49 +978,49 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             {
                 foreach (INCLUDEDSIGNALTYPE1 includedsignaltype in ((INCLUDEDPDUTYPE)includedpdutype).INCLUDEDSIGNALS)
                 {
-                    var newSignal2 = new FlexRayPhysicalSignal(parent, includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype).SHORTNAME);
+                    var newSignal = new FlexRayPhysicalSignal(parent, includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype).SHORTNAME);
                     var signalref1 = includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype);
 
-                    newSignal2.RxVariableInfo = GetFlexRaySignalRxVariableInfo(newSignal2, processinginformation, includedsignaltype);
-                    newSignal2.TxVariableInfo = GetFlexRaySignalTxVariableInfo(newSignal2, processinginformation, includedsignaltype);
+                    newSignal.RxVariableInfo = GetFlexRaySignalRxVariableInfo(newSignal, processinginformation, includedsignaltype);
+                    newSignal.TxVariableInfo = GetFlexRaySignalTxVariableInfo(newSignal, processinginformation, includedsignaltype);
 
-                    if (newSignal2.TxVariableInfo != null)
+                    if (newSignal.TxVariableInfo != null)
                     {
-                        newSignal2.IsConstantInputEnabled = newSignal2.TxVariableInfo.Value != null
-                                                     || newSignal2.TxVariableInfo.PhysicalValue != null;
+                        newSignal.IsConstantInputEnabled = newSignal.TxVariableInfo.Value != null
+                                                     || newSignal.TxVariableInfo.PhysicalValue != null;
                     }
 
                     var signalref = (SIGNALTYPE1)includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype);
                     if (signalref != null)
                     {
-                        var refPrecon = signalref.EXTENDEDSIGNALINFO.CODINGREF.REF(processinginformation);
-                        if (refPrecon != null)
+                        var coding = signalref.EXTENDEDSIGNALINFO.CODINGREF.REF(processinginformation);
+                        if (coding != null)
                         {
-                            newSignal2.DecodingInfo.Length = (int)refPrecon.CODEDTYPE.Items[0];
-                            if (!refPrecon.COMPUMETHODS.IsNullOrEmpty())
+                            newSignal.DecodingInfo.Length = (int)coding.CODEDTYPE.Items[0];
+                            if (!coding.COMPUMETHODS.IsNullOrEmpty())
                             {
-                                var x = refPrecon.COMPUMETHODS[0];
-                                newSignal2.DecodingInfo.Unit = x.UNIT;
-                                if (!x.INTERNALCONSTRS.IsNullOrEmpty())
+                                var compuMethod = coding.COMPUMETHODS[0];
+                                newSignal.DecodingInfo.Unit = compuMethod.UNIT;
+                                if (!compuMethod.INTERNALCONSTRS.IsNullOrEmpty())
                                 {
-                                    var y = x.INTERNALCONSTRS[0];
-                                    newSignal2.Min = y.LOWERLIMIT.Value;
-                                    newSignal2.Max = y.UPPERLIMIT.Value;
+                                    var internalConstraint = compuMethod.INTERNALCONSTRS[0];
+                                    newSignal.Min = internalConstraint.LOWERLIMIT.Value;
+                                    newSignal.Max = internalConstraint.UPPERLIMIT.Value;
                                 }
                             }
                         }
                     }
 
-                    newSignal2.DataSources = null;
-                    newSignal2.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
-                    newSignal2.DecodingInfo.SignalStartBit = 0;
-                    foreach (FlexRayPhysicalSignal subSignal in newSignal2.SubSignals)
+                    newSignal.DataSources = null;
+                    newSignal.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
+                    newSignal.DecodingInfo.SignalStartBit = 0;
+                    foreach (FlexRayPhysicalSignal subSignal in newSignal.SubSignals)
                     {
-                        subSignal.DecodingInfo.Unit = newSignal2.DecodingInfo.Unit;
-                        subSignal.IsConstantInputEnabled = newSignal2.IsConstantInputEnabled;
-                        subSignal.DataSources = newSignal2.DataSources;
+                        subSignal.DecodingInfo.Unit = newSignal.DecodingInfo.Unit;
+                        subSignal.IsConstantInputEnabled = newSignal.IsConstantInputEnabled;
+                        subSignal.DataSources = newSignal.DataSources;
                     }
-                    newFlexraySignals.Add(newSignal2);
+                    newFlexraySignals.Add(newSignal);
                 }
             }
             catch (Exception e)
