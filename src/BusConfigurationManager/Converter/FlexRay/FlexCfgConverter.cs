@@ -109,7 +109,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
 
                 if (bsys.VARIATIONS != null && bsys.VARIATIONS.VARIATION != null && bsys.VARIATIONS.VARIATION.Count > 0)
                 {
-                    var variationFirst = bsys.VARIATIONS.VARIATION[0] as VARIATIONTYPE1;
+                    var variationFirst = bsys.VARIATIONS.VARIATION[0];
                     if (variationFirst?.BUSACCESSALIAS != null)
                     {
                         controllernames = variationFirst.BUSACCESSALIAS;
@@ -354,7 +354,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newflexraypdu.FlexRayRxMessageVariableInfo = GetFlexRayRxMessageVariableInfo(newflexraypdu, processinginformation, includedpdutype.Item);
             newflexraypdu.FlexRayTxMessageVariableInfo = GetFlexRayTxMessageVariableInfo(newflexraypdu, processinginformation, includedpdutype.Item);
             newflexraypdu.FlexRayTiming = GetFlexRayTiming(newflexraypdu, includedpdutype);
-            newflexraypdu.Length = pdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? (int)pdu.Item : 0;
+            newflexraypdu.Length = pdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? pdu.Item : 0;
 
             var flexRayFrame = (FlexRayFrame)newflexraypdu.Parent;
             flexRayFrame.ID = newflexraypdu.FlexRayTiming.ID;
@@ -377,7 +377,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     IsStartUpSyncPdu = includedsubpdutype.ADDITIONALINFORMATION.ISSTARTUPSYNCPDU,
                     IsSyncPdu = includedsubpdutype.ADDITIONALINFORMATION.ISSYNCPDU,
                     Configured = true,
-                    Length = subpdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? (int)subpdu.Item : 0
+                    Length = subpdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? subpdu.Item : 0
                 };
                 newflexraypdu.MessageType |= MessageType.SubPdu;
 
@@ -643,7 +643,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                         var trcentrytype = new TRCENTRYTYPE(pdutrcrawdatagrouptx.TXBYTES.TRCPATH + "[" + index.ToString("D2") + "]", pdutrcrawdatagrouptx.TXBYTES.TRCDATATYPE, 
                             false, true, pdutrcrawdatagrouptx.TXBYTES.CODINGREF, 0, false, pdutrcrawdatagrouptx.TXBYTES.VARIABLENAME);
                         var newFlexRayVariable = GetFlexRayVariable(newFlexRayPduTrcRawDataGroupTx, processinginformation, trcentrytype);
-                        ((VariablePaths)newFlexRayPduTrcRawDataGroupTx.TxBytes).Add(newFlexRayVariable);
+                        newFlexRayPduTrcRawDataGroupTx.TxBytes.Add(newFlexRayVariable);
                     }
                 }
             }
@@ -894,7 +894,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                         var trcentrytype = new TRCENTRYTYPE(rawdatagroup.RXBYTES.TRCPATH + "[" + index.ToString("D2") + "]", rawdatagroup.RXBYTES.TRCDATATYPE, false, true, 
                             rawdatagroup.RXBYTES.CODINGREF, 0, false, rawdatagroup.RXBYTES.VARIABLENAME);
                         var newFlexRayVariable = GetFlexRayVariable(newFlexRayPduTrcRawDataGroupRx, processinginformation, trcentrytype);
-                        ((VariablePaths)newFlexRayPduTrcRawDataGroupRx.RxBytes).Add(newFlexRayVariable);
+                        newFlexRayPduTrcRawDataGroupRx.RxBytes.Add(newFlexRayVariable);
                     }
                 }
             }
@@ -959,8 +959,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newVariable.ShortName = trcentrytype.VARIABLENAME;
             newVariable.TrcPath = ConfigurationHelper.AdjustTRCPath(trcentrytype.TRCPATH, newVariable);
 
-            var compuScales = from COMPUMETHOD a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
-                from COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE r
+            var compuScales = from a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
+                from r
                 in (a.COMPUINTERNALTOPHYS == null ? new List<COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE> { } : a.COMPUINTERNALTOPHYS.COMPUSCALES)
                 select r;
 
@@ -976,7 +976,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
 
             try
             {
-                foreach (INCLUDEDSIGNALTYPE1 includedsignaltype in ((INCLUDEDPDUTYPE)includedpdutype).INCLUDEDSIGNALS)
+                foreach (INCLUDEDSIGNALTYPE1 includedsignaltype in includedpdutype.INCLUDEDSIGNALS)
                 {
                     var newSignal = new FlexRayPhysicalSignal(parent, includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype).SHORTNAME);
                     var signalref1 = includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype);
@@ -996,7 +996,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                         var coding = signalref.EXTENDEDSIGNALINFO.CODINGREF.REF(processinginformation);
                         if (coding != null)
                         {
-                            newSignal.DecodingInfo.Length = (int)coding.CODEDTYPE.Items[0];
+                            newSignal.DecodingInfo.Length = coding.CODEDTYPE.Items[0];
                             if (!coding.COMPUMETHODS.IsNullOrEmpty())
                             {
                                 var compuMethod = coding.COMPUMETHODS[0];
