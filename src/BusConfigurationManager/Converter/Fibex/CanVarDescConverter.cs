@@ -87,7 +87,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
         private static INetworkNodes GetNetworkNodes(
             IBnObject parent, IFxCluster cluster, IFlexRayVariableDescriptionInfo variableDescriptionInfo)
         {
-            var fxNetworkNodes = new NetworkNodes(parent);
+            var networkNodes = new NetworkNodes(parent);
 
             var fxNetworkNodesList = cluster.NetworkNodes.Values.Select(q => q);
 
@@ -96,10 +96,10 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                 var networkNode = new BusConfigurationDocument.CAN.CANArNetworkNode(fxNetworkNode.Name, parent);
                 networkNode.Channels = GetChannels(networkNode, fxNetworkNode, variableDescriptionInfo);
 
-                fxNetworkNodes.Add(networkNode);
+                networkNodes.Add(networkNode);
             }
 
-            return fxNetworkNodes;
+            return networkNodes;
         }
 
         private static IChannels GetChannels(
