@@ -222,7 +222,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
                             var signal = signals.SingleOrDefault();
                             if (signal is not null)
                             {
-                                ((CANArMessagePhysicalSignal)signal).DecodingInfo.IsModeManager = true;
+                                signal.DecodingInfo.IsModeManager = true;
                                 message.PhysicalSignals.Add(signal);
                             }
                         }
@@ -433,10 +433,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex
 
                 // Assign Encoding and DecodingInfo Values
                 signal.DecodingInfo.SignalStartBit = fxsignal.StartBitPosition;
-                var signalBitLength = fxsignal.BitLength;
-                signal.DecodingInfo.Length = (int)signalBitLength;
-                var datatype = fxsignal.BaseDataType;
-                signal.DecodingInfo.DataType = ConverterHelper.ToMmDataType(datatype);
+                signal.DecodingInfo.Length = (int)fxsignal.BitLength;
+                signal.DecodingInfo.DataType = ConverterHelper.ToMmDataType(fxsignal.BaseDataType);
                 signal.DecodingInfo.ByteLayout = ConverterHelper.ToMMByteLayout(fxsignal.ByteOrder);
                 signal.DecodingInfo.MonitoringScalingInfo.Factor = 1.0;
                 signal.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
