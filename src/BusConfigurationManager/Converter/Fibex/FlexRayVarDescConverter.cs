@@ -144,14 +144,14 @@ internal static class FlexRayVarDescConverter
                           from fxChannel in fxController.Channels.Values
                           select fxChannel;
 
-        var dharedChannels = new Dictionary<string, IFxChannel>();
+        var sharedChannels = new Dictionary<string, IFxChannel>();
         foreach (var currentChannel in allChannels)
         {
-            if (!dharedChannels.ContainsKey(currentChannel.ID))
-                dharedChannels.Add(currentChannel.ID, currentChannel);
+            if (!sharedChannels.ContainsKey(currentChannel.ID))
+                sharedChannels.Add(currentChannel.ID, currentChannel);
         }
 
-        foreach (var fxChannel in dharedChannels.Values)
+        foreach (var fxChannel in sharedChannels.Values)
         {
             var channel = new BnFlexRayChannel(parent, fxChannel.Name)
             {
@@ -340,13 +340,13 @@ internal static class FlexRayVarDescConverter
         foreach (var fxSignal in from fxSignal in fxIPdu.Signals.Values
                                  select fxSignal)
         {
-            var variable = new FlexRayPhysicalSignal(parent, fxSignal.Name);
-            variable.RxVariableInfo = GetSignalRxVariableInfo(variable, fxSignal);
-            variable.DataSources = null;
-            variable.DecodingInfo.MonitoringScalingInfo.Offset = 0;
-            variable.DecodingInfo.SignalStartBit = 0;
+            var signal = new FlexRayPhysicalSignal(parent, fxSignal.Name);
+            signal.RxVariableInfo = GetSignalRxVariableInfo(signal, fxSignal);
+            signal.DataSources = null;
+            signal.DecodingInfo.MonitoringScalingInfo.Offset = 0;
+            signal.DecodingInfo.SignalStartBit = 0;
 
-            signals.Add(variable);
+            signals.Add(signal);
         }
 
         return signals;
