@@ -74,8 +74,7 @@ internal static class FlexRayVarDescConverter
         foreach (var fxCluster in from fxCluster in vardescInfo.System.FxClusters.Values
                                   select fxCluster)
         {
-            var clusterType = fxCluster.ClusterType;
-            switch (clusterType)
+            switch (fxCluster.ClusterType)
             {
                 case FxBusClusterTypeConstants.FlexRay:
                     FlexRayCommunicationMatrix? flexRayCommunicationMatrix =
