@@ -60,12 +60,11 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
             CommunicationMatrices communicationMatrices = new CommunicationMatrices(parent);
             foreach (var fxCluster in variableDescriptionInfo.System.FxClusters.Values)
             {
-                CommunicationMatrix communicationMatrix = new CommunicationMatrix(fxCluster.Name, parent)
+                CommunicationMatrix ethernetCommunicationMatrix = new CommunicationMatrix(fxCluster.Name, parent)
                 {
                     SourceDBCFile = variableDescriptionInfo.System.FileName,
                     DatabaseID = 1
                 };
-                CommunicationMatrix ethernetCommunicationMatrix = communicationMatrix;
                 ethernetCommunicationMatrix.CommunicationMatrixSettings = new CommunicationMatrixSettings
                 {
                     ProtocolVersion = fxCluster.ProtocolVersion,
@@ -194,7 +193,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
 
         private static EthernetSocket CreateEthernetSocket(IBnObject parent, IFxSocket socketsValue)
         {
-            EthernetSocket ethernetSocket = new EthernetSocket(socketsValue.Name, parent)
+            return new EthernetSocket(socketsValue.Name, parent)
             {
                 SocketSettings = new SocketSettings
                 {
@@ -212,7 +211,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
                 },
                 SocketType = socketsValue.SocketType == FxESocketType.FxSocketTypeUdp ? SocketType.Udp : SocketType.Tcp
             };
-            return ethernetSocket;
         }
 
         #endregion
