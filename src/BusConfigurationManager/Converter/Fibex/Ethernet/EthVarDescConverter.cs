@@ -124,30 +124,30 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
         private static EthernetSockets GetDirectSockets(IBnObject parent, IFxEthernetChannel channel, string ecuControllerName)
         {
             EthernetSockets ethernetSockets = new EthernetSockets(parent);
-            List<IFxSocket> socketsValues = new List<IFxSocket>();
+            List<IFxSocket> fxSockets = new List<IFxSocket>();
 
             channel.Receiving?
                 .Sockets.Values
                 .ForEach(fxSocket =>
                 {
-                    socketsValues.Add(fxSocket);
+                    fxSockets.Add(fxSocket);
                 });
 
             channel.Sending?
                 .Sockets.Values
                 .ForEach(fxSocket =>
                 {
-                    socketsValues.Add(fxSocket);
+                    fxSockets.Add(fxSocket);
                 });
 
-            foreach (IFxSocket socketsValue in socketsValues)
+            foreach (IFxSocket fxSocket in fxSockets)
             {
-                EthernetSocket ethernetSocket = CreateEthernetSocket(parent, socketsValue);
-                ethernetSocket.SocketType = socketsValue.Parent == channel.Sending ? SocketType.Tx : SocketType.Rx;
+                EthernetSocket ethernetSocket = CreateEthernetSocket(parent, fxSocket);
+                ethernetSocket.SocketType = fxSocket.Parent == channel.Sending ? SocketType.Tx : SocketType.Rx;
 
                 ethernetSockets.Add(ethernetSocket);
                 ethernetSocket.BusMessages = new Messages(ethernetSocket);
-                ethernetSocket.Sockets = GetIndirectSockets(ethernetSocket, socketsValue, ecuControllerName);
+                ethernetSocket.Sockets = GetIndirectSockets(ethernetSocket, fxSocket, ecuControllerName);
             }
             return ethernetSockets;
         }
@@ -156,12 +156,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
         {
             EthernetSockets sockets = new EthernetSockets(parent);
 
-            foreach (IFxSocket socketsValue in parentSocket.Sockets.Values)
+            foreach (IFxSocket fxSocket in parentSocket.Sockets.Values)
             {
-                EthernetSocket socket = CreateEthernetSocket(parent, socketsValue);
+                EthernetSocket socket = CreateEthernetSocket(parent, fxSocket);
 
                 sockets.Add(socket);
-                socket.BusMessages = GetPdus(socket, socketsValue, ecuControllerName);
+                socket.BusMessages = GetPdus(socket, fxSocket, ecuControllerName);
             }
             return sockets;
         }
@@ -191,25 +191,25 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
               return socketPdu;
         }
 
-        private static EthernetSocket CreateEthernetSocket(IBnObject parent, IFxSocket socketsValue)
+        private static EthernetSocket CreateEthernetSocket(IBnObject parent, IFxSocket fxSocket)
         {
-            return new EthernetSocket(socketsValue.Name, parent)
+            return new EthernetSocket(fxSocket.Name, parent)
             {
                 SocketSettings = new SocketSettings
                 {
-                    AddressingType = socketsValue.SocketSettings.AddressingType?.MapEnum<AddressingType>(),
-                    TransportProtocolType = socketsValue.SocketSettings.TransportProtocolType?.MapEnum<TransportProtocolType>(),
-                    PortNumber = socketsValue.SocketSettings.PortNumber,
-                    IsPortNumberDynamicallyAssigned = socketsValue.SocketSettings.IsPortNumberDynamicallyAssigned,
-                    IpAddress = socketsValue.SocketSettings.IpAddress,
-                    Ipv4AddressSource = socketsValue.SocketSettings.Ipv4AddressSource?.MapEnum<Ipv4AddressSource>(),
-                    Ipv6AddressSource = socketsValue.SocketSettings.Ipv6AddressSource?.MapEnum<Ipv6AddressSource>(),
-                    NetworkMask = socketsValue.SocketSettings.NetworkMask,
-                    DefaultGateway = socketsValue.SocketSettings.DefaultGateway,
-                    IpAddressPrefixLength = socketsValue.SocketSettings.IpAddressPrefixLength,
-                    AddressFamily = socketsValue.SocketSettings.AddressFamily.MapEnum<AddressFamily>()
+                    AddressingType = fxSocket.SocketSettings.AddressingType?.MapEnum<AddressingType>(),
+                    TransportProtocolType = fxSocket.SocketSettings.TransportProtocolType?.MapEnum<TransportProtocolType>(),
+                    PortNumber = fxSocket.SocketSettings.PortNumber,
+                    IsPortNumberDynamicallyAssigned = fxSocket.SocketSettings.IsPortNumberDynamicallyAssigned,
+                    IpAddress = fxSocket.SocketSettings.IpAddress,
+                    Ipv4AddressSource = fxSocket.SocketSettings.Ipv4AddressSource?.MapEnum<Ipv4AddressSource>(),
+                    Ipv6AddressSource = fxSocket.SocketSettings.Ipv6AddressSource?.MapEnum<Ipv6AddressSource>(),
+                    NetworkMask = fxSocket.SocketSettings.NetworkMask,
+                    DefaultGateway = fxSocket.SocketSettings.DefaultGateway,
+                    IpAddressPrefixLength = fxSocket.SocketSettings.IpAddressPrefixLength,
+                    AddressFamily = fxSocket.SocketSettings.AddressFamily.MapEnum<AddressFamily>()
                 },
-                SocketType = socketsValue.SocketType == FxESocketType.FxSocketTypeUdp ? SocketType.Udp : SocketType.Tcp
+                SocketType = fxSocket.SocketType == FxESocketType.FxSocketTypeUdp ? SocketType.Udp : SocketType.Tcp
             };
         }
 
