@@ -45,7 +45,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
             var modeSignal = multiplexSignal?.SingleOrDefault();
             if (modeSignal != null)
             {
-              (modeSignal as EthernetPhysicalSignal).DecodingInfo.IsModeManager = true;
+              modeSignal.DecodingInfo.IsModeManager = true;
               pdu.PhysicalSignals.Add(modeSignal);
             }
             pdu.SubPDUs = GetMultiplexedSubPdus(pdu, fxPdu);
@@ -133,7 +133,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
           TxVariableInfo = null,
           DecodingInfo =
           {
-            SignalStartBit = (int)fxSignal.StartBitPosition,
+            SignalStartBit = fxSignal.StartBitPosition,
             Length = (int)fxSignal.BitLength,
             DataType = ConverterHelper.ToMmDataType(fxSignal.BaseDataType),
             ByteLayout = ConverterHelper.ToMMByteLayout(fxSignal.ByteOrder),

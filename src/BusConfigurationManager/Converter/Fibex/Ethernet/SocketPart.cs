@@ -24,8 +24,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
     {
         internal static IAliasEthernetMessage HandleSocketPdu(IBnObject socket, IFxIPdu fxPdu, IEthernetMessage referencedPdu, string ecuControllerName)
         {
-            FxBusMultiplexTypeConstants multiplex = fxPdu.MultiplexType;
-
             AliasEthernetMessage createdEthernetPdu = new(socket, referencedPdu)
             {
                 Direction = fxPdu.Direction,
@@ -34,7 +32,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
                 Length = (int)ConverterHelper.ConvertBitCountToByteCount(fxPdu.PayloadLength)
             };
 
-            switch (multiplex)
+            switch (fxPdu.MultiplexType)
             {
                 case FxBusMultiplexTypeConstants.Single:
                     createdEthernetPdu.SubPDUs = GetSubPdus(createdEthernetPdu, fxPdu, ecuControllerName);
@@ -91,8 +89,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
                         UniquePath = fxpdu.UniquePath,
                         Length = (int)ConverterHelper.ConvertBitCountToByteCount(fxSwitchedIPdu.PayloadLength)
                     };
-                    var subIPDU_MultiplexType = fxSwitchedIPdu.MultiplexType;
-                    switch (subIPDU_MultiplexType)
+                    switch (fxSwitchedIPdu.MultiplexType)
                     {
                         case FxBusMultiplexTypeConstants.MultiplexSwitchedIPDU:
                             pdu.MessageType |= MessageType.MultiplexedPDU;
