@@ -40,9 +40,9 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.Fibex.Ethernet
             break;
           
           case FxBusMultiplexTypeConstants.Multiplex:
-            var multiplexSignal = GetSignals(pdu, fxPdu);
+            var multiplexSignals = GetSignals(pdu, fxPdu);
 
-            var modeSignal = multiplexSignal?.SingleOrDefault();
+            var modeSignal = multiplexSignals?.SingleOrDefault();
             if (modeSignal != null)
             {
               modeSignal.DecodingInfo.IsModeManager = true;
