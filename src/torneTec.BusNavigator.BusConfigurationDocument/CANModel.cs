@@ -39,7 +39,7 @@ namespace torneTec.BusNavigator.BusConfigurationDocument
                 }
 
                 matrix.BusMessages = messages;
-                ((CommunicationMatrices)CommunicationMatrices).Add(matrix);
+                CommunicationMatrices.Add(matrix);
             }
         }
 
