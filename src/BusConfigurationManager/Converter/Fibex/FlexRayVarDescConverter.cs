@@ -189,12 +189,11 @@ internal static class FlexRayVarDescConverter
                 ID = fxFrame.ID,
             };
             frame.FrameTriggerings = GetFrameTriggering(frame, fxFrame);
-            var timing =
+            frame.Timing =
                 frame.FrameTriggerings
                     .SelectMany(a => a.FrameTimings, (a,
                         b) => b)
                     .First();
-            frame.Timing = timing;
             frame.PDUs = GetPdus(frame, fxFrame);
 
             frames.Add(frame);
@@ -214,12 +213,11 @@ internal static class FlexRayVarDescConverter
                 ID = fxFrame.ID,
             };
             frame.FrameTriggerings = GetFrameTriggering(frame, fxFrame);
-            var timing =
+            frame.Timing =
                 frame.FrameTriggerings
                     .SelectMany(a => a.FrameTimings, (a,
                         b) => b)
                     .First();
-            frame.Timing = timing;
             frame.PDUs = GetPdus(frame, fxFrame);
 
             frames.Add(frame);

@@ -319,7 +319,6 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
 
         private static FlexRayFrame GetFrameByTiming(FlexRayFrames frames, IFlexRayFrameTiming timing)
         {
-            FlexRayFrame frame = null;
             foreach (FlexRayFrame flexRayFrame in frames)
             {
                 if (!ReferenceEquals(flexRayFrame.Timing, timing))
@@ -330,7 +329,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 return flexRayFrame;
             }
 
-            return frame;
+            return null;
         }
 
         private FlexRayMessage GetPdu(object parent, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
