@@ -109,7 +109,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
 
                 if (bsys.VARIATIONS != null && bsys.VARIATIONS.VARIATION != null && bsys.VARIATIONS.VARIATION.Count > 0)
                 {
-                    var variationFirst = bsys.VARIATIONS.VARIATION[0] as VARIATIONTYPE1;
+                    var variationFirst = bsys.VARIATIONS.VARIATION[0];
                     if (variationFirst?.BUSACCESSALIAS != null)
                     {
                         controllernames = variationFirst.BUSACCESSALIAS;
@@ -205,14 +205,14 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     newFrameTriggering.FrameTimings.Add(scheduledTiming);
                 }
 
-                newChannel.Frames = GetFrames1(newChannel, processinginformation, variationtype, networkChannel.Value, sparseLoad);
+                newChannel.Frames = GetFrames(newChannel, processinginformation, variationtype, networkChannel.Value, sparseLoad);
                 flexRayChannels.Add(newChannel);
             }
 
             return flexRayChannels;
         }
 
-        private IFlexRayFrames GetFrames1(BnFlexRayChannel bnFlexRayChannel, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
+        private IFlexRayFrames GetFrames(BnFlexRayChannel bnFlexRayChannel, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
             VARIATIONTYPE variationtype, List<CONNECTORTYPE> connectortypes, bool sparseLoad)
         {
             var flexRayFrames = new FlexRayFrames(bnFlexRayChannel);
@@ -224,12 +224,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 var monitoringports = (from a in connectortype.MONITORING select a).ToList();
 
                 // inports
-                foreach (var ecu in inports)
+                foreach (var port in inports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames,includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -254,12 +254,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 }
 
                 // outports
-                foreach (var ecu in outports)
+                foreach (var port in outports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -284,12 +284,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 }
 
                 // monitoringports
-                foreach (var ecu in monitoringports)
+                foreach (var port in monitoringports)
                 {
-                    foreach (var includedpdutype2 in ecu.INCLUDEDPDUS)
+                    foreach (var includedpdutype2 in port.INCLUDEDPDUS)
                     {
                         var timing = GetFlexRayTiming(flexRayFrames, includedpdutype2);
-                        var flexRayFrame = GetFrameByTimingAndDirection(flexRayFrames, timing);
+                        var flexRayFrame = GetFrameByTiming(flexRayFrames, timing);
                         if (flexRayFrame == null)
                         {
                             var pdu = includedpdutype2.PDUREF.REF(variationtype);
@@ -317,9 +317,8 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             return flexRayFrames;
         }
 
-        private static FlexRayFrame GetFrameByTimingAndDirection(FlexRayFrames frames, IFlexRayFrameTiming timing)
+        private static FlexRayFrame GetFrameByTiming(FlexRayFrames frames, IFlexRayFrameTiming timing)
         {
-            FlexRayFrame frame = null;
             foreach (FlexRayFrame flexRayFrame in frames)
             {
                 if (!ReferenceEquals(flexRayFrame.Timing, timing))
@@ -330,7 +329,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                 return flexRayFrame;
             }
 
-            return frame;
+            return null;
         }
 
         private FlexRayMessage GetPdu(object parent, BUSSYSTEMTYPEPROCESSINGINFORMATION processinginformation,
@@ -354,7 +353,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newflexraypdu.FlexRayRxMessageVariableInfo = GetFlexRayRxMessageVariableInfo(newflexraypdu, processinginformation, includedpdutype.Item);
             newflexraypdu.FlexRayTxMessageVariableInfo = GetFlexRayTxMessageVariableInfo(newflexraypdu, processinginformation, includedpdutype.Item);
             newflexraypdu.FlexRayTiming = GetFlexRayTiming(newflexraypdu, includedpdutype);
-            newflexraypdu.Length = pdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? (int)pdu.Item : 0;
+            newflexraypdu.Length = pdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? pdu.Item : 0;
 
             var flexRayFrame = (FlexRayFrame)newflexraypdu.Parent;
             flexRayFrame.ID = newflexraypdu.FlexRayTiming.ID;
@@ -377,7 +376,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                     IsStartUpSyncPdu = includedsubpdutype.ADDITIONALINFORMATION.ISSTARTUPSYNCPDU,
                     IsSyncPdu = includedsubpdutype.ADDITIONALINFORMATION.ISSYNCPDU,
                     Configured = true,
-                    Length = subpdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? (int)subpdu.Item : 0
+                    Length = subpdu.ItemElementName.Equals(ItemChoiceType1.PDULENGTH) ? subpdu.Item : 0
                 };
                 newflexraypdu.MessageType |= MessageType.SubPdu;
 
@@ -643,7 +642,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                         var trcentrytype = new TRCENTRYTYPE(pdutrcrawdatagrouptx.TXBYTES.TRCPATH + "[" + index.ToString("D2") + "]", pdutrcrawdatagrouptx.TXBYTES.TRCDATATYPE, 
                             false, true, pdutrcrawdatagrouptx.TXBYTES.CODINGREF, 0, false, pdutrcrawdatagrouptx.TXBYTES.VARIABLENAME);
                         var newFlexRayVariable = GetFlexRayVariable(newFlexRayPduTrcRawDataGroupTx, processinginformation, trcentrytype);
-                        ((VariablePaths)newFlexRayPduTrcRawDataGroupTx.TxBytes).Add(newFlexRayVariable);
+                        newFlexRayPduTrcRawDataGroupTx.TxBytes.Add(newFlexRayVariable);
                     }
                 }
             }
@@ -894,7 +893,7 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
                         var trcentrytype = new TRCENTRYTYPE(rawdatagroup.RXBYTES.TRCPATH + "[" + index.ToString("D2") + "]", rawdatagroup.RXBYTES.TRCDATATYPE, false, true, 
                             rawdatagroup.RXBYTES.CODINGREF, 0, false, rawdatagroup.RXBYTES.VARIABLENAME);
                         var newFlexRayVariable = GetFlexRayVariable(newFlexRayPduTrcRawDataGroupRx, processinginformation, trcentrytype);
-                        ((VariablePaths)newFlexRayPduTrcRawDataGroupRx.RxBytes).Add(newFlexRayVariable);
+                        newFlexRayPduTrcRawDataGroupRx.RxBytes.Add(newFlexRayVariable);
                     }
                 }
             }
@@ -959,12 +958,12 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
             newVariable.ShortName = trcentrytype.VARIABLENAME;
             newVariable.TrcPath = ConfigurationHelper.AdjustTRCPath(trcentrytype.TRCPATH, newVariable);
 
-            var cismScaleConstrs = from COMPUMETHOD a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
-                from COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE r
+            var compuScales = from a in trcentrytype.CODINGREF.REF(processinginformation).COMPUMETHODS
+                from r
                 in (a.COMPUINTERNALTOPHYS == null ? new List<COMPUMETHODCOMPUINTERNALTOPHYSCOMPUSCALE> { } : a.COMPUINTERNALTOPHYS.COMPUSCALES)
                 select r;
 
-            newVariable.CompuScales = new List<ICompuMethodCompuInternalToPhysCompuScale>(cismScaleConstrs.ToArray());
+            newVariable.CompuScales = new List<ICompuMethodCompuInternalToPhysCompuScale>(compuScales.ToArray());
 
             return newVariable;
         }
@@ -976,51 +975,51 @@ namespace torneTec.BusNavigator.BusConfigurationManager.Converter.FlexRay
 
             try
             {
-                foreach (INCLUDEDSIGNALTYPE1 includedsignaltype in ((INCLUDEDPDUTYPE)includedpdutype).INCLUDEDSIGNALS)
+                foreach (INCLUDEDSIGNALTYPE1 includedsignaltype in includedpdutype.INCLUDEDSIGNALS)
                 {
-                    var newSignal2 = new FlexRayPhysicalSignal(parent, includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype).SHORTNAME);
+                    var newSignal = new FlexRayPhysicalSignal(parent, includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype).SHORTNAME);
                     var signalref1 = includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype);
 
-                    newSignal2.RxVariableInfo = GetFlexRaySignalRxVariableInfo(newSignal2, processinginformation, includedsignaltype);
-                    newSignal2.TxVariableInfo = GetFlexRaySignalTxVariableInfo(newSignal2, processinginformation, includedsignaltype);
+                    newSignal.RxVariableInfo = GetFlexRaySignalRxVariableInfo(newSignal, processinginformation, includedsignaltype);
+                    newSignal.TxVariableInfo = GetFlexRaySignalTxVariableInfo(newSignal, processinginformation, includedsignaltype);
 
-                    if (newSignal2.TxVariableInfo != null)
+                    if (newSignal.TxVariableInfo != null)
                     {
-                        newSignal2.IsConstantInputEnabled = newSignal2.TxVariableInfo.Value != null
-                                                     || newSignal2.TxVariableInfo.PhysicalValue != null;
+                        newSignal.IsConstantInputEnabled = newSignal.TxVariableInfo.Value != null
+                                                     || newSignal.TxVariableInfo.PhysicalValue != null;
                     }
 
                     var signalref = (SIGNALTYPE1)includedsignaltype.SIGNALINSTANCEREF.REF(variationtype, includedpdutype);
                     if (signalref != null)
                     {
-                        var refPrecon = signalref.EXTENDEDSIGNALINFO.CODINGREF.REF(processinginformation);
-                        if (refPrecon != null)
+                        var coding = signalref.EXTENDEDSIGNALINFO.CODINGREF.REF(processinginformation);
+                        if (coding != null)
                         {
-                            newSignal2.DecodingInfo.Length = (int)refPrecon.CODEDTYPE.Items[0];
-                            if (!refPrecon.COMPUMETHODS.IsNullOrEmpty())
+                            newSignal.DecodingInfo.Length = coding.CODEDTYPE.Items[0];
+                            if (!coding.COMPUMETHODS.IsNullOrEmpty())
                             {
-                                var x = refPrecon.COMPUMETHODS[0];
-                                newSignal2.DecodingInfo.Unit = x.UNIT;
-                                if (!x.INTERNALCONSTRS.IsNullOrEmpty())
+                                var compuMethod = coding.COMPUMETHODS[0];
+                                newSignal.DecodingInfo.Unit = compuMethod.UNIT;
+                                if (!compuMethod.INTERNALCONSTRS.IsNullOrEmpty())
                                 {
-                                    var y = x.INTERNALCONSTRS[0];
-                                    newSignal2.Min = y.LOWERLIMIT.Value;
-                                    newSignal2.Max = y.UPPERLIMIT.Value;
+                                    var internalConstraint = compuMethod.INTERNALCONSTRS[0];
+                                    newSignal.Min = internalConstraint.LOWERLIMIT.Value;
+                                    newSignal.Max = internalConstraint.UPPERLIMIT.Value;
                                 }
                             }
                         }
                     }
 
-                    newSignal2.DataSources = null;
-                    newSignal2.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
-                    newSignal2.DecodingInfo.SignalStartBit = 0;
-                    foreach (FlexRayPhysicalSignal subSignal in newSignal2.SubSignals)
+                    newSignal.DataSources = null;
+                    newSignal.DecodingInfo.MonitoringScalingInfo.Offset = 0.0;
+                    newSignal.DecodingInfo.SignalStartBit = 0;
+                    foreach (FlexRayPhysicalSignal subSignal in newSignal.SubSignals)
                     {
-                        subSignal.DecodingInfo.Unit = newSignal2.DecodingInfo.Unit;
-                        subSignal.IsConstantInputEnabled = newSignal2.IsConstantInputEnabled;
-                        subSignal.DataSources = newSignal2.DataSources;
+                        subSignal.DecodingInfo.Unit = newSignal.DecodingInfo.Unit;
+                        subSignal.IsConstantInputEnabled = newSignal.IsConstantInputEnabled;
+                        subSignal.DataSources = newSignal.DataSources;
                     }
-                    newFlexraySignals.Add(newSignal2);
+                    newFlexraySignals.Add(newSignal);
                 }
             }
             catch (Exception e)
